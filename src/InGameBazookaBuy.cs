@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class InGameBazookaBuy : InGameStoreScreen 
+{
+	protected override void OnBuyBtnClick (GameObject obj)
+	{
+		if(!IsPlayerHaveEnoughMoney())
+		{
+			screen.SetActive(false);
+			return;
+		}
+
+		CalculateMoney ();
+		data.Bazookas += itemToBuy.quantity;
+		base.OnBuyBtnClick (obj);
+	}
+}

@@ -1,0 +1,56 @@
+using UnityEngine;
+
+public class MouseOrbit : MonoBehaviour {
+	
+	public Transform target;
+	public float distance = 10.0f;
+	
+	public float xSpeed = 250.0f;
+	public float ySpeed = 120.0f;
+
+	public float xMinLimit = -20f;
+	public float xMaxLimit = 80f;
+	public float yMinLimit = -20f;
+	public float yMaxLimit = 80f;
+		
+	private float x = 0.0f;
+	private float y = 0.0f;
+	
+	// Use this for initialization
+	void Start () {
+	    // x holds yaw and y holds pitch, matching Quaternion.Euler(y, x, 0) below, so the camera
+	    // starts without a jump.
+	    Vector3 angles = transform.eulerAngles;
+	    x = angles.y;
+		y = angles.x;
+	}
+	
+	void LateUpdate () {
+		if(target) {
+			x += Input.GetAxis("Mouse X") * xSpeed;
+			y -= Input.GetAxis("Mouse Y") * ySpeed;
+
+			x = ClampAngle(x, xMinLimit, xMaxLimit);
+			y = ClampAngle(y, yMinLimit, yMaxLimit);
+			
+			Quaternion rotation = Quaternion.Euler(y, x, 0);
+			// The camera sits distance units behind the target. With no rotation and distance 10,
+			// it is at the target's z minus 10.
+			Vector3 position = rotation * new Vector3(0.0f, 0.0f, -distance) + target.position;
+			
+			transform.rotation = rotation;
+			transform.position = position;
+		}
+	}
+
+	/// <summary>
+	/// Wraps by at most one turn, then clamps to the limits in degrees.
+	/// </summary>
+	static float ClampAngle(float angle, float min, float max) {
+		if (angle < -360)
+			angle += 360;
+		if (angle > 360)
+			angle -= 360;
+		return Mathf.Clamp (angle, min, max);
+	}
+}
