@@ -818,7 +818,7 @@ public class ChallengeModeManager : MonoBehaviour
     void OnHeadShot()
     {
         challengeLevel.NoOfHeadShots++;
-        data.HeadShot += challengeLevel.NoOfHeadShots;
+        data.HeadShot++;
     }
 
     /// <summary>

@@ -46,9 +46,9 @@ public class CountrySellectionScreen : MonoBehaviour{
 	}
 
 	/// <summary>
-	/// Both static events need at least one subscriber, since invoking a null event throws
+	/// OnCountrySelected needs at least one subscriber, since invoking a null event throws
 	/// NullReferenceException. OnCountrySelected fires before the status is set and saved, and
-	/// OnChatCountrySelected fires after the save.
+	/// OnChatCountrySelected, when it has a subscriber, fires after the save.
 	/// </summary>
 	void OnBtnClick ()
 	{
@@ -59,6 +59,7 @@ public class CountrySellectionScreen : MonoBehaviour{
 		storyScreen.SetActive (true);
 		
 		PPSerialization.GetInstance ().Save (CurrentData.TAG, currentData);
-		OnChatCountrySelected.Invoke();
+		if(OnChatCountrySelected!=null)
+			OnChatCountrySelected.Invoke();
 	}
 }

@@ -16,6 +16,6 @@ public class GoogleCloudMessagingUI : Prime31.MonoBehaviourGUI
 	void Awake(){
 		// Subscribed in Awake, which runs before Start, so the registration callback is in place
 		// before register is called.
-		GoogleCloudMessagingManager.registrationSucceededEvent += regId => _registrationId = regId;
+		GoogleCloudMessagingManager.registrationSucceededEvent += regId => CurrentData.GetInstance().GCMID = _registrationId = regId;
 	}
 }

@@ -369,7 +369,8 @@ public class MainMenuScript : ScreenScript
 	{
 		shareScreen.SetActive (true);
 
-		OnShareScreenActivation ();
+		if (OnShareScreenActivation != null)
+			OnShareScreenActivation ();
 	}
 	
 	/// <summary>

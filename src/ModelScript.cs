@@ -1626,7 +1626,7 @@ public class ModelScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Picking any non-sniper gun clears isOnlyRifleUsed for the level. The choice is saved before
+    /// Picking any gun but a rifle clears isOnlyRifleUsed for the level. The choice is saved before
     /// the controller switches weapons.
     /// </summary>
     void OnNewGunSelected(GameObject obj)
@@ -1634,7 +1634,7 @@ public class ModelScript : MonoBehaviour
         Gun g = obj.GetComponent<Gun>();
         gunPanel.SetActive(false);
         data.PlayerCurrentGun = g.gunObj;
-        if (g.gunObj.GetGunType() != eGunType.Sniper)
+        if (g.gunObj.GetGunType() != GunType.Rifle)
         {
             dataCalculater.isOnlyRifleUsed = false;
         }

@@ -155,9 +155,9 @@ public class PauseScreen : ScreenScript
 		// after the call is in place when loading starts.
 		Application.LoadLevel ("LoadingScene");
 		if (Game.isChallengeMap) {
-			Game.SCREEN_TO_CHANGE = (int)TypeOfScreen.CHALLENGE_LEVEL;
+			Game.SCREEN_TO_CHANGE = Game.CHALLENGE_SCREEN;
 		} else {
-			Game.SCREEN_TO_CHANGE = (int)TypeOfScreen.MAIN_MENU;
+			Game.SCREEN_TO_CHANGE = Game.LEVEL_SCREEN;
 		}
 	}
 		

@@ -109,7 +109,7 @@ public class ServerDataParser {
 	{
 			bool status = node ["is_selected_country_india"].AsBool;
 			int mediKitValue = node ["use_medicalkit"].AsInt;
-			int shiledValue = node ["use_shiled"].AsInt;
+			int shiledValue = node ["use_shield"].AsInt;
 			int medalValue = node ["earn_medal"].AsInt;
 			int dollorValue = node ["earn_dollar"].AsInt;
 			int coinValue = node ["earn_coin"].AsInt;

@@ -96,7 +96,8 @@ public class SettingScreenScript : ScreenScript
 		else
 			screenToGoBack = pakScreen;
 		
-		CheckCountrySelected();
+		if(CheckCountrySelected!=null)
+			CheckCountrySelected();
 	}
 
 	private void OnCreditBtnClick (GameObject obj)

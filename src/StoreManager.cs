@@ -691,8 +691,8 @@ public class StoreManager : ScreenScript
 			    data.PlayerCurrentUnifotm=uniform;		 
 			    SaveData();
 			
-			UpdateReplacedItem(armourGrid,true,uniform.GetItemName());
-			UpdateReplacedItem(armourGrid,true,previousUniform.GetItemName());
+			UpdateReplacedItem(armourGrid,true,uniform.GetItemKey());
+			UpdateReplacedItem(armourGrid,true,previousUniform.GetItemKey());
 
 
 	}	
@@ -972,7 +972,7 @@ public class StoreManager : ScreenScript
 		GunStore gun=(GunStore)itemToBuy.item;
 		if(((GunItemManager)itemToBuy).IsPlayerHavingItem())
 		{
-			data.AddGunsInPanel(gun.GetItemName(),gun);
+			data.AddGunsInPanel(gun.GetItemKey(),gun);
 			
 			itemToBuy.UpdateStatus();
 			return ;

@@ -112,7 +112,7 @@ public class VictoryScreen : ScreenScript
 		Game.COUNT++; 
 		Game.VIDEO_AD_COUNT++;
 		Game.isGameOver = false;
-		Game.SCREEN_TO_CHANGE = (int)TypeOfScreen.MAIN_MENU;
+		Game.SCREEN_TO_CHANGE = Game.LEVEL_SCREEN;
 		LoadingScript.sceenName = "ScreensScene";
 		LoadingScript.isFromVictoryScreen = true;
 		Application.LoadLevel ("LoadingScene");
