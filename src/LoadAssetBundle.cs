@@ -101,6 +101,7 @@ public class LoadAssetBundle : MonoBehaviour
 	{
 		WWW www = new WWW (serverManager.GetURL ()) ;
 		float maxTime = 5f ;
+		currentTime = 0 ;
 		while(!www.isDone)
 		{
 			if(currentTime >= maxTime)

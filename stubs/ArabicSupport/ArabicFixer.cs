@@ -36,7 +36,8 @@ namespace ArabicSupport {
 
 		/// <summary>Shapes each line of text and puts it in visual (left-to-right display) order.</summary>
 		public static string Fix(string text) {
-			if (string.IsNullOrEmpty(text))
+			// Text with no Arabic-script letter is left as it is.
+			if (string.IsNullOrEmpty(text) || !System.Linq.Enumerable.Any(text, IsArabic))
 				return text;
 			string[] lines = text.Split('\n');
 			for (int i = 0; i < lines.Length; i++)

@@ -9,6 +9,6 @@ public static class Bugsnag {
 	public static void AddToTab(string tabName, string attributeName, string attributeValue) {
 		string entry = tabName + " " + attributeName + " " + attributeValue;
 		Recorded.Add(entry);
-		Console.WriteLine("Bugsnag AddToTab " + entry);
+		Console.Error.WriteLine("Bugsnag AddToTab " + entry);
 	}
 }
