@@ -150,11 +150,11 @@ public class ChallengeLevelScreenScript : ScreenScript
 	void OnBankBtnClick ()
 	{
 		Game.SCREEN_TO_GO_BACK_FROM_STORE = TypeOfScreen.CHALLENGE_LEVEL;
-		// Bank opens the same store screen; the event is raised first so listeners act before it
-		// appears.
-		OnBankBtnClicked ();
+		// Bank opens the same store screen; the event is raised once it is shown, so the store
+		// has subscribed and can switch to its bank view.
 		storeScreen.SetActive (true);
 		levelScreen.SetActive (false);
+		OnBankBtnClicked ();
 	}
 
 	#endregion

@@ -15,6 +15,7 @@ public class ChallengeSubLevelScript : ScreenScript
 	public int mainLevelNo;
 	private Data data;
 	public GameObject getFreeBtn;
+	public UIButton[] missionBtns;
 	public delegate void BankBtnClickAction();
 	public delegate void ShowVideoAd(bool increaseCoin);
 	public static event BankBtnClickAction OnBankBtnClicked;
@@ -44,6 +45,21 @@ public class ChallengeSubLevelScript : ScreenScript
 		EventDelegate.Add (storeBtn.onClick, OnStoreBtnClick);
 		EventDelegate.Add (bankBtn.onClick, OnBankBtnClick);
 		UIEventListener.Get (getFreeBtn).onClick = OnGetFreeBtnClick;
+		for (int i = 0; i < missionBtns.Length; i++) {
+			int subLevelNo = i;
+			UIEventListener.Get (missionBtns [i].gameObject).onClick = obj => OnMissionBtnClick (subLevelNo);
+		}
+	}
+
+	void OnMissionBtnClick (int subLevelNo)
+	{
+		if (!data.GetChallengeSubLevelData (mainLevelNo, subLevelNo).LeveUnlockStatus)
+			return;
+		ChallengeLevelJsonParsor.GetInstance ().SelectLevel (mainLevelNo, subLevelNo);
+		LoadingScript.sceenName = "ChallengeMap";
+		LoadingScript.isFromVictoryScreen = false;
+		LoadingScript.isFromLevelFailScreen = false;
+		Application.LoadLevel ("LoadingScene");
 	}
 
 	#region if small additions are there, they wil be shown here similar to store

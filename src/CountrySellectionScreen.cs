@@ -46,13 +46,13 @@ public class CountrySellectionScreen : MonoBehaviour{
 	}
 
 	/// <summary>
-	/// OnCountrySelected needs at least one subscriber, since invoking a null event throws
-	/// NullReferenceException. OnCountrySelected fires before the status is set and saved, and
-	/// OnChatCountrySelected, when it has a subscriber, fires after the save.
+	/// Each static event fires only when it has a subscriber. OnCountrySelected fires before the
+	/// status is set and saved, and OnChatCountrySelected fires after the save.
 	/// </summary>
 	void OnBtnClick ()
 	{
-        OnCountrySelected.Invoke();
+		if(OnCountrySelected!=null)
+			OnCountrySelected.Invoke();
 		currentData.CountrySelectionStatus = true;
 		currentData.GetCurrentLeaderboardData ().SelectCountryIndia = true;
 		countrySellectionScreen.SetActive (false);	

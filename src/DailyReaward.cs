@@ -147,7 +147,8 @@ public class DailyReaward : ScreenScript
 
         SaveData();
 
-        RewardAchive.Invoke();
+        if (RewardAchive != null)
+            RewardAchive.Invoke();
 
 		levelScreen.SetActive (true);
 

@@ -85,7 +85,7 @@ public class LanguageSlider : MonoBehaviour
         case 0:
             Localization.language = "English";
             break;
-        case 4:
+        case 3:
             Localization.language = "Hindi";
             break;
         case 1:

@@ -456,7 +456,8 @@ public class StoreManager : ScreenScript
 			data.Dollar-=item.GetItemCost();
 		}
 	
-		OnPurchase();
+		if(OnPurchase!=null)
+			OnPurchase();
 		purchaseSuccessFulScreen.SetActive(true);
 		return true;
 
@@ -551,7 +552,8 @@ public class StoreManager : ScreenScript
 		SetLables();
 		string data=SaveChangesInJsonFile.GetInstance().MakeChangesInJsonFile();
 		UploadData(data);
-		OnPurchase();
+		if(OnPurchase!=null)
+			OnPurchase();
 	}
 
 	void OnBuyBtnClick()

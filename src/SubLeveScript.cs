@@ -51,6 +51,10 @@ public class SubLeveScript: ScreenScript
 	/* The india script. */
 	public IndiaLevelScreenScript indiaScript;
 
+	/* The mission buttons, one a sub-level, and the briefing they open. */
+	public UIButton[] missionBtns;
+	public ObjectiveScreen objectiveScreen;
+
 	/* The current dataobj. */
 	private Data data;
 
@@ -110,6 +114,21 @@ public class SubLeveScript: ScreenScript
 
 		// Assigning onClick replaces any earlier handler rather than adding one.
 		UIEventListener.Get (getFreeBtn).onClick = OnGetFreeBtnClick;
+
+		for (int i = 0; i < missionBtns.Length; i++) {
+			int subLevelNo = i;
+			UIEventListener.Get (missionBtns [i].gameObject).onClick = obj => OnMissionBtnClick (subLevelNo);
+		}
+	}
+
+	private void OnMissionBtnClick (int subLevelNo)
+	{
+		if (!data.GetData (mainLevelNo, subLevelNo).LeveUnlockStatus)
+			return;
+		objectiveScreen.SetLableName (LevelJsonParsor.getInstance ().SelectLevel (mainLevelNo, subLevelNo));
+		indiaScript.isSubLevelActive = false;
+		objectiveScreen.gameObject.SetActive (true);
+		this.gameObject.SetActive (false);
 	}
 
 	private void SetLableData ()

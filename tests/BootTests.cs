@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using UnityEngine;
 using SimpleJSON;
 using Xunit;
 
@@ -46,5 +48,26 @@ public class BootTests {
 		Assert.Equal(900, india.Coins);
 		Assert.True(india.PlayerEquipedGuns.ContainsKey("Ishapore 2A1"));
 		Assert.True(india.PlayerEquipedGuns.ContainsKey("Lee Enfield"));
+	}
+
+	[Fact]
+	public void LowMemoryDeviceGetsTheLowQualityLevelAndPushIdIsSaved() {
+		string folder = Session.NewFolder();
+		using (Server server = new Server(folder))
+			Session.Run(folder, server.Url, "wait 1");
+		CurrentData saved = Session.Saved(folder);
+		Assert.Equal(DeviceType.LowEnd, saved.DeviceTypeObj);
+		Assert.StartsWith("gcm-", saved.GCMID);
+	}
+
+	[Fact]
+	public void AdHandlerIsMadeOnceAndKeptAcrossSceneLoads() {
+		SaveTests.FreshSave();
+		EngineHost.Reset();
+		GameHost.Start(null, EngineHost.PlayerPrefsPath);
+		EngineHost.LoadScene("ScreensScene");
+		EngineHost.LoadScene("BootScene");
+		EngineHost.Step();
+		Assert.Single(EngineHost.SceneObjects.Where(o => o != null && o.GetComponent<AddHandler>() != null));
 	}
 }

@@ -31,6 +31,7 @@ public static partial class ScreensScene {
 		p.subLevel1 = subLevels[0]; p.subLevel2 = subLevels[1]; p.subLevel3 = subLevels[2]; p.subLevel4 = subLevels[3]; p.subLevel5 = subLevels[4];
 		p.menuScreen = pakMenu; p.levelScreen = pakLevel; p.storeScreen = store;
 
+		ObjectiveScreen o = Screen<ObjectiveScreen>(objective);
 		for (int i = 0; i < 5; i++) {
 			GameObject go = subLevels[i];
 			string n = go.name + "_";
@@ -41,11 +42,12 @@ public static partial class ScreensScene {
 			sub.dollarLable = Label(n + "dollarLable", go); sub.coinLable = Label(n + "coinLable", go);
 			sub.achivedBatchLable = Label(n + "achivedBatchLable", go);
 			sub.storeScreen = store; sub.indiaLevelScreen = level; sub.indiaScript = s;
-			// One button a mission; no script follows them yet (nothing in src selects a mission).
-			for (int j = 0; j < CurrentData.GetInstance().CurrentDataObj.GetMainLevelData(i).GetNoOfSubLevels(); j++) Button(n + "mission" + (j + 1), go);
+			// One button a mission; a click selects it and opens the briefing.
+			sub.missionBtns = new UIButton[CurrentData.GetInstance().CurrentDataObj.GetMainLevelData(i).GetNoOfSubLevels()];
+			for (int j = 0; j < sub.missionBtns.Length; j++) sub.missionBtns[j] = Button(n + "mission" + (j + 1), go);
+			sub.objectiveScreen = o;
 		}
 
-		ObjectiveScreen o = Screen<ObjectiveScreen>(objective);
 		o.googleAnalytics = ga;
 		o.startBtn = Button("Objective_startBtn", objective); o.backBtn = Btn("Objective_backBtn", objective);
 		o.objectivesList = new UILabel[3];
@@ -75,8 +77,9 @@ public static partial class ScreensScene {
 			sub.dollarLable = Label(n + "dollarLable", go); sub.coinLable = Label(n + "coinLable", go);
 			sub.totalScoreLable = Label(n + "totalScoreLable", go);
 			sub.storeScreen = store; sub.challengeLevelScreen = chLevel; sub.challengeLevelScreenScript = c;
-			// One button a wave level; no script follows them yet (nothing in src starts a challenge sub-level).
-			for (int j = 0; j < CurrentData.GetInstance().CurrentDataObj.GetChallengeMainLevelData(i).GetNoOfSubLevels(); j++) Button(n + "mission" + (j + 1), go);
+			// One button a wave level; a click starts it through the loading scene.
+			sub.missionBtns = new UIButton[CurrentData.GetInstance().CurrentDataObj.GetChallengeMainLevelData(i).GetNoOfSubLevels()];
+			for (int j = 0; j < sub.missionBtns.Length; j++) sub.missionBtns[j] = Button(n + "mission" + (j + 1), go);
 		}
 	}
 

@@ -23,6 +23,8 @@ public static partial class ScreensScene {
 		chLevel = Screen("ChallengeLevelScreen");
 		for (int i = 0; i < 5; i++) chSubLevels[i] = Screen("ChallengeSubLevel" + (i + 1));
 		ga = Add<GoogleAnalyticsV3>(new GameObject("GoogleAnalytics"));
+		// Uploads the player's data when the game is paused.
+		Add<ServerDataManager>(new GameObject("ServerDataManager"));
 		BuildMenus();
 		BuildLevels();
 		BuildStore();
