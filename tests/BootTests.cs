@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using SimpleJSON;
 using Xunit;
@@ -51,6 +50,17 @@ public class BootTests {
 	}
 
 	[Fact]
+	public void PauseUploadsThePlayerAndTheNextDownloadReturnsIt() {
+		string folder = Session.NewFolder();
+		using (Server server = new Server(folder)) {
+			Session.Run(folder, server.Url, "wait 7", "click Country_indiaBtn", "pause");
+			JSONNode record = JSON.Parse(server.Get("/getdata.php?v=1.0&type=did&value=" + Session.Device));
+			Assert.True(record["is_selected_country_india"].AsBool);
+			Assert.StartsWith("gcm-", record["gcm_id"].Value);
+		}
+	}
+
+	[Fact]
 	public void LowMemoryDeviceGetsTheLowQualityLevelAndPushIdIsSaved() {
 		string folder = Session.NewFolder();
 		using (Server server = new Server(folder))
@@ -68,6 +78,6 @@ public class BootTests {
 		EngineHost.LoadScene("ScreensScene");
 		EngineHost.LoadScene("BootScene");
 		EngineHost.Step();
-		Assert.Single(EngineHost.SceneObjects.Where(o => o != null && o.GetComponent<AddHandler>() != null));
+		Assert.Single(EngineHost.SceneObjects, o => o != null && o.GetComponent<AddHandler>() != null);
 	}
 }
