@@ -74,6 +74,9 @@ public class LanguageSlider : MonoBehaviour
         case "Russian":
             currentIndex = 2;
             return 2;
+        case "Hindi":
+            currentIndex = 3;
+            return 3;
         default:
             return 0;
         }

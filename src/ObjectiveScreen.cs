@@ -183,7 +183,7 @@ public class ObjectiveScreen : ScreenScript
 		LoadingScript.isFromVictoryScreen = false;
 		LoadingScript.isFromLevelFailScreen = false;
 
-		SendDataToGoogleAnalytics (GetMainLevelName (level.getMainLevelNo ()), level.getLevelNo () + string.Empty);
+		SendDataToGoogleAnalytics (GetMainLevelName (level.getMainLevelNo () + 1), level.getLevelNo () + string.Empty);
 		Application.LoadLevel ("LoadingScene");
 		ChatScreenCheck.isChatResponseRecieved = false;
 		this.gameObject.SetActive(false);

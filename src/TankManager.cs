@@ -245,6 +245,8 @@ public class TankManager : Manager
 		leaderBoardData = CurrentData.GetInstance ().GetCurrentLeaderboardData ();
 
 		target = tankLevelScript.getTarget ();
+		// A challenge map played earlier set this; the fail and pause screens read it.
+		Game.isChallengeMap = false;
 	}
 
 	/// <summary>

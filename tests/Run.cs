@@ -62,6 +62,8 @@ sealed class Session : IDisposable {
 
 	// The save the host left in its folder, read as a new process would.
 	public static CurrentData Saved(string folder) {
+		EngineHost.PlayerPrefsPath = "";
+		PlayerPrefs.HasKey("");	// forgets what it read before
 		EngineHost.PlayerPrefsPath = Path.Combine(folder, "PlayerPrefs.txt");
 		return (CurrentData)PPSerialization.GetInstance().Load(CurrentData.TAG);
 	}

@@ -6,6 +6,7 @@ public static class MapScenes {
 	public static readonly string[] Names = { "BridgeMap", "TownMap", "ForestMap", "BunkerMap", "VillageMap", "TankMap_1", "TankMap_2", "ChallengeMap" };
 
 	public static void Build(string name) {
+		if (name.StartsWith("TankMap")) { TankMap.Build(); return; }
 		new GameObject(name);
 	}
 }

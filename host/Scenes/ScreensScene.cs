@@ -48,6 +48,8 @@ public static partial class ScreensScene {
 		s.indiaLable = Label("Story_indiaLable", story, false, "India story").gameObject;
 		s.pakLable = Label("Story_pakLable", story, false, "Pakistan story").gameObject;
 		Screen<FinalStory>(finalStory);
+		// The menus before the settings: a back key that reopens a menu is not handled by it again in the same frame.
+		MainMenuScript[] menus = { Menu<IndianMenuScreen>(indMenu, "IndMenu_"), Menu<PakistanMenuScreen>(pakMenu, "PakMenu_") };
 
 		// The menu audio (music and shooting sources) that the settings sliders drive.
 		GameObject audio = new GameObject("MenuAudio");
@@ -60,6 +62,7 @@ public static partial class ScreensScene {
 		st.screen = SettingScreenScript.MENU_SCREEN;
 		st.settingScreen = settings; st.screenToGoBack = indMenu; st.creditScreen = credit; st.indiaScreen = indMenu; st.pakScreen = pakMenu;
 		st.crossBtn = Button("Settings_crossBtn", settings);
+		foreach (MainMenuScript m in menus) m.settingScript = st;
 		st.musicSlider = Slider("Settings_musicSlider", 1, sc);
 		st.soundSlider = Slider("Settings_soundSlider", 2, sc);
 		st.cameraSlider = Slider("Settings_cameraSlider", 3, sc);
@@ -80,9 +83,6 @@ public static partial class ScreensScene {
 
 		CreditScreen cr = Screen<CreditScreen>(credit);
 		cr.creditScreen = credit; cr.settingScreen = settings; cr.backBtn = Btn("Credit_backBtn", credit);
-
-		Menu<IndianMenuScreen>(indMenu, "IndMenu_");
-		Menu<PakistanMenuScreen>(pakMenu, "PakMenu_");
 
 		ExitScreen e = Add<ExitScreen>(exit);
 		e.yesBtn = Btn("Exit_yesBtn", exit); e.noBtn = Btn("Exit_noBtn", exit);
@@ -112,7 +112,7 @@ public static partial class ScreensScene {
 		Add<InternetConnection>(root);
 	}
 
-	static void Menu<T>(GameObject go, string p) where T : MainMenuScript {
+	static T Menu<T>(GameObject go, string p) where T : MainMenuScript {
 		T m = Screen<T>(go);
 		m.googleAnalytics = ga;
 		m.campaignButton = Button(p + "campaignButton", go); m.challangeBtn = Button(p + "challangeBtn", go);
@@ -122,8 +122,9 @@ public static partial class ScreensScene {
 		m.gPlusLabel = Label(p + "gPlusLabel", m.gPlusBtn.gameObject, "Sign_in");
 		m.signBtnLocalization = m.gPlusLabel.GetComponent<UILocalize>();
 		m.indiaLevelScreen = level; m.challengeLevelScreen = chLevel; m.settingScreen = settings; m.mainMenuScreen = go;
-		m.storeScreen = store; m.settingScript = settings.GetComponent<SettingScreenScript>(); m.daiyRewardScreen = daily;
+		m.storeScreen = store; m.daiyRewardScreen = daily;
 		m.exitScreen = exit; m.noInternetScreen = noInternet; m.shareScreen = share;
+		return m;
 	}
 
 	// A settings slider: SliderHandler follows the slider's onChange list, as the scene wires it.

@@ -1,12 +1,14 @@
-// Stand-in for the Unity engine's Input (not the real engine): no touch screen, mouse or axes here; keys come from
-// the host: SetKeyDown (stand-in only) makes a key down for the next frame only.
+// Stand-in for the Unity engine's Input (not the real engine): no axes here; keys and touches come from the host:
+// SetKeyDown and AddTouch (stand-in only) make a key down, or a touch, for the next frame only. KeyCode.Mouse0 is the
+// left mouse button (a tap), as in the engine.
 using System.Collections.Generic;
 
 namespace UnityEngine {
 	public enum KeyCode {
 		Escape = 27,
 		R = 114,
-		Z = 122
+		Z = 122,
+		Mouse0 = 323
 	}
 
 	public enum TouchPhase {
@@ -26,6 +28,7 @@ namespace UnityEngine {
 
 	public static class Input {
 		static readonly HashSet<KeyCode> next = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
+		static readonly List<Touch> nextTouches = new List<Touch>(), frameTouches = new List<Touch>();
 
 		public static void SetKeyDown(KeyCode key) {
 			next.Add(key);
@@ -36,8 +39,12 @@ namespace UnityEngine {
 		}
 
 		public static bool multiTouchEnabled { get; set; } = true;
-		public static int touchCount { get { return 0; } }
-		public static Touch[] touches { get { return new Touch[0]; } }
+		public static void AddTouch(Touch touch) {
+			nextTouches.Add(touch);
+		}
+
+		public static int touchCount { get { return frameTouches.Count; } }
+		public static Touch[] touches { get { return frameTouches.ToArray(); } }
 
 		public static Touch GetTouch(int index) {
 			return touches[index];
@@ -48,7 +55,7 @@ namespace UnityEngine {
 		}
 
 		public static bool GetMouseButtonDown(int button) {
-			return false;
+			return down.Contains(KeyCode.Mouse0 + button);
 		}
 
 		public static float GetAxis(string axisName) {
@@ -59,11 +66,16 @@ namespace UnityEngine {
 			down.Clear();
 			down.UnionWith(next);
 			next.Clear();
+			frameTouches.Clear();
+			frameTouches.AddRange(nextTouches);
+			nextTouches.Clear();
 		}
 
 		internal static void Reset() {
 			next.Clear();
 			down.Clear();
+			nextTouches.Clear();
+			frameTouches.Clear();
 			multiTouchEnabled = true;
 		}
 	}
