@@ -340,7 +340,7 @@ public class StoreManager : ScreenScript
 		
 		if(!creditScreen.activeInHierarchy&&!isScrollViewMoving&&!purchaseSuccessFulScreen.activeInHierarchy)
 		{
-			if(Game.SCREEN_TO_GO_BACK_FROM_STORE==TypeOfScreen.INDIA_MENU_SCREEN)
+			if(CurrentData.GetInstance().SelectedCountryIndia)
 			{	
 				indiaMenuScreen.SetActive(true);
 			}

@@ -9,7 +9,11 @@ public static partial class ScreensScene {
 
 	static void BuildStore() {
 		RegisterPrefabs();
-		StoreManager m = Screen<StoreManager>(store);
+		// StoreManager runs while the store is hidden (it fills the grids when the side is chosen or changed, reads
+		// storeScreen.activeInHierarchy, follows the bank buttons and rewards of other screens): on the always-active
+		// root; the store's BackPressCheck sends it the back key.
+		StoreManager m = Add<StoreManager>(root);
+		Add<BackPressCheck>(store).screen = m;
 		m.googleAnalytics = ga;
 		m.riflePrefab = Prefabs.Load(ItemPath + "RifelItemNew"); m.armourPrefab = Prefabs.Load(ItemPath + "ArmorItemNew");
 		m.uniformPrefab = Prefabs.Load(ItemPath + "UniformItemNew"); m.medicalPrefab = Prefabs.Load(ItemPath + "MedicalKitItemNew");
@@ -20,6 +24,9 @@ public static partial class ScreensScene {
 		m.rifelBtn = Button("Store_rifelBtn", store); m.machineGunBtn = Button("Store_machineGunBtn", store);
 		m.packBtn = Button("Store_packBtn", store); m.antiTankBtn = Button("Store_antiTankBtn", store);
 		m.bankBtn = Button("Store_bankBtn", store); m.backBtn = Button("Store_backBtn", store);
+		// A category button shows the buy button again, which selecting an item in use hides.
+		foreach (UIButton b in new[] { m.armourBtn, m.medicalBtn, m.rifelBtn, m.machineGunBtn, m.packBtn, m.antiTankBtn, m.bankBtn })
+			EventDelegate.Add(b.onClick, m.EableBuyBtn);
 		m.buyBtn = Button("Store_buyBtn", store); m.menuBtn = Button("Store_menuBtn", store);
 		m.buyBtnLable = Label("Store_buyBtnLable", m.buyBtn.gameObject);
 		m.moveScrollViewRight = Btn("Store_moveScrollViewRight", store); m.moveScrollViewLeft = Btn("Store_moveScrollViewLeft", store);
@@ -63,7 +70,7 @@ public static partial class ScreensScene {
 		}
 		r.storeManager = m; r.replaceGunScreen = replaceGun; r.storeScreen = store;
 
-		// Store data from the server: on the store, so its completion event finds the store enabled.
+		// Store data from the server, asked for when the store first opens.
 		LoadStoreAssetFromServer load = Add<LoadStoreAssetFromServer>(store);
 		load.noInternetConnection = Screen("StoreNoInternetScreen");
 		load.retryBtn = Btn("StoreNoInternet_retryBtn", load.noInternetConnection);

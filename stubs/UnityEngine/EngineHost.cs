@@ -155,6 +155,9 @@ namespace UnityEngine {
 		}
 
 		public static void Reset() {
+			foreach (GameObject g in objects.ToArray())
+				if (!g.destroyed && g.transform.parent == null)
+					DestroyTree(g);	// as a scene unload does: OnDisable and OnDestroy
 			foreach (GameObject g in objects)
 				g.destroyed = true;
 			foreach (MonoBehaviour b in behaviours)
