@@ -128,6 +128,8 @@ public class ChallengeLevelScreenScript : ScreenScript
 
 	void OnLevelSelected (GameObject subLevel, int mainLevel)
 	{
+		if (!data.GetChallengeMainLevelData (mainLevel).LeveUnlockStatus)
+			return;
 		isSubLevelActive = true;
 		levelScreen.SetActive (false);
 		subLevel.SetActive (true);

@@ -907,7 +907,7 @@ public class ChallengeModeManager : MonoBehaviour
                 // both copies hold the finished wave.
                 SaveData();
                 SaveDataOnServer();
-                PostLeaderboardDatas.PostChallangeSubleveDataOnLeadeeboard(challengeLevel.getSubLevelNo(), challengeLevel.Score);
+                PostLeaderboardDatas.PostChallangeSubleveDataOnLeadeeboard(challengeLevel.getMainLevelNo() * 8 + challengeLevel.getSubLevelNo(), challengeLevel.Score);
                 PostAchivements.PostWavesCompletedData();
                 PostLeaderboardDatas.PostHeadShotsDataOnLeaderboard(data);
                 PostLeaderboardDatas.PostDollorsDataOnLeadeeboard(data);

@@ -91,7 +91,7 @@ public class Missile : MonoBehaviour
 					}
 					else
 					{
-						hit.transform.SendMessage("DieWithBomb", null);
+						hit.transform.SendMessage("DieWithBomb", default(TypeOfAntiTank));
 					}
 				}
 				else if(hit.rigidbody.tag == "Player" && !isThrownByPlayer) 

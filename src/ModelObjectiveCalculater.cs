@@ -40,6 +40,11 @@ public class ModelObjectiveCalculater : ObejctiveCalculater
 	{
 		PlayerBullet.OnHeadShot += CalculateForHeadShot;
 	}
+
+	public void OnDisable()
+	{
+		PlayerBullet.OnHeadShot -= CalculateForHeadShot;
+	}
 	
 	protected override SubLevelData CalculateObjectiveData(LevelBaseScript level, int mainLevelNo)
 	{	
@@ -136,8 +141,6 @@ public class ModelObjectiveCalculater : ObejctiveCalculater
 	{
 		noOfHeadShots++;
 		data.HeadShot++;
-		leaderboardData.HeadShots++; 
-		PostAchivements.PostHeadShotData();
 	}
 	
 	/// <summary>

@@ -234,6 +234,8 @@ public class ModelScript : MonoBehaviour
     void OnDisable()
     {
         RemoveDelegates();
+        if (dataCalculater != null)
+            dataCalculater.OnDisable();
     }
 
     /// <summary>
@@ -447,6 +449,8 @@ public class ModelScript : MonoBehaviour
         currentCheckPoint = checkPointArray[currentCheckPointNo];
         currentSwitchPointNo = currentCheckPoint.GetFirstSwitchPoint();
         Game.isGroundMap = level.GetIsGround();
+        // A challenge map played earlier set this; the fail and pause screens read it.
+        Game.isChallengeMap = false;
     }
 
     void InstantiatePlayer()

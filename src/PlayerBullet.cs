@@ -82,7 +82,7 @@ public class PlayerBullet : MonoBehaviour
 				case "EnemyHead":
 					strut.isHead = true;
 					// The event throws if nobody has subscribed.
-					OnHeadShot();
+					if(hitCollider.enabled) OnHeadShot();
 					hitCollider.transform.parent.SendMessage("ReduceHealth", strut);
 				    break;
 				case "Wood":

@@ -111,7 +111,7 @@ public class CampaignTests {
 		Assert.Equal(new Vector3(-10, 0, 25), cp.getEffect().getGroundBombMinPos()[0]);
 
 		CannonTarget cannon = (CannonTarget)parser.SelectLevel(0, 1).getTarget();
-		Assert.Equal((new Vector3(0, 0, 100), new Vector3(0, 0, 85), 180f), (cannon.getTankInitialPosition(), cannon.getTankFinalPosition(), cannon.GetAngle()));
+		Assert.Equal((new Vector3(10, 0, 100), new Vector3(10, 0, 85), 180f), (cannon.getTankInitialPosition(), cannon.getTankFinalPosition(), cannon.GetAngle()));
 		Assert.Equal((2, true, 1), (cannon.GetRewardValue(), cannon.GetIsRewardInCoin(), cannon.GetNoOfGrenades()));
 		Assert.Equal(TypeOfObjective.TIME, parser.getLevel().getObjectives().GetObjectives()[1].GetObjectiveType());
 		DiffuseBombTarget bomb = (DiffuseBombTarget)parser.SelectLevel(0, 2).getTarget();

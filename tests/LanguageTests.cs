@@ -40,6 +40,7 @@ public class LanguageTests {
 		Assert.Equal("Монеты", plain.text);
 		Assert.Equal("Монеты", shaped.text);
 		Assert.Equal("Russian", PlayerPrefs.GetString("Language"));
+		Localization.language = "English";
 		EngineHost.SceneBuilders.Remove("LanguageTestScene");
 	}
 
