@@ -19,7 +19,7 @@ public class LeaderboardData
 	protected TypeOfHelmet helmet;
 	protected int wavesCompleted;
 	protected int subLevelsCompleted;
-	protected bool[] mainLevelCompleted;
+	protected bool[] mainLevelCompleted = new bool[5];
 	protected int noOfMainLevelCompleted;
 	protected int destroyedTanks;
 	protected int killedEnemies;
