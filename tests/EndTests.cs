@@ -172,7 +172,7 @@ public class EndTests : IDisposable {
 	[Fact]
 	public void PauseShowsTheMissionsGoalStopsTimeContinuesOpensSettingsAndMenuReturnsToTheLevelOrChallengeScreen() {
 		Started(1, ChallengeChosen);
-		string dbg = Do("click pauseBtn", "show"); Assert.True(dbg.Contains("label Pause_targetLable: Target: destroy the cannon\n"), dbg + Localization.language);
+		Assert.Contains("label Pause_targetLable: Target: destroy the cannon\n", Do("click pauseBtn", "show"));
 		Assert.Equal(0f, Time.timeScale);
 		Assert.DoesNotContain("screen pauseScreen", Do("click Pause_continueBtn", "show"));
 		Assert.Equal(1f, Time.timeScale);
