@@ -62,25 +62,11 @@ public class ChallengeTests : IDisposable {
 		return LevelManager.instance.enemyList.Where(e => e.enemyScript.CharacterAliveStatus).ToList();
 	}
 
-	static float Angle(float a) {
-		a %= 360f;
-		return a > 180f ? a - 360f : a < -180f ? a + 360f : a;
-	}
-
 	// Shots at the soldier's head or body until it dies: a finger dragged until the camera looks there, then a shot.
 	static void Kill(EnemyManager enemy, bool head) {
 		for (int shot = 0; shot < 8 && enemy.enemyScript.CharacterAliveStatus; shot++) {
 			Vector3 point = enemy.transform.position + new Vector3(0f, head ? 1.75f : 1.25f, 0f);
-			for (int i = 0; i < 4; i++) {
-				Transform cam = Camera.main.transform;
-				Vector3 d = point - cam.position;
-				float yaw = (float)(Math.Atan2(d.x, d.z) * 180 / Math.PI);
-				float pitch = (float)(-Math.Atan2(d.y, Math.Sqrt(d.x * d.x + d.z * d.z)) * 180 / Math.PI);
-				float degreesPerPixel = Data().Sensitivity * 50f * Time.smoothDeltaTime;
-				Vector2 drag = new Vector2(Angle(yaw - cam.eulerAngles.y) / degreesPerPixel, Angle(cam.eulerAngles.x - pitch) * 1.5f / degreesPerPixel);
-				Input.AddTouch(new Touch { fingerId = 1, phase = TouchPhase.Moved, deltaPosition = drag });
-				GameHost.Do("wait 0.02");
-			}
+			Finger.Aim(point);
 			Do("event " + P + " fireBullet", "wait 0.5");
 		}
 		Assert.False(enemy.enemyScript.CharacterAliveStatus);

@@ -63,15 +63,7 @@ public class EndTests : IDisposable {
 	static void KillAll() {
 		foreach (EnemyManager enemy in LevelManager.instance.enemyList.Where(e => e.enemyScript.CharacterAliveStatus).ToList())
 			for (int shot = 0; shot < 8 && enemy.enemyScript.CharacterAliveStatus; shot++) {
-				for (int i = 0; i < 4; i++) {
-					Transform cam = Camera.main.transform;
-					Vector3 look = Quaternion.LookRotation(enemy.transform.position + new Vector3(0f, 1.75f, 0f) - cam.position).eulerAngles;
-					float perPixel = Data().Sensitivity * 50f * Time.smoothDeltaTime;
-					Func<float, float> angle = a => (a % 360f + 540f) % 360f - 180f;
-					Vector2 drag = new Vector2(angle(look.y - cam.eulerAngles.y) / perPixel, angle(cam.eulerAngles.x - look.x) * 1.5f / perPixel);
-					Input.AddTouch(new Touch { fingerId = 1, phase = TouchPhase.Moved, deltaPosition = drag });
-					GameHost.Do("wait 0.02");
-				}
+				Finger.Aim(enemy.transform.position + new Vector3(0f, 1.75f, 0f));
 				Do("event " + P + " fireBullet", "wait 0.5");
 			}
 	}

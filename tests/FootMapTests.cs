@@ -59,28 +59,9 @@ public class FootMapTests {
 		return ((CurrentData)PPSerialization.GetInstance().Load(CurrentData.TAG)).CurrentDataObj;
 	}
 
-	static float Angle(float a) {
-		a %= 360f;
-		return a > 180f ? a - 360f : a < -180f ? a + 360f : a;
-	}
-
-	// A finger dragged across the screen until the camera looks at the point.
-	static void Aim(Vector3 point) {
-		for (int i = 0; i < 4; i++) {
-			Transform cam = Camera.main.transform;
-			Vector3 d = point - cam.position;
-			float yaw = (float)(Math.Atan2(d.x, d.z) * 180 / Math.PI);
-			float pitch = (float)(-Math.Atan2(d.y, Math.Sqrt(d.x * d.x + d.z * d.z)) * 180 / Math.PI);
-			float degreesPerPixel = Data().Sensitivity * 50f * Time.smoothDeltaTime;
-			Vector2 drag = new Vector2(Angle(yaw - cam.eulerAngles.y) / degreesPerPixel, Angle(cam.eulerAngles.x - pitch) * 1.5f / degreesPerPixel);
-			Input.AddTouch(new Touch { fingerId = 1, phase = TouchPhase.Moved, deltaPosition = drag });
-			GameHost.Do("wait 0.02");
-		}
-	}
-
 	// One shot at an enemy's head or body (the fire button held).
 	static void Shoot(string enemy, bool head) {
-		Aim(Enemy(enemy).transform.position + new Vector3(0f, head ? 1.75f : 1.25f, 0f));
+		Finger.Aim(Enemy(enemy).transform.position + new Vector3(0f, head ? 1.75f : 1.25f, 0f));
 		Do("event " + P + " fireBullet", "wait 0.5");
 	}
 
@@ -163,14 +144,14 @@ public class FootMapTests {
 		int grenadeKills = Board().GrenadeKill, bazookaKills = Board().BazookaKill;
 		Do("press fireButton", "wait 0.2", "release fireButton", "wait 1");
 		EnemyManager first = Enemy("Enemy_1_1"), second = Enemy("Enemy_1_2");
-		Aim(first.transform.position + new Vector3(0f, 1.25f, 0f));
+		Finger.Aim(first.transform.position + new Vector3(0f, 1.25f, 0f));
 		Do("click grenadeBtn", "event " + P + " ActivateGrenadeViaAnimation", "event " + P + " ThrowGrenadeViaAnimation", "wait 2.5");
 		Assert.Equal(1, Saved().Grenades);
 		Assert.False(first.enemyScript.CharacterAliveStatus);
 		Assert.Equal(grenadeKills + 1, Board().GrenadeKill);
 
 		Do("event " + P + " OnGrenadeThrowCompletion", "click bazookaBtn", "wait 1", "event " + P + " ChangeWeapon");
-		Aim(second.transform.position + new Vector3(0f, 1.25f, 0f));
+		Finger.Aim(second.transform.position + new Vector3(0f, 1.25f, 0f));
 		Do("click fireButton", "event " + P + " LaunchBazooka", "wait 0.5");
 		Assert.Equal(1, Saved().Bazookas);
 		Assert.False(second.enemyScript.CharacterAliveStatus);
@@ -253,7 +234,7 @@ public class FootMapTests {
 		RunToNextCheckPoint();
 		EnemyTankShootingPlayer cannon = GameObject.Find("Cannon(Clone)").GetComponent<EnemyTankShootingPlayer>();
 		Do("release fireButton", "click bazookaBtn", "wait 0.8", "event " + P + " ChangeWeapon");
-		Aim(cannon.transform.position + new Vector3(0f, 1.5f, 0f));
+		Finger.Aim(cannon.transform.position + new Vector3(0f, 1.5f, 0f));
 		Do("click fireButton", "event " + P + " LaunchBazooka", "wait 3.5");
 		Assert.False(cannon.gameObject.activeSelf);
 		Assert.Equal(1, Data().TankDestroyed);
@@ -308,16 +289,16 @@ public class FootMapTests {
 	public void ShotsBreakTheWallAfterFourHitsKillTheHenAndAGrenadeShattersTheTower() {
 		Started(0);
 		Do("press fireButton", "wait 0.2");
-		Aim(new Vector3(-8f, 1f, 12f));
+		Finger.Aim(new Vector3(-8f, 1f, 12f));
 		for (int i = 0; i < 4; i++)
 			Do("event " + P + " fireBullet", "wait 0.3");
 		Assert.Null(GameObject.Find("CementWall"));
-		Aim(new Vector3(-6f, 0.4f, 8f));
+		Finger.Aim(new Vector3(-6f, 0.4f, 8f));
 		Do("event " + P + " fireBullet", "wait 0.3");
 		Assert.False(GameObject.Find("Hen").GetComponent<Collider>().enabled);
 		// The camera settles behind the player standing up again before the throw is aimed.
 		Do("release fireButton", "wait 1");
-		Aim(new Vector3(12f, 1f, 24f));
+		Finger.Aim(new Vector3(12f, 1f, 24f));
 		Do("click grenadeBtn", "event " + P + " ActivateGrenadeViaAnimation", "event " + P + " ThrowGrenadeViaAnimation", "wait 2.5");
 		Assert.False(GameObject.Find("TowerPart0").GetComponent<Rigidbody>().isKinematic);
 	}
@@ -327,7 +308,7 @@ public class FootMapTests {
 		Started(0);
 		int headShots = Board().HeadShots;
 		Do("press fireButton", "wait 0.2");
-		Aim(Enemy("Enemy_1_1").transform.position + new Vector3(0f, 1.75f, 0f));
+		Finger.Aim(Enemy("Enemy_1_1").transform.position + new Vector3(0f, 1.75f, 0f));
 		// Two shots in flight: the first kills (100 on type 1), the second reaches the dead.
 		Do("event " + P + " fireBullet", "event " + P + " fireBullet", "wait 0.5");
 		Assert.Equal(1, Data().HeadShot);

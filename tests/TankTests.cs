@@ -56,31 +56,12 @@ public class TankTests {
 		return ((CurrentData)PPSerialization.GetInstance().Load(CurrentData.TAG)).CurrentDataObj;
 	}
 
-	static float Angle(float a) {
-		a %= 360f;
-		return a > 180f ? a - 360f : a < -180f ? a + 360f : a;
-	}
-
-	// A finger dragged across the screen until the gunner camera (and so the turret) looks at the point.
-	static void Aim(Vector3 point) {
-		for (int i = 0; i < 3; i++) {
-			Transform cam = Camera.main.transform;
-			Vector3 d = point - cam.position;
-			float yaw = (float)(Math.Atan2(d.x, d.z) * 180 / Math.PI);
-			float pitch = (float)(-Math.Atan2(d.y, Math.Sqrt(d.x * d.x + d.z * d.z)) * 180 / Math.PI);
-			// A pixel turns the camera by the sensitivity's degrees a frame, vertically two thirds as far.
-			float perPixel = CurrentData.GetInstance().CurrentDataObj.Sensitivity * 50f * Time.smoothDeltaTime;
-			Vector2 drag = new Vector2(Angle(yaw - cam.eulerAngles.y) / perPixel, Angle(cam.eulerAngles.x - pitch) * 1.5f / perPixel);
-			Input.AddTouch(new Touch { phase = TouchPhase.Moved, deltaPosition = drag });
-			GameHost.Do("wait 0.02");
-		}
-	}
 
 	// Aims at the enemy's hull and fires (once a second at most) until it is destroyed.
 	static void Destroy(string name) {
 		EnemyTank enemy = Enemy(name);
 		for (int shot = 0; shot < 5 && enemy.gameObject.activeSelf; shot++) {
-			Aim(enemy.transform.position + new Vector3(0f, 0.5f, 0f));
+			Finger.Aim(enemy.transform.position + new Vector3(0f, 0.5f, 0f), 3, 0);
 			GameHost.Do("click fireButton");
 			GameHost.Do("wait 1.2");
 		}
@@ -140,7 +121,7 @@ public class TankTests {
 		Assert.True(Player().tank.Health < 100);
 		Assert.True(Cube().Health < 100);
 		EnemyTank sherman = Enemy("Sherman");
-		Aim(sherman.transform.position);
+		Finger.Aim(sherman.transform.position, 3, 0);
 		Assert.Equal(Camera.main.transform.eulerAngles.y, Player().tankTurret.eulerAngles.y, 1);
 		GameHost.Do("click takePoseButton");
 		GameHost.Do("wait 1");
@@ -171,7 +152,7 @@ public class TankTests {
 		UntilHit(Cube());
 		Assert.Equal(90f, Cube().Health);
 		EnemyTank patton = Enemy("Patton");
-		Aim(patton.transform.position + new Vector3(0f, 0.5f, 0f));
+		Finger.Aim(patton.transform.position + new Vector3(0f, 0.5f, 0f), 3, 0);
 		GameHost.Do("click fireButton");
 		GameHost.Do("wait 1");
 		Assert.Equal(66f, patton.tank.Health);
