@@ -186,6 +186,7 @@ public class MainMenuScript : ScreenScript
 		mainMenuScreen.SetActive (false);
 
 		challengeLevelScreen.SetActive (true);
+		OnChallengModeSelected ();
 	}
 	
 	protected void OnSettingBtnClick ()

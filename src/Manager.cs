@@ -56,14 +56,30 @@ public abstract class Manager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Enables the air strike effect, called from Airstrike animation event
+	/// Enables the air strike effect, called from Airstrike animation event. What stands within
+	/// AIRSTRIKE_EXPLOSION_RADIUS of an effect is hit once, as by the player's grenade: enemy soldiers
+	/// and enemy tanks die, the player and team-mates are spared.
 	/// </summary>
 	public void EnableAirStrikeEffect()
     {
+        List<Rigidbody> struck = new List<Rigidbody>();
         for (int i = 0; i < airStrikeEffectList.Count; i++)
         {
             if (airStrikeEffectList.Count > 0) {
                 airStrikeEffectList[i].gameObject.SetActive(true);
+                foreach (Collider hit in Physics.OverlapSphere(airStrikeEffectList[i].position, Game.AIRSTRIKE_EXPLOSION_RADIUS))
+                {
+                    Rigidbody body = hit.attachedRigidbody;
+                    if (body == null || struck.Contains(body)) {
+                        continue;
+                    }
+                    struck.Add(body);
+                    if (body.tag == "AI_Enemy") {
+                        body.SendMessage("DieWithBomb", TypeOfAntiTank.AIR_STRIKE);
+                    } else if (body.tag == "EnemyTank") {
+                        body.SendMessage("DieWithAirStrike");
+                    }
+                }
             }
         }
 	}

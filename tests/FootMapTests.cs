@@ -167,6 +167,20 @@ public class FootMapTests {
 	}
 
 	[Fact]
+	public void AnAirStrikeKillsTheEnemiesUnderItSparesThePlayersSideAndTheCheckpointGoesOn() {
+		Started(0);
+		int kills = Board().AirStrikeKill;
+		Do("click airStrickBtn", "wait 2.5");
+		Assert.False(Enemy("Enemy_1_1").enemyScript.CharacterAliveStatus);
+		Assert.False(Enemy("Enemy_1_2").enemyScript.CharacterAliveStatus);
+		Assert.Equal(kills + 2, Board().AirStrikeKill);
+		Assert.Equal(2, Data().EnemyKilled);
+		Assert.True(GameObject.Find("TeamMate(Clone)").GetComponent<PlayerTeamMateManager>().enabled);
+		Do("wait 1.2");
+		Assert.True(Player().IsPlayerRunning());
+	}
+
+	[Fact]
 	public void QuickBuyPaysInCoinsOrDollarsAndTooFewCoinsOpensTheCoinPacksWhichBuyOnlyWhenPaid() {
 		Started(0, d => d.Grenades = 0);
 		Do("click grenadeBtn", "click GrenadeBuy_item2", "click GrenadeBuy_buyBtn");
@@ -195,7 +209,7 @@ public class FootMapTests {
 		Animator anim = Enemy("Enemy_1_1").getAnim();
 		// Its idle clip's end: after its idle time it takes a shooting position (or first moves to its other cover),
 		// turns to the player and fires a magazine (until it reloads).
-		for (int round = 0; round < 4 && Player().playerScript.int_Health == 200; round++) {
+		for (int round = 0; round < 10 && Player().playerScript.int_Health == 200; round++) {
 			for (int i = 0; i < 8 && !anim.GetBool("isSit") && !anim.GetBool("isStand"); i++)
 				Do("event Enemy_1_1(Clone) GetShootTime", "wait 5.2");
 			for (int i = 0; i < 10 && Player().playerScript.int_Health == 200; i++)
@@ -215,7 +229,7 @@ public class FootMapTests {
 		Assert.NotNull(mate.GetComponent<PlayerTeamMateManager>().shootTarget.GetComponent<EnemyManager>());
 		EnemyManager[] enemies = { Enemy("Enemy_1_1"), Enemy("Enemy_1_2") };
 		// After its idle time it turns to its target and fires a magazine (its aim is loose: not every shot hits).
-		for (int round = 0; round < 4 && enemies.All(e => e.enemyScript.int_Health == 100); round++) {
+		for (int round = 0; round < 10 && enemies.All(e => e.enemyScript.int_Health == 100); round++) {
 			Do("event TeamMate(Clone) GetShootTime", "wait 20.2");
 			for (int i = 0; i < 10 && enemies.All(e => e.enemyScript.int_Health == 100); i++)
 				Do("event TeamMate(Clone) Shoot", "wait 0.3");

@@ -51,7 +51,9 @@ public class MenuTests {
 			string shown = game.Do("click IndMenu_campaignButton", "show");
 			Assert.Contains("screen IndiaLevelScreen", shown);
 			Assert.Contains("GA event Game Mode  Campaing Mode", shown);
-			Assert.Contains("screen ChallengeLevelScreen", game.Do("key Escape", "click IndMenu_challangeBtn", "show"));
+			shown = game.Do("key Escape", "click IndMenu_challangeBtn", "show");
+			Assert.Contains("screen ChallengeLevelScreen", shown);
+			Assert.Contains("GA event Game Mode  Challange Mode", shown);
 			Assert.Contains("screen StoreScreen", game.Do("key Escape", "click IndMenu_storeBtn", "show"));
 			Assert.Contains("screen SettingScreen", game.Do("key Escape", "click IndMenu_settingBtn", "show"));
 			Assert.Contains("screen ShareScreen", game.Do("key Escape", "click IndMenu_shareBtn", "show"));

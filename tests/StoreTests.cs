@@ -195,14 +195,16 @@ public class StoreTests {
 		Assert.Single(india.PlayerPanelsGuns);
 	}
 
-	// A helmet or gun in use is refused; an owned helmet is put on again for nothing.
+	// The gun, helmet and uniform in use say so; a helmet or gun in use is refused; an owned helmet is put on again for nothing.
 	[Fact]
 	public void ItemsInUseAreRefusedAndOwnedItemsCostNothing() {
 		string folder = Session.NewFolder();
 		using (Server server = new Server(folder))
 		using (Session game = new Session(folder, server.Url)) {
-			game.Do(ToStore);
+			Assert.Contains("label equiped: In use", game.Do(ToStore.Append("show").ToArray()));
 			string inUse = game.Do("click Store_buyBtn", "click Store_armourBtn", "click Store_buyBtn", "show");
+			Assert.Contains("label equiped: In use", inUse);
+			Assert.Contains("label equiped: In use", game.Do("click Store_uniformBtn", "show", "click Store_armourBtn"));
 			Assert.DoesNotContain("screen PurchaseSuccessFulScreen", inUse);
 			Assert.Contains("label Store_dollar: 500", inUse);
 			Assert.Contains("label Store_dollar: 200", game.Do(Cmds("right; right; right; click Store_buyBtn; click Purchase_purchaseOkBtn; show")));

@@ -187,6 +187,18 @@ public class TankTests {
 	}
 
 	[Fact]
+	public void AnAirStrikeDestroysTheEnemyTanksUnderIt() {
+		Started(data => data.AirStricks = 1);
+		Data data = CurrentData.GetInstance().CurrentDataObj;
+		int destroyed = data.TankDestroyed;
+		GameHost.Do("click airStrikeButton");
+		GameHost.Do("wait 2.5");
+		Assert.Null(Enemy("Patton"));
+		Assert.Null(Enemy("Sherman"));
+		Assert.Equal(destroyed + 2, data.TankDestroyed);
+	}
+
+	[Fact]
 	public void ShieldStopsHitsForThirtySecondsThenTheButtonComesBack() {
 		Started();
 		GameHost.Do("click shieldButton");
