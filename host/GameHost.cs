@@ -102,12 +102,22 @@ public static class GameHost {
 			if (!HasMethod(go, method)) { Print("no method " + method + " on " + go.name); return; }
 			go.transform.SendMessage(method);
 			break;
+		case "aim":
+			if ((go = Find(arg, true, Solid)) != null) Aim(go);
+			break;
+		case "set":
+			int gap = arg.LastIndexOf(' ');
+			if (gap < 0) { Print("usage: set NAME VALUE"); return; }
+			if ((go = Find(arg.Substring(0, gap).Trim(), true)) == null) return;
+			Set(go, arg.Substring(gap + 1));
+			break;
 		case "pause":
 		case "resume":
 			EngineHost.ApplicationPause(verb == "pause");
 			break;
 		case "show":
-			Show();
+			if (arg.Length == 0) Show();
+			else if ((go = Find(arg, false)) != null) Show(go);
 			return;
 		case "quit":
 			EngineHost.ApplicationQuit();
@@ -120,11 +130,13 @@ public static class GameHost {
 		EngineHost.Run(Settle);
 	}
 
-	// The object with that name (or path Parent/Child), the first active one if several; clicks need an active one.
-	static GameObject Find(string name, bool activeOnly) {
+	// The object with that name (or path Parent/Child), the first active one if several (the first of those that are
+	// better, if given); clicks need an active one.
+	static GameObject Find(string name, bool activeOnly, Func<GameObject, bool> better = null) {
 		string[] path = name.Split('/');
 		List<GameObject> all = EngineHost.SceneObjects.Where(o => o != null && Matches(o.transform, path)).ToList();
-		GameObject go = all.FirstOrDefault(o => o.activeInHierarchy) ?? (activeOnly ? null : all.FirstOrDefault());
+		GameObject go = (better == null ? null : all.FirstOrDefault(o => o.activeInHierarchy && better(o)))
+			?? all.FirstOrDefault(o => o.activeInHierarchy) ?? (activeOnly ? null : all.FirstOrDefault());
 		if (go == null) Print(all.Count > 0 ? "no active object named " + name : "no object named " + name);
 		return go;
 	}
@@ -142,8 +154,71 @@ public static class GameHost {
 		return false;
 	}
 
+	// The finger (id 1, beside one on a button) drags over the screen a frame at a time until the main camera looks at the
+	// object's middle (its collider's centre): the view turns by the sensitivity's degrees a pixel a frame, vertically
+	// two thirds as far, as the game's cameras read the touches.
+	static void Aim(GameObject go) {
+		for (int frame = 0; frame < 25; frame++) {
+			Transform cam = Camera.main.transform;
+			Vector3 d = Middle(go) - cam.position;
+			float yaw = (float)(Math.Atan2(d.x, d.z) * 180 / Math.PI);
+			float pitch = (float)(-Math.Atan2(d.y, Math.Sqrt(d.x * d.x + d.z * d.z)) * 180 / Math.PI);
+			float right = Angle(yaw - cam.eulerAngles.y), up = Angle(cam.eulerAngles.x - pitch);
+			if (Math.Abs(right) < 0.1f && Math.Abs(up) < 0.1f) return;
+			float degreesPerPixel = CurrentData.GetInstance().CurrentDataObj.Sensitivity * 50f * Time.smoothDeltaTime;
+			if (degreesPerPixel <= 0f) break;
+			Input.AddTouch(new Touch { fingerId = 1, phase = TouchPhase.Moved, deltaPosition = new Vector2(right / degreesPerPixel, up * 1.5f / degreesPerPixel) });
+			EngineHost.Step();
+		}
+		Print("the view doesn't turn to " + go.name);
+	}
+
+	// One whose collider is on: of several soldiers with one name, the living one.
+	static bool Solid(GameObject go) {
+		Collider c = go.GetComponent<Collider>();
+		return c != null && c.enabled;
+	}
+
+	static Vector3 Middle(GameObject go) {
+		Collider c = go.GetComponent<Collider>();
+		Vector3 centre = c is BoxCollider ? ((BoxCollider)c).center : c is CapsuleCollider ? ((CapsuleCollider)c).center : Vector3.zero;
+		return go.transform.TransformPoint(centre);
+	}
+
+	static float Angle(float a) {
+		a %= 360f;
+		return a > 180f ? a - 360f : a < -180f ? a + 360f : a;
+	}
+
+	// A slider moved to a value from 0 to 1, or an item picked in a popup list; their onChange lists run.
+	static void Set(GameObject go, string value) {
+		UIProgressBar slider = go.GetComponent<UIProgressBar>();
+		UIPopupList popup = go.GetComponent<UIPopupList>();
+		float number;
+		if (slider != null && float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out number)) slider.value = number;
+		else if (popup != null && popup.items.Contains(value)) popup.value = value;
+		else Print("can't set " + go.name + " to " + value);
+	}
+
+	// What a player sees or hears of one object: whether it is active, its label's text, its sprite's width, its slider's or
+	// popup list's value, its audio source's volume.
+	static void Show(GameObject go) {
+		Print(go.name + (go.activeInHierarchy ? ": active" : ": inactive"));
+		UILabel label = go.GetComponent<UILabel>();
+		if (label != null) Print("label: " + (label.text ?? "").Replace("\r", "").Replace("\n", "\\n"));
+		UISprite sprite = go.GetComponent<UISprite>();
+		if (sprite != null) Print("sprite width: " + sprite.width);
+		UIProgressBar slider = go.GetComponent<UIProgressBar>();
+		if (slider != null) Print("slider: " + slider.value.ToString(CultureInfo.InvariantCulture));
+		UIPopupList popup = go.GetComponent<UIPopupList>();
+		if (popup != null) Print("popup: " + popup.value);
+		AudioSource audio = go.GetComponent<AudioSource>();
+		if (audio != null) Print("audio volume: " + audio.volume.ToString(CultureInfo.InvariantCulture));
+	}
+
 	// "scene NAME", then "screen NAME" for each active direct child of a root object named "UI Root"
-	// (NGUI's scene layout; cameras skipped), then "label NAME: TEXT" for each active label with text, in creation order.
+	// (NGUI's scene layout; cameras skipped), then "label NAME: TEXT" for each active label with text, in creation order,
+	// then the sound volume (AudioListener.volume).
 	static void Show() {
 		List<GameObject> all = EngineHost.SceneObjects.Where(o => o != null && o.activeInHierarchy).ToList();
 		Print("scene " + Application.loadedLevelName);
@@ -156,5 +231,6 @@ public static class GameHost {
 			UILabel label = go.GetComponent<UILabel>();
 			if (label != null && label.enabled && !string.IsNullOrEmpty(label.text)) Print("label " + go.name + ": " + (label.text ?? "").Replace("\r", "").Replace("\n", "\\n"));
 		}
+		Print("sound volume: " + AudioListener.volume.ToString(CultureInfo.InvariantCulture));
 	}
 }

@@ -61,12 +61,12 @@ public class BootTests {
 	}
 
 	[Fact]
-	public void LowMemoryDeviceGetsTheLowQualityLevelAndPushIdIsSaved() {
+	public void DeviceQualityFollowsThisMachinesMemoryAndPushIdIsSaved() {
 		string folder = Session.NewFolder();
 		using (Server server = new Server(folder))
 			Session.Run(folder, server.Url, "wait 1");
 		CurrentData saved = Session.Saved(folder);
-		Assert.Equal(DeviceType.LowEnd, saved.DeviceTypeObj);
+		Assert.Equal(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes > 1536L * 1024 * 1024 ? DeviceType.HighEnd : DeviceType.LowEnd, saved.DeviceTypeObj);
 		Assert.StartsWith("gcm-", saved.GCMID);
 	}
 

@@ -37,7 +37,7 @@ public class ChallengeTests : IDisposable {
 	// Loaded, tapped, the first wave in cover and the trigger held.
 	static void Started(int main, int sub) {
 		Load(main, sub);
-		Do("key Mouse0", "wait 4", "press fireButton", "wait 0.2");
+		Do("key Mouse0", "wait 4", "press fireButton", "wait 0.5");
 	}
 
 	static string Do(params string[] commands) {
@@ -65,9 +65,7 @@ public class ChallengeTests : IDisposable {
 	// Shots at the soldier's head or body until it dies: a finger dragged until the camera looks there, then a shot.
 	static void Kill(EnemyManager enemy, bool head) {
 		for (int shot = 0; shot < 8 && enemy.enemyScript.CharacterAliveStatus; shot++) {
-			Vector3 point = enemy.transform.position + new Vector3(0f, head ? 1.75f : 1.25f, 0f);
-			Finger.Aim(point);
-			Do("event " + P + " fireBullet", "wait 0.5");
+			Do("aim " + enemy.name + "/" + (head ? "Head" : "Body"), "event " + P + " fireBullet", "wait 0.5");
 		}
 		Assert.False(enemy.enemyScript.CharacterAliveStatus);
 	}
@@ -108,7 +106,7 @@ public class ChallengeTests : IDisposable {
 		Vector3[] spawn = first.Select(e => e.transform.position).ToArray();
 		Assert.Equal(3, spawn.Length);
 		Assert.All(first, e => Assert.False(e.gameObject.activeSelf));
-		Assert.Contains("screen HUD", Do("key Mouse0", "wait 4", "press fireButton", "wait 0.2", "show"));
+		Assert.Contains("screen HUD", Do("key Mouse0", "wait 4", "press fireButton", "wait 0.5", "show"));
 		Assert.All(first, e => Assert.True(e.gameObject.activeSelf));
 		foreach (EnemyManager e in first)
 			Kill(e, true);

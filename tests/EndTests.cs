@@ -34,7 +34,7 @@ public class EndTests : IDisposable {
 		choose(CurrentData.GetInstance().CurrentDataObj);
 		LoadingScript.sceenName = scene;
 		Application.LoadLevel("LoadingScene");
-		Do("wait 4", "key Mouse0", "wait 4", "press fireButton", "wait 0.2");
+		Do("wait 4", "key Mouse0", "wait 4", "press fireButton", "wait 0.5");
 	}
 
 	static void Started(int sub, Action<Data> change = null) {
@@ -63,8 +63,7 @@ public class EndTests : IDisposable {
 	static void KillAll() {
 		foreach (EnemyManager enemy in LevelManager.instance.enemyList.Where(e => e.enemyScript.CharacterAliveStatus).ToList())
 			for (int shot = 0; shot < 8 && enemy.enemyScript.CharacterAliveStatus; shot++) {
-				Finger.Aim(enemy.transform.position + new Vector3(0f, 1.75f, 0f));
-				Do("event " + P + " fireBullet", "wait 0.5");
+				Do("aim " + enemy.name + "/Head", "event " + P + " fireBullet", "wait 0.5");
 			}
 	}
 
@@ -75,7 +74,7 @@ public class EndTests : IDisposable {
 		Do("release fireButton", "wait 1.2", "event " + P + " EnableRun");
 		for (int i = 0; i < 250 && GameObject.Find("fireButton") == null; i++)
 			GameHost.Do("wait 0.1");
-		Do("press fireButton", "wait 0.2");
+		Do("press fireButton", "wait 0.5");
 		KillAll();
 		return Do("event " + P + " OnVictoryAnimationCompleted", "show");
 	}
@@ -139,14 +138,11 @@ public class EndTests : IDisposable {
 	}
 
 	[Fact]
-	public void FailRevivesForTenCoinsOpensTheCoinPacksWhenShortLeavesTheVideoOffAndGivesUpToTheLevelScreen() {
+	public void FailRevivesForTenCoinsOrAVideoOpensTheCoinPacksWhenShortAndGivesUpToTheLevelScreen() {
 		Started(0, d => { ChallengeChosen(d); d.Coins = 10; });
 		PlayerControlerScript player = GameObject.FindWithTag("Player").GetComponent<PlayerControlerScript>();
 		Assert.Contains("screen dieScreen", Die(player));
 		Assert.Equal(0f, Time.timeScale);
-		// No video ad is ever ready: the button is off and its label greyed.
-		Assert.False(GameObject.Find("Fail_watchVideoBtn").GetComponent<Collider>().enabled);
-		Assert.Equal(0.5f, GameObject.Find("Fail_watchVideoLable").GetComponent<UILabel>().color.r);
 		Assert.DoesNotContain("screen dieScreen", Do("click Fail_doctorBtn", "show"));
 		Assert.Equal((0, 1f, true, 200), (Data().Coins, Time.timeScale, player.playerScript.CharacterAliveStatus, player.playerScript.int_Health));
 
@@ -156,6 +152,11 @@ public class EndTests : IDisposable {
 		Assert.DoesNotContain("screen dieScreen", shown);
 		Assert.False(player.playerScript.CharacterAliveStatus);
 		Assert.Contains("screen dieScreen", Do("click CoinInApp_backBtn", "show"));
+		// A video watched to the end revives for nothing.
+		Assert.DoesNotContain("screen dieScreen", Do("click Fail_watchVideoBtn", "show"));
+		Assert.Equal((0, true, 200), (Data().Coins, player.playerScript.CharacterAliveStatus, player.playerScript.int_Health));
+
+		Assert.Contains("screen dieScreen", Die(player));
 		Assert.Contains("scene LoadingScene", Do("click Fail_dieBtn"));
 		Assert.Equal(Game.LEVEL_SCREEN, Game.SCREEN_TO_CHANGE);
 		Assert.Contains("screen IndiaLevelScreen", Do("wait 5", "show"));

@@ -61,8 +61,7 @@ public class FootMapTests {
 
 	// One shot at an enemy's head or body (the fire button held).
 	static void Shoot(string enemy, bool head) {
-		Finger.Aim(Enemy(enemy).transform.position + new Vector3(0f, head ? 1.75f : 1.25f, 0f));
-		Do("event " + P + " fireBullet", "wait 0.5");
+		Do("aim " + enemy + "(Clone)/" + (head ? "Head" : "Body"), "event " + P + " fireBullet", "wait 0.5");
 	}
 
 	// After the checkpoint's last kill: the run's first step, then until the player stands at the next checkpoint.
@@ -70,7 +69,7 @@ public class FootMapTests {
 		Do("release fireButton", "wait 1.2", "event " + P + " EnableRun");
 		for (int i = 0; i < 250 && GameObject.Find("fireButton") == null; i++)
 			GameHost.Do("wait 0.1");
-		Do("press fireButton", "wait 0.2");
+		Do("press fireButton", "wait 0.5");
 	}
 
 	[Fact]
@@ -116,7 +115,7 @@ public class FootMapTests {
 		Do("click zoomBtn", "wait 1");
 		Assert.True(Player().isPlayerInShootPose);
 		Assert.True(Camera.main.fieldOfView < wide - 15f);
-		Do("press fireButton", "wait 0.2");
+		Do("press fireButton", "wait 0.5");
 		Shoot("Enemy_1_2", false);
 		// Ishapore (power 10) on an enemy of type 1: 10 * 10 / (1 * 1 * 2) = 50.
 		Assert.Equal(50, Enemy("Enemy_1_2").enemyScript.int_Health);
@@ -142,16 +141,16 @@ public class FootMapTests {
 	public void GrenadeBazookaAirStrikeAndMedicalKitEachUseOneAndSaveAndNoneLeftOpensQuickBuy() {
 		Started(0, d => d.AirStricks = 0);
 		int grenadeKills = Board().GrenadeKill, bazookaKills = Board().BazookaKill;
-		Do("press fireButton", "wait 0.2", "release fireButton", "wait 1");
+		Do("press fireButton", "wait 0.5", "release fireButton", "wait 1");
 		EnemyManager first = Enemy("Enemy_1_1"), second = Enemy("Enemy_1_2");
-		Finger.Aim(first.transform.position + new Vector3(0f, 1.25f, 0f));
+		Do("aim Enemy_1_1(Clone)/Body");
 		Do("click grenadeBtn", "event " + P + " ActivateGrenadeViaAnimation", "event " + P + " ThrowGrenadeViaAnimation", "wait 2.5");
 		Assert.Equal(1, Saved().Grenades);
 		Assert.False(first.enemyScript.CharacterAliveStatus);
 		Assert.Equal(grenadeKills + 1, Board().GrenadeKill);
 
 		Do("event " + P + " OnGrenadeThrowCompletion", "click bazookaBtn", "wait 1", "event " + P + " ChangeWeapon");
-		Finger.Aim(second.transform.position + new Vector3(0f, 1.25f, 0f));
+		Do("aim Enemy_1_2(Clone)/Body");
 		Do("click fireButton", "event " + P + " LaunchBazooka", "wait 0.5");
 		Assert.Equal(1, Saved().Bazookas);
 		Assert.False(second.enemyScript.CharacterAliveStatus);
@@ -241,18 +240,18 @@ public class FootMapTests {
 	[Fact]
 	public void TheCannonDestroyedByBazookaAndTheLastKillsGiveVictory() {
 		Started(1);
-		Do("press fireButton", "wait 0.2");
+		Do("press fireButton", "wait 0.5");
 		Shoot("Enemy_1_1", true);
 		Shoot("Enemy_2_3", true);
 		Shoot("Enemy_2_3", true);
 		RunToNextCheckPoint();
 		EnemyTankShootingPlayer cannon = GameObject.Find("Cannon(Clone)").GetComponent<EnemyTankShootingPlayer>();
 		Do("release fireButton", "click bazookaBtn", "wait 0.8", "event " + P + " ChangeWeapon");
-		Finger.Aim(cannon.transform.position + new Vector3(0f, 1.5f, 0f));
+		Do("aim Cannon(Clone)");
 		Do("click fireButton", "event " + P + " LaunchBazooka", "wait 3.5");
 		Assert.False(cannon.gameObject.activeSelf);
 		Assert.Equal(1, Data().TankDestroyed);
-		Do("click takeShootBtn", "event " + P + " ChangeBazookaInGunMethod", "press fireButton");
+		Do("click takeShootBtn", "event " + P + " ChangeBazookaInGunMethod", "press fireButton", "wait 0.5");
 		Shoot("Enemy_2_1", true);
 		Shoot("Enemy_2_1", true);
 		Shoot("Enemy_2_2", true);
@@ -264,7 +263,7 @@ public class FootMapTests {
 	public void TheBombDefusedAfterTheLastCheckpointGivesVictory() {
 		Started(2);
 		Assert.Contains("label timer: 02 : 5", Do("show"));
-		Do("press fireButton", "wait 0.2");
+		Do("press fireButton", "wait 0.5");
 		Shoot("Enemy_1_1", true);
 		Shoot("Enemy_2_1", true);
 		Shoot("Enemy_2_1", true);
@@ -281,7 +280,7 @@ public class FootMapTests {
 	[Fact]
 	public void TheHostagesAppearAtTheLastCheckpointAndReachingThemGivesVictory() {
 		Started(3);
-		Do("press fireButton", "wait 0.2");
+		Do("press fireButton", "wait 0.5");
 		Shoot("Enemy_2_1", true);
 		Shoot("Enemy_2_1", true);
 		Shoot("Enemy_2_3", true);
@@ -302,17 +301,17 @@ public class FootMapTests {
 	[Fact]
 	public void ShotsBreakTheWallAfterFourHitsKillTheHenAndAGrenadeShattersTheTower() {
 		Started(0);
-		Do("press fireButton", "wait 0.2");
-		Finger.Aim(new Vector3(-8f, 1f, 12f));
+		Do("press fireButton", "wait 0.5");
+		Do("aim CementWall");
 		for (int i = 0; i < 4; i++)
 			Do("event " + P + " fireBullet", "wait 0.3");
 		Assert.Null(GameObject.Find("CementWall"));
-		Finger.Aim(new Vector3(-6f, 0.4f, 8f));
+		Do("aim Hen");
 		Do("event " + P + " fireBullet", "wait 0.3");
 		Assert.False(GameObject.Find("Hen").GetComponent<Collider>().enabled);
 		// The camera settles behind the player standing up again before the throw is aimed.
 		Do("release fireButton", "wait 1");
-		Finger.Aim(new Vector3(12f, 1f, 24f));
+		Do("aim TowerPart0");
 		Do("click grenadeBtn", "event " + P + " ActivateGrenadeViaAnimation", "event " + P + " ThrowGrenadeViaAnimation", "wait 2.5");
 		Assert.False(GameObject.Find("TowerPart0").GetComponent<Rigidbody>().isKinematic);
 	}
@@ -321,8 +320,8 @@ public class FootMapTests {
 	public void AHeadShotIsCountedOnceNotForABulletReachingTheDeadAndNotAgainInTheNextMission() {
 		Started(0);
 		int headShots = Board().HeadShots;
-		Do("press fireButton", "wait 0.2");
-		Finger.Aim(Enemy("Enemy_1_1").transform.position + new Vector3(0f, 1.75f, 0f));
+		Do("press fireButton", "wait 0.5");
+		Do("aim Enemy_1_1(Clone)/Head");
 		// Two shots in flight: the first kills (100 on type 1), the second reaches the dead.
 		Do("event " + P + " fireBullet", "event " + P + " fireBullet", "wait 0.5");
 		Assert.Equal(1, Data().HeadShot);
@@ -331,7 +330,7 @@ public class FootMapTests {
 		LevelJsonParsor.getInstance().SelectLevel(0, 1);
 		LoadingScript.sceenName = "TownMap";
 		Application.LoadLevel("LoadingScene");
-		Do("wait 4", "key Mouse0", "wait 4", "press fireButton", "wait 0.2");
+		Do("wait 4", "key Mouse0", "wait 4", "press fireButton", "wait 0.5");
 		// A type 2 enemy takes 50 a head shot.
 		Shoot("Enemy_2_3", true);
 		Assert.Equal(50, Enemy("Enemy_2_3").enemyScript.int_Health);
@@ -341,7 +340,7 @@ public class FootMapTests {
 	[Fact]
 	public void TheCheckpointHoldsWhileAnEnemyLives() {
 		Started(0);
-		Do("press fireButton", "wait 0.2");
+		Do("press fireButton", "wait 0.5");
 		Shoot("Enemy_1_1", true);
 		Do("wait 2");
 		Assert.False(Player().IsPlayerRunning());

@@ -107,7 +107,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void DailyRewardShowsOnceOnCampaignAndIsSavedWhileTheFreeVideoGivesNothing() {
+	public void DailyRewardShowsOnceOnCampaignAndIsSavedAndAFreeVideoOnTheLevelOrSubLevelScreenGivesACoin() {
 		string folder = Session.NewFolder();
 		using (Server server = new Server(folder))
 		using (Session game = AtMenu(folder, server.Url)) {
@@ -117,10 +117,12 @@ public class MenuTests {
 			Assert.Contains("label Daily_lable: Coins 2\n", shown);
 			Assert.Contains("label Level_coinLable: 5\n", game.Do("click Daily_getBtn", "show"));
 			Assert.Equal(5, Session.Saved(folder).IndiaDataObj.Coins);
-			// No video ad ever gets ready: the request runs (its analytics event follows) and gives no coin.
 			shown = game.Do("click Level_getFreeBtn", "wait 1", "show");
 			Assert.Contains("GA event Get Free", shown);
-			Assert.Contains("label Level_coinLable: 5\n", shown);
+			Assert.Contains("label Level_coinLable: 6\n", shown);
+			game.Do("click Level_levelOneButton", "click SubLevel1_getFreeBtn");
+			Assert.Equal(7, Session.Saved(folder).IndiaDataObj.Coins);
+			game.Do("click SubLevel1_backBtn");
 			Assert.Contains("screen IndiaLevelScreen", game.Do("key Escape", "click IndMenu_campaignButton", "show"));
 		}
 	}
@@ -130,7 +132,8 @@ public class MenuTests {
 		using (Session game = AtMenu(Returning(), null)) {
 			string shown = game.Do("click IndMenu_settingBtn", "click Settings_rightArrow", "show");
 			Assert.Contains("label Language_Urdu: Urdu", shown);
-			Assert.Contains("label Settings_notificationLable: آن", shown);
+			// "آن" shaped: the final noon, then the isolated alef with madda (right to left).
+			Assert.Contains("label Settings_notificationLable: \uFEE5\uFE81", shown);
 			shown = game.Do("click Settings_leftArrow", "click Settings_leftArrow", "click Settings_crossBtn", "show");
 			Assert.Contains("label IndMenu_gPlusLabel: साइन इन", shown);
 			Assert.Contains("label Language_Hindi: Hindi", game.Do("click IndMenu_settingBtn", "show"));
@@ -170,13 +173,13 @@ public class MenuTests {
 		Open("IndianMenuScreen");
 		try {
 			GameHost.Do("click IndMenu_settingBtn");
-			Find("Settings_musicSlider").GetComponent<UISlider>().value = 0.3f;
-			Find("Settings_soundSlider").GetComponent<UISlider>().value = 0.4f;
-			Find("Settings_cameraSlider").GetComponent<UISlider>().value = 0.7f;
-			Assert.Equal(0.3f, Find("BgMusic").GetComponent<AudioSource>().volume);
-			Assert.Equal(0.4f, Find("BgShooting").GetComponent<AudioSource>().volume);
-			Assert.Equal(0.4f, AudioListener.volume);
-			Find("Settings_countryPopList").GetComponent<UIPopupList>().value = "Pakistan";
+			GameHost.Do("set Settings_musicSlider 0.3");
+			GameHost.Do("set Settings_soundSlider 0.4");
+			GameHost.Do("set Settings_cameraSlider 0.7");
+			Assert.Contains("audio volume: 0.3", GameHost.Do("show BgMusic"));
+			Assert.Contains("audio volume: 0.4", GameHost.Do("show BgShooting"));
+			Assert.Contains("sound volume: 0.4", GameHost.Do("show"));
+			GameHost.Do("set Settings_countryPopList Pakistan");
 			GameHost.Do("click Settings_notificationBtn");
 			Assert.Contains("screen CreditScreen", GameHost.Do("click Settings_creditBtn") + GameHost.Do("show"));
 			GameHost.Do("click Credit_backBtn");

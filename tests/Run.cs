@@ -107,25 +107,3 @@ sealed class Server : IDisposable {
 			listener.Stop();
 	}
 }
-
-// A finger dragged across the screen, a frame at a time, until the main camera (and what follows it) looks at the point.
-static class Finger {
-	public static void Aim(Vector3 point, int rounds = 4, int fingerId = 1) {
-		for (int i = 0; i < rounds; i++) {
-			Transform cam = Camera.main.transform;
-			Vector3 d = point - cam.position;
-			float yaw = (float)(Math.Atan2(d.x, d.z) * 180 / Math.PI);
-			float pitch = (float)(-Math.Atan2(d.y, Math.Sqrt(d.x * d.x + d.z * d.z)) * 180 / Math.PI);
-			// A pixel turns the camera by the sensitivity's degrees a frame, vertically two thirds as far.
-			float degreesPerPixel = CurrentData.GetInstance().CurrentDataObj.Sensitivity * 50f * Time.smoothDeltaTime;
-			Vector2 drag = new Vector2(Angle(yaw - cam.eulerAngles.y) / degreesPerPixel, Angle(cam.eulerAngles.x - pitch) * 1.5f / degreesPerPixel);
-			Input.AddTouch(new Touch { fingerId = fingerId, phase = TouchPhase.Moved, deltaPosition = drag });
-			GameHost.Do("wait 0.02");
-		}
-	}
-
-	static float Angle(float a) {
-		a %= 360f;
-		return a > 180f ? a - 360f : a < -180f ? a + 360f : a;
-	}
-}

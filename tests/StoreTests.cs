@@ -157,6 +157,8 @@ public class StoreTests {
 			string menu = game.Do("click Store_menuBtn", "show");
 			Assert.Contains("screen IndianMenuScreen", menu);
 			Assert.DoesNotContain("screen StoreScreen", menu);
+			// The back key that closes the store is not taken again by the screen it opens.
+			Assert.Contains("screen ChallengeLevelScreen", game.Do("click IndMenu_challangeBtn", "click ChLevel_storeBtn", "key Escape", "show"));
 		}
 	}
 

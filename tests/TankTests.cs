@@ -57,15 +57,17 @@ public class TankTests {
 	}
 
 
-	// Aims at the enemy's hull and fires (once a second at most) until it is destroyed.
-	static void Destroy(string name) {
-		EnemyTank enemy = Enemy(name);
+	// Aims at the hull of the first enemy tank still standing (Patton, made first, then Sherman) and fires (once a second
+	// at most) until it is destroyed; returns it.
+	static EnemyTank Destroy() {
+		EnemyTank enemy = EngineHost.SceneObjects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<EnemyTank>()).First(e => e != null);
 		for (int shot = 0; shot < 5 && enemy.gameObject.activeSelf; shot++) {
-			Finger.Aim(enemy.transform.position + new Vector3(0f, 0.5f, 0f), 3, 0);
+			GameHost.Do("aim EnemyTank(Clone)/Hull");
 			GameHost.Do("click fireButton");
 			GameHost.Do("wait 1.2");
 		}
 		Assert.False(enemy.gameObject.activeSelf);
+		return enemy;
 	}
 
 	// Waits until the player's tank has stopped at the next checkpoint (its controls show again).
@@ -95,8 +97,8 @@ public class TankTests {
 		GameHost.Do("wait 4");
 		Assert.InRange(sherman.transform.position.z, 40f, 46f);
 
-		Destroy("Sherman");
-		Destroy("Patton");
+		Destroy();
+		Destroy();
 		GameHost.Do("wait 3");
 		GameObject teamMate = GameObject.Find("TeamMateTank(Clone)");
 		Assert.NotNull(teamMate);
@@ -120,17 +122,16 @@ public class TankTests {
 		GameHost.Do("wait 3");
 		Assert.True(Player().tank.Health < 100);
 		Assert.True(Cube().Health < 100);
-		EnemyTank sherman = Enemy("Sherman");
-		Finger.Aim(sherman.transform.position, 3, 0);
+		GameHost.Do("aim EnemyTank(Clone)/Hull");
 		Assert.Equal(Camera.main.transform.eulerAngles.y, Player().tankTurret.eulerAngles.y, 1);
 		GameHost.Do("click takePoseButton");
 		GameHost.Do("wait 1");
 		Assert.Equal(20f, Camera.main.fieldOfView, 0);
 
-		Destroy("Sherman");
+		Assert.Equal("Patton", Destroy().tankName);
 		GameHost.Do("wait 0.5");
 		Transform wreck = GameObject.Find("DamagedTank").transform;
-		Assert.Equal(6f, wreck.position.x, 1);
+		Assert.Equal(-6f, wreck.position.x, 1);
 		Assert.Equal(1, CurrentData.GetInstance().CurrentDataObj.TankDestroyed);
 		Assert.Equal(destroyed + 1, CurrentData.GetInstance().GetCurrentLeaderboardData().DestroyedTanks);
 		Assert.Contains("incrementAchievement " + LeaderboardIDs.TANK_FIGHT_AI_ID + " 1", PlayGameServices.Posted);
@@ -152,7 +153,7 @@ public class TankTests {
 		UntilHit(Cube());
 		Assert.Equal(90f, Cube().Health);
 		EnemyTank patton = Enemy("Patton");
-		Finger.Aim(patton.transform.position + new Vector3(0f, 0.5f, 0f), 3, 0);
+		GameHost.Do("aim EnemyTank(Clone)/Hull");
 		GameHost.Do("click fireButton");
 		GameHost.Do("wait 1");
 		Assert.Equal(66f, patton.tank.Health);
@@ -244,13 +245,13 @@ public class TankTests {
 	[Fact]
 	public void ClearingTheLastCheckpointWinsWithRewardsSavedAndContinueReturnsToTheLevelScreen() {
 		Started();
-		Destroy("Sherman");
-		Destroy("Patton");
+		Destroy();
+		Destroy();
 		GameHost.Do("wait 3");
 		DriveToNextCheckPoint();
 		GameHost.Do("click medicalButton");
-		Destroy("Sherman");
-		Destroy("Patton");
+		Destroy();
+		Destroy();
 		GameHost.Do("wait 6.5");
 		string shown = GameHost.Do("show");
 		Assert.Contains("screen VictoryScreen", shown);

@@ -120,7 +120,9 @@ public static partial class FootMap {
 			GameObject b = c.gunPanelBtn[i] = Button("GunPanel_gun" + (i + 1), c.gunPanel).gameObject;
 			b.AddComponent<Gun>();
 			Obj("Sprite", b).AddComponent<UISprite>();
-			Label("Name", b, "").gameObject.AddComponent<UILocalize>();
+			GameObject name = Label("Name", b, "").gameObject;
+			name.AddComponent<UILocalize>();
+			name.AddComponent<Fix3dTextCS>();
 		}
 	}
 

@@ -160,7 +160,9 @@ public static partial class FootMap {
 			GameObject b = m.gunPanelBtn[i] = Button("GunPanel_gun" + (i + 1), m.gunPanel).gameObject;
 			b.AddComponent<Gun>();
 			Obj("Sprite", b).AddComponent<UISprite>();
-			Label("Name", b, "").gameObject.AddComponent<UILocalize>();
+			GameObject name = Label("Name", b, "").gameObject;
+			name.AddComponent<UILocalize>();
+			name.AddComponent<Fix3dTextCS>();
 		}
 	}
 
@@ -225,6 +227,7 @@ public static partial class FootMap {
 		p.menuBtn = Button("Pause_menuBtn", m.pauseScreen);
 		p.targetLable = Label("Pause_targetLable", m.pauseScreen, "");
 		p.targetLocalization = p.targetLable.gameObject.AddComponent<UILocalize>();
+		p.targetLable.gameObject.AddComponent<Fix3dTextCS>();
 		// The in-game settings: its cross returns to the pause screen.
 		p.settingScreen = Screen("settingScreen", false);
 		SettingScreenScript settings = p.settingScreen.AddComponent<SettingScreenScript>();
@@ -365,6 +368,7 @@ public static partial class FootMap {
 		for (int i = 0; i < 3; i++) {
 			UILabel l = Label(name + (i + 1), parent, "");
 			l.gameObject.AddComponent<UILocalize>();
+			l.gameObject.AddComponent<Fix3dTextCS>();
 			list.Add(l);
 		}
 		return list.ToArray();

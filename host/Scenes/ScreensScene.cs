@@ -100,7 +100,7 @@ public static partial class ScreensScene {
 		d.sprite = Add<UISprite>(Obj("Daily_sprite", daily));
 		d.lable = Label("Daily_lable", daily, "", 22);
 		d.localization = d.lable.GetComponent<UILocalize>();
-		d.arabicSupport = Add<Fix3dTextCS>(d.lable.gameObject);
+		d.arabicSupport = d.lable.GetComponent<Fix3dTextCS>();
 		d.levelScreen = level; d.dailyRewardScreen = daily;
 
 		NoInternetConnection n = Add<NoInternetConnection>(noInternet);
@@ -174,12 +174,14 @@ public static partial class ScreensScene {
 		return l;
 	}
 
-	// A label with a UILocalize of that key ("" = set by the code later); t picks the event it raises.
+	// A label with a UILocalize of that key ("" = set by the code later) and the Fix3dTextCS it shapes Urdu with;
+	// t picks the event it raises.
 	static UILabel Label(string name, GameObject parent, string key, int t = 0) {
 		UILabel l = Label(name, parent);
 		UILocalize loc = Add<UILocalize>(l.gameObject);
 		loc.key = key;
 		loc.t = t;
+		Add<Fix3dTextCS>(l.gameObject);
 		return l;
 	}
 }

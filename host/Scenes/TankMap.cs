@@ -116,6 +116,7 @@ public static class TankMap {
 		m.pauseScreenScript = p;
 		p.targetLable = Label("Pause_targetLable", pause, "");
 		p.targetLocalization = Add<UILocalize>(p.targetLable.gameObject);
+		Add<Fix3dTextCS>(p.targetLable.gameObject);
 		p.targetLocalization.t = -11;
 		p.continueBtn = Button("Pause_continueBtn", pause);
 		p.settingBtn = Button("Pause_settingBtn", pause);
@@ -144,6 +145,7 @@ public static class TankMap {
 			v.leftLables[i] = Label("Victory_leftLable" + (i + 1), victory, "");
 			v.objectivesList[i] = Label("Victory_objective" + (i + 1), victory, "");
 			Add<UILocalize>(v.objectivesList[i].gameObject);
+			Add<Fix3dTextCS>(v.objectivesList[i].gameObject);
 		}
 		VictoryScreenAnimation a = Add<VictoryScreenAnimation>(victory);
 		v.vitoryScreenAnimation = a;

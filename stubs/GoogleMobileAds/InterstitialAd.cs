@@ -1,9 +1,21 @@
-// Stand-in for the Google Mobile Ads plug-in's interstitial (not the real plug-in): no ad server is reachable, so an ad never loads and Show shows nothing.
+// Stand-in for the Google Mobile Ads plug-in's interstitial (not the real plug-in): a plain ad service that serves.
+// A requested ad loads at once; Show prints it, and an interstitial shows once, as the plug-in's does.
+using System;
+
 namespace GoogleMobileAds.Api {
 	public class InterstitialAd {
-		public InterstitialAd(string adUnitId) { }
-		public void LoadAd(AdRequest request) { }
-		public bool IsLoaded() { return false; }
-		public void Show() { }
+		readonly string adUnitId;
+		bool loaded;
+
+		public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
+		public void LoadAd(AdRequest request) { loaded = true; }
+		public bool IsLoaded() { return loaded; }
+
+		public void Show() {
+			if (!loaded)
+				return;
+			loaded = false;
+			Console.WriteLine("AdMob interstitial shown: " + adUnitId);
+		}
 	}
 }

@@ -1,4 +1,5 @@
-// Stand-in for the Unity Ads plug-in (not the real plug-in): it initializes, but no video ad ever becomes ready, so Show reports Failed.
+// Stand-in for the Unity Ads plug-in (not the real plug-in): a plain ad service that serves. Once initialized a video
+// is ready, and a video shown plays to the end (ShowResult.Finished); it prints what it shows.
 using System;
 
 namespace UnityEngine.Advertisements {
@@ -8,11 +9,13 @@ namespace UnityEngine.Advertisements {
 		public static bool isInitialized { get; private set; }
 
 		public static void Initialize(string appId, bool testMode) { isInitialized = true; }
-		public static bool isReady() { return false; }
+		public static bool isReady() { return isInitialized; }
 
 		public static void Show(string zoneId, ShowOptions options) {
+			if (isReady())
+				Console.WriteLine("UnityAds video shown to the end");
 			if (options != null && options.resultCallback != null)
-				options.resultCallback(ShowResult.Failed);
+				options.resultCallback(isReady() ? ShowResult.Finished : ShowResult.Failed);
 		}
 	}
 

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's Application and AsyncOperation (not the real engine): scene loads go to
 // EngineHost at the end of the frame (async ones after their progress reaches 0.9 and activation is allowed);
-// Quit and OpenURL are recorded for the host.
+// Quit and OpenURL are recorded for the host, and OpenURL prints the address it opens.
 namespace UnityEngine {
 	public static class Application {
 		public static string loadedLevelName { get; internal set; } = "";
@@ -29,6 +29,7 @@ namespace UnityEngine {
 
 		public static void OpenURL(string url) {
 			EngineHost.OpenedURLs.Add(url);
+			System.Console.WriteLine("open URL " + url);
 		}
 	}
 

@@ -241,8 +241,9 @@ namespace UnityEngine {
 			invokes.RemoveAll(i => i.owner.destroyed);
 		}
 
+		// A behaviour switched on during the pass gets the message from the next frame on.
 		static void Broadcast(string message) {
-			foreach (MonoBehaviour b in behaviours.ToArray())
+			foreach (MonoBehaviour b in behaviours.FindAll(b => b.live))
 				if (b.started && b.live && !b.destroyed && Messages.Has(b.GetType(), message))
 					Messages.Call(b, message);
 		}

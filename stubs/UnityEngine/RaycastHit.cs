@@ -4,6 +4,14 @@ namespace UnityEngine {
 		public Collider collider { get; internal set; }
 		public Vector3 point { get; set; }
 		public float distance { get; set; }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
+		// The hit collider's attached rigidbody's transform where it has one, as in the engine.
+		public Transform transform {
+			get {
+				if (collider == null)
+					return null;
+				Rigidbody body = collider.attachedRigidbody;
+				return body != null ? body.transform : collider.transform;
+			}
+		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's SystemInfo (not the real engine): the device as a typical 1 GB phone, its id
+// Stand-in for the Unity engine's SystemInfo (not the real engine): the memory is this machine's, the device's id
 // from env var GAME_DEVICE_ID or else derived from this machine's and user's names (stable across runs).
 using System;
 using System.Security.Cryptography;
@@ -6,7 +6,8 @@ using System.Text;
 
 namespace UnityEngine {
 	public static class SystemInfo {
-		public static int systemMemorySize { get { return 1024; } }
+		// This machine's memory in MB.
+		public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
 
 		public static string deviceUniqueIdentifier {
 			get {
