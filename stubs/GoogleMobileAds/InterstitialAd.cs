@@ -4,10 +4,9 @@ using System;
 
 namespace GoogleMobileAds.Api {
 	public class InterstitialAd {
-		readonly string adUnitId;
 		bool loaded;
 
-		public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
+		public InterstitialAd(string adUnitId) { }
 		public void LoadAd(AdRequest request) { loaded = true; }
 		public bool IsLoaded() { return loaded; }
 
@@ -15,7 +14,7 @@ namespace GoogleMobileAds.Api {
 			if (!loaded)
 				return;
 			loaded = false;
-			Console.WriteLine("AdMob interstitial shown: " + adUnitId);
+			Console.WriteLine("AdMob interstitial shown");
 		}
 	}
 }
