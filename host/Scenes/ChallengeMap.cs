@@ -120,9 +120,7 @@ public static partial class FootMap {
 			GameObject b = c.gunPanelBtn[i] = Button("GunPanel_gun" + (i + 1), c.gunPanel).gameObject;
 			b.AddComponent<Gun>();
 			Obj("Sprite", b).AddComponent<UISprite>();
-			GameObject name = Label("Name", b, "").gameObject;
-			name.AddComponent<UILocalize>();
-			name.AddComponent<Fix3dTextCS>();
+			Localized(Label("Name", b, ""));
 		}
 	}
 

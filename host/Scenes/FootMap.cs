@@ -160,9 +160,7 @@ public static partial class FootMap {
 			GameObject b = m.gunPanelBtn[i] = Button("GunPanel_gun" + (i + 1), m.gunPanel).gameObject;
 			b.AddComponent<Gun>();
 			Obj("Sprite", b).AddComponent<UISprite>();
-			GameObject name = Label("Name", b, "").gameObject;
-			name.AddComponent<UILocalize>();
-			name.AddComponent<Fix3dTextCS>();
+			Localized(Label("Name", b, ""));
 		}
 	}
 
@@ -226,8 +224,7 @@ public static partial class FootMap {
 		p.settingBtn = Button("Pause_settingBtn", m.pauseScreen);
 		p.menuBtn = Button("Pause_menuBtn", m.pauseScreen);
 		p.targetLable = Label("Pause_targetLable", m.pauseScreen, "");
-		p.targetLocalization = p.targetLable.gameObject.AddComponent<UILocalize>();
-		p.targetLable.gameObject.AddComponent<Fix3dTextCS>();
+		p.targetLocalization = Localized(p.targetLable);
 		// The in-game settings: its cross returns to the pause screen.
 		p.settingScreen = Screen("settingScreen", false);
 		SettingScreenScript settings = p.settingScreen.AddComponent<SettingScreenScript>();
@@ -363,12 +360,17 @@ public static partial class FootMap {
 		return l;
 	}
 
+	// The label's UILocalize, with the Fix3dTextCS it shapes Urdu with.
+	static UILocalize Localized(UILabel l) {
+		l.gameObject.AddComponent<Fix3dTextCS>();
+		return l.gameObject.AddComponent<UILocalize>();
+	}
+
 	static UILabel[] Labels(string name, GameObject parent) {
 		List<UILabel> list = new List<UILabel>();
 		for (int i = 0; i < 3; i++) {
 			UILabel l = Label(name + (i + 1), parent, "");
-			l.gameObject.AddComponent<UILocalize>();
-			l.gameObject.AddComponent<Fix3dTextCS>();
+			Localized(l);
 			list.Add(l);
 		}
 		return list.ToArray();
