@@ -19,11 +19,16 @@ public static class Prefabs {
 		if (!makers.TryGetValue(path, out make)) return null;
 		GameObject template;
 		if (!built.TryGetValue(path, out template) || template == null)
-			built[path] = template = EngineHost.BuildPrefab(() => {
-				GameObject root = make();
-				Placeholders.Fill(root);
-				return root;
-			});
+			built[path] = template = Build(make);
 		return template;
+	}
+
+	// A template built as a prefab asset (not in the scene), its unset fields given placeholders.
+	public static GameObject Build(Func<GameObject> make) {
+		return EngineHost.BuildPrefab(() => {
+			GameObject root = make();
+			Placeholders.Fill(root);
+			return root;
+		});
 	}
 }

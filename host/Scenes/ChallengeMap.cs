@@ -1,6 +1,6 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
+using static SceneParts;
 
 // The challenge map ("ChallengeMap", map type 8): the wave level that ChallengeLevelJsonParsor chose, run by
 // ChallengeModeManager (on "ChallengeModeManager", the name PlayerCamera finds it by, with AssetBundleDataInitializer)
@@ -17,70 +17,14 @@ public static partial class FootMap {
 		"moveRightBtn", "swipeBtn", "grenadeBtn", "changeGunBtn", "airStrickBtn", "medicineBtn", "cornerBtn", "environmentWeaponBtn", "pauseBtn" };
 
 	public static void BuildChallenge() {
-		RegisterPrefabs();
-		UnsetTargets();
-		GameObject ground = Box("Ground", null, new Vector3(0f, -0.5f, 0f), new Vector3(400f, 1f, 400f));
-		ground.tag = "Ground";
-		ground.AddComponent<BulletHitEffect>();
-
-		GameObject camera = new GameObject("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>().cullingMask = ~(1 << UILayer);
-		camera.AddComponent<CameraShake>().enabled = false;
-		PlayerCamera playerCamera = camera.AddComponent<PlayerCamera>();
-		playerCamera.isChallengeMode = true;
-		Transform pointer = Obj("Pointer", camera).transform;
-		pointer.localPosition = new Vector3(0f, 0f, 30f);
-
-		SettingsControl audio = new GameObject("GameAudio").AddComponent<SettingsControl>();
-		audio.bgMusicAudioSource = playerCamera.bgMusicAudioSource = Obj("BgMusic", audio.gameObject).AddComponent<AudioSource>();
-		audio.bgShootingAudioSource = playerCamera.bgShootingSource = Obj("BgShooting", audio.gameObject).AddComponent<AudioSource>();
-
-		uiRoot = new GameObject("UI Root");
-		uiRoot.layer = UILayer;
-		uiRoot.transform.position = new Vector3(0f, -1000f, 0f);
-		GameObject uiCamera = Obj("UICamera", uiRoot);
-		Camera ui = uiCamera.AddComponent<Camera>();
-		ui.orthographic = true;
-		ui.cullingMask = 1 << UILayer;
-		uiCamera.AddComponent<UICamera>();
-
-		GameObject lm = new GameObject("LevelManager");
-		lm.tag = "LevelManager";
-		LevelManager levelManager = lm.AddComponent<LevelManager>();
+		LevelManager levelManager = Setup(true);
 		// The last kill's victory clip completes the target through it (PlayerControlerScript.OnTargetCompleted).
 		new GameObject("TargetHandler").AddComponent<TargetHandler>();
-
-		GameObject cm = new GameObject("ChallengeModeManager");
-		ChallengeModeManager c = cm.AddComponent<ChallengeModeManager>();
-		AssetBundleDataInitializer bundle = c.bundelDataInitilizer = cm.AddComponent<AssetBundleDataInitializer>();
+		ChallengeModeManager c = Manager<ChallengeModeManager>();
 		c.levelManager = levelManager;
-		c.mainCameraGameObj = camera;
-		c.uiCameraGameObj = uiCamera;
-		c.pointer = bundle.pointer = pointer;
-		c.loadingGameObj = Screen("LoadingScreen", true);
-		Label("LoadingLabel", c.loadingGameObj, "Tap to start");
 		ChallengeHud(c);
 		ChallengeScreens(c);
-
-		levelManager.enemyTexture = new Texture[] { new Texture { name = "PakistanArmy" }, new Texture { name = "IndiaArmy" } };
-		levelManager.grenadeAlertGameObj = c.grenadeAlertGameObj;
-		levelManager.enemyUI = new EnemyUI {
-			uiCamera = ui, uiParent = c.mainParentTrans,
-			headShotLabel = Prefabs.Load(HeadShotLabelPath).GetComponent<UILabel>(),
-			healthBarGameObjPrefab = Prefabs.Load(HealthBarPath)
-		};
-		levelManager.airStrikeGroundPrefab = Prefabs.Load(EffectPath + "AirStrikeGround").transform;
-		levelManager.airStrikeWaterPrefab = Prefabs.Load(EffectPath + "AirStrikeWater").transform;
-
-		bundle.gunsPrefab = new List<string>(StoreJsonParsor.GetInstance().GetListOfGuns().Keys).ConvertAll(GunPrefab).ToArray();
-		bundle.playerBulletPrefab = Prefabs.Load(PlayerBulletPath).GetComponent<PlayerBullet>();
-		c.bazookaPrefab = Prefabs.Load(BazookaPath).GetComponent<BazookaManager>();
-		c.grenadePrefab = Prefabs.Load(GrenadePath).GetComponent<Grenade>();
-		c.stonePrefab = Prefabs.Load(StonePath).GetComponent<Stone>();
-		c.airPlanePrefab = Prefabs.Load(AirPlanePath).transform;
-
-		new GameObject("InApp").AddComponent<InAppListener>().isIngame = true;
+		Arm(levelManager, c.mainParentTrans, c.grenadeAlertGameObj);
 	}
 
 	// The HUD: the buttons named after their fields, the stock, bullet and score labels, the life bar, the pointer,
@@ -126,14 +70,7 @@ public static partial class FootMap {
 
 	// The screens the manager opens, each a hidden direct child of the UI root named after its field.
 	static void ChallengeScreens(ChallengeModeManager c) {
-		c.screens = Screen("Screens", false);
-		GameObject coinPacks = Screen("InGameCoinInApp", false), dollarPacks = Screen("InGameDollarInApp", false);
-		InGameInApp coins = Packs(coinPacks, "CoinInApp_", new[] { "coin_1", "coin_2", "coin_3" }, new[] { 10, 30, 80 }, true);
-		InGameInApp dollars = Packs(dollarPacks, "DollarInApp_", new[] { "coin_8", "coin_65" }, new[] { 5000, 50000 }, false);
-		c.grenadeBuyScreen = QuickBuy<InGameGrenadeBuy>("grenadeBuyScreen", "GrenadeBuy_", 5, 150, 10, 2, coinPacks, coins, dollarPacks, dollars);
-		c.bazookaBuyScreen = QuickBuy<InGameBazookaBuy>("bazookaBuyScreen", "BazookaBuy_", 1, 400, 3, 1, coinPacks, coins, dollarPacks, dollars);
-		c.airStrikeBuyScreen = QuickBuy<InGameAirStrikeBuy>("airStrikeBuyScreen", "AirStrikeBuy_", 1, 500, 2, 2, coinPacks, coins, dollarPacks, dollars);
-		c.medicalBuyScreen = QuickBuy<InGameMedicalKitBuy>("medicalBuyScreen", "MedicalBuy_", 1, 100, 5, 2, coinPacks, coins, dollarPacks, dollars);
+		InGameInApp coins = QuickBuys(c);
 
 		// The victory screen: its animation shows the title, then each caption and count, the score, the grenades and
 		// dollars won, and last the continue button.
@@ -163,21 +100,10 @@ public static partial class FootMap {
 		v.continueButton = a.continueButton.GetComponent<UIButton>();
 
 		c.dieScreen = Screen("dieScreen", false);
-		LevelFailScreen f = c.dieScreen.AddComponent<LevelFailScreen>();
-		f.screen = c.dieScreen;
-		f.dieBtn = Button("Fail_dieBtn", c.dieScreen);
-		f.doctorBtn = Button("Fail_doctorBtn", c.dieScreen);
-		f.watchVideoBtn = Button("Fail_watchVideoBtn", c.dieScreen);
-		f.watchVideoLable = Label("Fail_watchVideoLable", f.watchVideoBtn.gameObject, "Watch video");
-		f.inGameCoin = coinPacks;
-		f.inGameCoinInappScript = coins;
+		Fail(c.dieScreen.AddComponent<LevelFailScreen>(), coins);
 
 		c.pauseScreen = Screen("pauseScreen", false);
-		PauseScreen p = c.pauseScreenScript = c.pauseScreen.AddComponent<PauseScreen>();
-		p.pauseScreen = c.pauseScreen;
-		p.continueBtn = Button("Pause_continueBtn", c.pauseScreen);
-		p.settingBtn = Button("Pause_settingBtn", c.pauseScreen);
-		p.menuBtn = Button("Pause_menuBtn", c.pauseScreen);
-		p.settingScreen = Screen("settingScreen", false);
+		Pause(c.pauseScreenScript = c.pauseScreen.AddComponent<PauseScreen>());
+		c.pauseScreenScript.settingScreen = Screen("settingScreen", false);
 	}
 }

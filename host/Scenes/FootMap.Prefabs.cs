@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using static SceneParts;
 
 // The map scenes' prefabs: those the code loads by path (the player, the enemies, the effects EffectBase loads) and
 // those the scene's fields hold (guns, bullets, grenade, stone, bazooka and missile, air plane, team-mate, cannon,
@@ -302,9 +303,7 @@ public static partial class FootMap {
 	}
 
 	static Transform At(string name, GameObject parent, Vector3 local) {
-		Transform t = Obj(name, parent).transform;
-		t.localPosition = local;
-		return t;
+		return Obj(name, parent, true, local).transform;
 	}
 
 	static GameObject Flash(GameObject parent) {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using static SceneParts;
 
 // The map scenes of the missions on foot ("BridgeMap", "TownMap", "ForestMap", "BunkerMap", "VillageMap"; map types
 // 1-5): they differ only by name and by the mission LevelJsonParsor chose, so one builder makes them all. ModelScript
@@ -16,67 +17,23 @@ using UnityEngine;
 // moveRightBtn, pauseBtn (Pause_continueBtn, Pause_menuBtn...); on a quick-buy screen GrenadeBuy_item1 (for dollars)
 // or GrenadeBuy_item2 (for coins) then GrenadeBuy_buyBtn or GrenadeBuy_backBtn (BazookaBuy_, AirStrikeBuy_,
 // MedicalBuy_ alike); on the packs CoinInApp_item1..3 / DollarInApp_item1..2 then _buyBtn or _backBtn. Aiming is a
-// finger dragged on the screen (Input.AddTouch), which no typed command sends yet.
+// finger dragged on the screen (Input.AddTouch), which `aim NAME` sends.
 public static partial class FootMap {
 	public static readonly string[] Names = { "BridgeMap", "TownMap", "ForestMap", "BunkerMap", "VillageMap" };
-	const int UILayer = 5;
 
-	static GameObject uiRoot;
+	static GameObject uiRoot, camera, uiCamera;
 
 	public static void Build(string name) {
-		RegisterPrefabs();
-		UnsetTargets();
-		GameObject ground = Box("Ground", null, new Vector3(0f, -0.5f, 0f), new Vector3(400f, 1f, 400f));
-		ground.tag = "Ground";
-		ground.AddComponent<BulletHitEffect>();
-		Props();
-
-		// The main camera: PlayerCamera follows the player; the pointer ahead of it is where shots go when the
-		// camera's ray meets nothing.
-		GameObject camera = new GameObject("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>().cullingMask = ~(1 << UILayer);
-		camera.AddComponent<CameraShake>().enabled = false;
-		PlayerCamera playerCamera = camera.AddComponent<PlayerCamera>();
-		Transform pointer = Obj("Pointer", camera).transform;
-		pointer.localPosition = new Vector3(0f, 0f, 30f);
-
-		SettingsControl audio = new GameObject("GameAudio").AddComponent<SettingsControl>();
-		audio.bgMusicAudioSource = playerCamera.bgMusicAudioSource = Obj("BgMusic", audio.gameObject).AddComponent<AudioSource>();
-		audio.bgShootingAudioSource = playerCamera.bgShootingSource = Obj("BgShooting", audio.gameObject).AddComponent<AudioSource>();
-
-		// Far below the world, so the buttons' colliders are out of the way of shots and blasts.
-		uiRoot = new GameObject("UI Root");
-		uiRoot.layer = UILayer;
-		uiRoot.transform.position = new Vector3(0f, -1000f, 0f);
-		GameObject uiCamera = Obj("UICamera", uiRoot);
-		Camera ui = uiCamera.AddComponent<Camera>();
-		ui.orthographic = true;
-		ui.cullingMask = 1 << UILayer;
-		uiCamera.AddComponent<UICamera>();
-
-		// Made before ModelScript, so its Awake and OnEnable (the target lists' events) come first.
-		GameObject lm = new GameObject("LevelManager");
-		lm.tag = "LevelManager";
-		LevelManager levelManager = lm.AddComponent<LevelManager>();
-
+		LevelManager levelManager = Setup(false);
 		GameObject th = new GameObject("TargetHandler");
 		TargetHandler target = th.AddComponent<TargetHandler>();
-
-		GameObject ms = new GameObject("ModelScript");
-		ModelScript m = ms.AddComponent<ModelScript>();
-		AssetBundleDataInitializer bundle = m.bundelDataInitilizer = ms.AddComponent<AssetBundleDataInitializer>();
-		m.mainCameraGameObj = camera;
-		m.uiCameraGameObj = uiCamera;
-		m.pointer = bundle.pointer = pointer;
-		m.loadingGameObj = Screen("LoadingScreen", true);
-		Label("LoadingLabel", m.loadingGameObj, "Tap to start");
+		ModelScript m = Manager<ModelScript>();
 		Hud(m);
 		Screens(m);
 
 		// The target's parts: the bomb timer and the cannon alert show on the HUD.
 		target.timerObj = Obj("BombTimer", m.mainParent.gameObject, false);
-		target.timer = Label("timer", target.timerObj, "");
+		target.timer = Label("timer", target.timerObj);
 		target.tankAlertGameObj = Obj("tankAlertGameObj", m.mainParent.gameObject, false);
 		target.enemyTankShootingPlayerPrefab = Prefabs.Load(CannonPath).GetComponent<EnemyTankShootingPlayer>();
 		target.hostagePrefabList = new GameObject[] { Prefabs.Load(HostagePath + "1"), Prefabs.Load(HostagePath + "2") };
@@ -84,28 +41,82 @@ public static partial class FootMap {
 		m.targetHandler = target;
 		th.SetActive(false);
 
-		levelManager.enemyTexture = new Texture[] { new Texture { name = "PakistanArmy" }, new Texture { name = "IndiaArmy" } };
 		levelManager.playerTeamMatePrefab = Prefabs.Load(TeamMatePath).transform;
-		levelManager.grenadeAlertGameObj = m.grenadeAlertGameObj;
-		levelManager.enemyUI = new EnemyUI {
-			uiCamera = ui, uiParent = m.mainParent,
-			headShotLabel = Prefabs.Load(HeadShotLabelPath).GetComponent<UILabel>(),
-			healthBarGameObjPrefab = Prefabs.Load(HealthBarPath)
-		};
-		levelManager.airStrikeGroundPrefab = Prefabs.Load(EffectPath + "AirStrikeGround").transform;
-		levelManager.airStrikeWaterPrefab = Prefabs.Load(EffectPath + "AirStrikeWater").transform;
+		Arm(levelManager, m.mainParent, m.grenadeAlertGameObj);
+	}
 
-		// A gun per store gun, in the order AssetBundleDataInitializer pairs them with the asset bundle's gun prefabs.
-		List<string> keys = new List<string>(StoreJsonParsor.GetInstance().GetListOfGuns().Keys);
-		bundle.gunsPrefab = keys.ConvertAll(GunPrefab).ToArray();
+	// What every map on foot has: the ground (and the props, but on the challenge map), the main camera (PlayerCamera
+	// follows the player; the pointer ahead of it is where shots go when the camera's ray meets nothing), the audio,
+	// the UI root with its camera, and LevelManager, made before the manager so that its Awake and OnEnable (the
+	// target lists' events) come first.
+	static LevelManager Setup(bool challenge) {
+		RegisterPrefabs();
+		UnsetTargets();
+		GameObject ground = Box("Ground", null, new Vector3(0f, -0.5f, 0f), new Vector3(400f, 1f, 400f)).gameObject;
+		ground.tag = "Ground";
+		ground.AddComponent<BulletHitEffect>();
+		if (!challenge) Props();
+
+		camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>().cullingMask = ~(1 << UILayer);
+		camera.AddComponent<CameraShake>().enabled = false;
+		PlayerCamera playerCamera = camera.AddComponent<PlayerCamera>();
+		playerCamera.isChallengeMode = challenge;
+		Obj("Pointer", camera, true, new Vector3(0f, 0f, 30f));
+
+		SettingsControl audio = new GameObject("GameAudio").AddComponent<SettingsControl>();
+		audio.bgMusicAudioSource = playerCamera.bgMusicAudioSource = Obj("BgMusic", audio.gameObject).AddComponent<AudioSource>();
+		audio.bgShootingAudioSource = playerCamera.bgShootingSource = Obj("BgShooting", audio.gameObject).AddComponent<AudioSource>();
+
+		uiRoot = UIRoot();
+		uiCamera = Obj("UICamera", uiRoot);
+		Camera ui = uiCamera.AddComponent<Camera>();
+		ui.orthographic = true;
+		ui.cullingMask = 1 << UILayer;
+		uiCamera.AddComponent<UICamera>();
+
+		GameObject lm = new GameObject("LevelManager");
+		lm.tag = "LevelManager";
+		return lm.AddComponent<LevelManager>();
+	}
+
+	// The scene's manager, ModelScript or ChallengeModeManager (whose fields have the same names), on an object of its
+	// name with AssetBundleDataInitializer: the cameras, the pointer, the loading view, the guns (one per store gun,
+	// in the order AssetBundleDataInitializer pairs them with the asset bundle's gun prefabs) and the weapons.
+	static T Manager<T>() where T : MonoBehaviour {
+		GameObject go = new GameObject(typeof(T).Name);
+		T script = go.AddComponent<T>();
+		dynamic m = script;
+		AssetBundleDataInitializer bundle = m.bundelDataInitilizer = go.AddComponent<AssetBundleDataInitializer>();
+		m.mainCameraGameObj = camera;
+		m.uiCameraGameObj = uiCamera;
+		m.pointer = bundle.pointer = camera.transform.Find("Pointer");
+		GameObject loading = Screen("LoadingScreen", true);
+		m.loadingGameObj = loading;
+		Label("LoadingLabel", loading, "Tap to start");
+		bundle.gunsPrefab = new List<string>(StoreJsonParsor.GetInstance().GetListOfGuns().Keys).ConvertAll(GunPrefab).ToArray();
 		bundle.playerBulletPrefab = Prefabs.Load(PlayerBulletPath).GetComponent<PlayerBullet>();
 		m.bazookaPrefab = Prefabs.Load(BazookaPath).GetComponent<BazookaManager>();
 		m.grenadePrefab = Prefabs.Load(GrenadePath).GetComponent<Grenade>();
 		m.stonePrefab = Prefabs.Load(StonePath).GetComponent<Stone>();
 		m.airPlanePrefab = Prefabs.Load(AirPlanePath).transform;
+		return script;
+	}
 
-		GameObject inApp = new GameObject("InApp");
-		inApp.AddComponent<InAppListener>().isIngame = true;
+	// LevelManager's enemy textures, the enemies' health bars and head-shot labels on the HUD, the grenade alert and
+	// the air strike's effects; then the billing listener.
+	static void Arm(LevelManager levelManager, Transform hud, GameObject grenadeAlert) {
+		levelManager.enemyTexture = new Texture[] { new Texture { name = "PakistanArmy" }, new Texture { name = "IndiaArmy" } };
+		levelManager.grenadeAlertGameObj = grenadeAlert;
+		levelManager.enemyUI = new EnemyUI {
+			uiCamera = uiCamera.GetComponent<Camera>(), uiParent = hud,
+			headShotLabel = Prefabs.Load(HeadShotLabelPath).GetComponent<UILabel>(),
+			healthBarGameObjPrefab = Prefabs.Load(HealthBarPath)
+		};
+		levelManager.airStrikeGroundPrefab = Prefabs.Load(EffectPath + "AirStrikeGround").transform;
+		levelManager.airStrikeWaterPrefab = Prefabs.Load(EffectPath + "AirStrikeWater").transform;
+		new GameObject("InApp").AddComponent<InAppListener>().isIngame = true;
 	}
 
 	// The HUD (ModelScript.mainParent): hidden while the loading view shows.
@@ -166,15 +177,7 @@ public static partial class FootMap {
 
 	// The screens ModelScript opens, each a hidden direct child of the UI root named after its field.
 	static void Screens(ModelScript m) {
-		m.screens = Screen("Screens", false);
-		GameObject coinPacks = Screen("InGameCoinInApp", false), dollarPacks = Screen("InGameDollarInApp", false);
-		InGameInApp coins = Packs(coinPacks, "CoinInApp_", new[] { "coin_1", "coin_2", "coin_3" }, new[] { 10, 30, 80 }, true);
-		InGameInApp dollars = Packs(dollarPacks, "DollarInApp_", new[] { "coin_8", "coin_65" }, new[] { 5000, 50000 }, false);
-
-		m.grenadeBuyScreen = QuickBuy<InGameGrenadeBuy>("grenadeBuyScreen", "GrenadeBuy_", 5, 150, 10, 2, coinPacks, coins, dollarPacks, dollars);
-		m.bazookaBuyScreen = QuickBuy<InGameBazookaBuy>("bazookaBuyScreen", "BazookaBuy_", 1, 400, 3, 1, coinPacks, coins, dollarPacks, dollars);
-		m.airStrikeBuyScreen = QuickBuy<InGameAirStrikeBuy>("airStrikeBuyScreen", "AirStrikeBuy_", 1, 500, 2, 2, coinPacks, coins, dollarPacks, dollars);
-		m.medicalBuyScreen = QuickBuy<InGameMedicalKitBuy>("medicalBuyScreen", "MedicalBuy_", 1, 100, 5, 2, coinPacks, coins, dollarPacks, dollars);
+		InGameInApp coins = QuickBuys(m);
 
 		m.victoryScreen = Screen("victoryScreen", false);
 		VictoryScreen v = m.victoryScreenScript = m.victoryScreen.AddComponent<VictoryScreen>();
@@ -208,21 +211,11 @@ public static partial class FootMap {
 		v.DDollarLable = Label("DDollarLable", v.D, "");
 
 		m.dieScreen = Screen("dieScreen", false);
-		LevelFailScreen f = m.dieScreen.AddComponent<LevelFailScreen>();
-		f.screen = m.dieScreen;
-		f.dieBtn = Button("Fail_dieBtn", m.dieScreen);
-		f.doctorBtn = Button("Fail_doctorBtn", m.dieScreen);
-		f.watchVideoBtn = Button("Fail_watchVideoBtn", m.dieScreen);
-		f.watchVideoLable = Label("Fail_watchVideoLable", f.watchVideoBtn.gameObject, "Watch video");
-		f.inGameCoin = coinPacks;
-		f.inGameCoinInappScript = coins;
+		Fail(m.dieScreen.AddComponent<LevelFailScreen>(), coins);
 
 		m.pauseScreen = Screen("pauseScreen", false);
 		PauseScreen p = m.pauseScreenScript = m.pauseScreen.AddComponent<PauseScreen>();
-		p.pauseScreen = m.pauseScreen;
-		p.continueBtn = Button("Pause_continueBtn", m.pauseScreen);
-		p.settingBtn = Button("Pause_settingBtn", m.pauseScreen);
-		p.menuBtn = Button("Pause_menuBtn", m.pauseScreen);
+		Pause(p);
 		p.targetLable = Label("Pause_targetLable", m.pauseScreen, "");
 		p.targetLocalization = Localized(p.targetLable);
 		// The in-game settings: its cross returns to the pause screen.
@@ -234,66 +227,33 @@ public static partial class FootMap {
 		settings.crossBtn = Button("Settings_crossBtn", p.settingScreen);
 	}
 
-	// A quick-buy screen with two rows: a pack for dollars and a pack for coins.
-	static GameObject QuickBuy<T>(string name, string prefix, int dollarQuantity, int dollarCost, int coinQuantity, int coinCost,
-		GameObject coinPacks, InGameInApp coins, GameObject dollarPacks, InGameInApp dollars) where T : InGameStoreScreen {
-		GameObject screen = Screen(name, false);
-		T s = screen.AddComponent<T>();
-		s.screen = screen;
-		s.buyBtn = Button(prefix + "buyBtn", screen).gameObject;
-		s.backBtn = Button(prefix + "backBtn", screen).gameObject;
-		s.inGameCoinInappScreen = coinPacks;
-		s.inGameCoinInappScript = coins;
-		s.inGameDollorInappScreen = dollarPacks;
-		s.inGameDollorInappScript = dollars;
-		Row(s, prefix + "item1", dollarQuantity, dollarCost, false);
-		Row(s, prefix + "item2", coinQuantity, coinCost, true);
-		return screen;
-	}
-
-	static void Row(InGameStoreScreen store, string name, int quantity, int cost, bool inCoins) {
-		GameObject row = Button(name, store.gameObject).gameObject;
-		InGameItems item = row.AddComponent<InGameItems>();
-		item.store = store;
-		item.btn = row;
-		item.quantity = quantity;
-		item.cost = cost;
-		item.isCostInCoins = inCoins;
-		item.coin = Obj("coin", row);
-		item.dollar = Obj("dollar", row);
-		item.highlite = Obj("highlite", row, false);
-		Label("cost", row, cost + "");
-	}
-
-	// The packs bought for real money (through the billing stand-in).
-	static InGameInApp Packs(GameObject screen, string prefix, string[] skus, int[] quantities, bool isCoin) {
-		InGameInApp s = screen.AddComponent<InGameInApp>();
-		s.inAppScreen = screen;
-		s.buyBtn = Button(prefix + "buyBtn", screen).gameObject;
-		s.backBtn = Button(prefix + "backBtn", screen).gameObject;
-		for (int i = 0; i < skus.Length; i++) {
-			GameObject row = Button(prefix + "item" + (i + 1), screen).gameObject;
-			InGameMoneyItem item = row.AddComponent<InGameMoneyItem>();
-			item.sku = skus[i];
-			item.isCoin = isCoin;
-			item.quantity = quantities[i];
-			item.btn = row;
-			item.highlite = Obj("highlite", row, false);
-			item.inappScreenScript = s;
-		}
-		return s;
+	// The manager's Screens, the coin and dollar packs (InGameCoinInApp, InGameDollarInApp, the coin packs returned) and the
+	// quick-buy screens of the grenade, bazooka, air strike and medical kit.
+	static InGameInApp QuickBuys(dynamic m) {
+		m.screens = Screen("Screens", false);
+		InGameInApp coins = Packs(Screen("InGameCoinInApp", false).AddComponent<InGameInApp>(), "CoinInApp_", true);
+		InGameInApp dollars = Packs(Screen("InGameDollarInApp", false).AddComponent<InGameInApp>(), "DollarInApp_", false);
+		m.grenadeBuyScreen = QuickBuy(Screen("grenadeBuyScreen", false).AddComponent<InGameGrenadeBuy>(), "GrenadeBuy_", 5, 150, 10, 2,
+			coins, dollars);
+		m.bazookaBuyScreen = QuickBuy(Screen("bazookaBuyScreen", false).AddComponent<InGameBazookaBuy>(), "BazookaBuy_", 1, 400, 3, 1,
+			coins, dollars);
+		m.airStrikeBuyScreen = QuickBuy(Screen("airStrikeBuyScreen", false).AddComponent<InGameAirStrikeBuy>(), "AirStrikeBuy_", 1, 500,
+			2, 2, coins, dollars);
+		m.medicalBuyScreen = QuickBuy(Screen("medicalBuyScreen", false).AddComponent<InGameMedicalKitBuy>(), "MedicalBuy_", 1, 100, 5, 2,
+			coins, dollars);
+		return coins;
 	}
 
 	// World props: a cement wall and a wooden crate (Cement), a rock (StoneEffect), a watch tower that shatters
 	// (Shatter), a hen and a goat (Animal).
 	static void Props() {
-		GameObject wall = Box("CementWall", null, new Vector3(-8f, 1f, 12f), new Vector3(3f, 2f, 0.5f));
+		GameObject wall = Box("CementWall", null, new Vector3(-8f, 1f, 12f), new Vector3(3f, 2f, 0.5f)).gameObject;
 		wall.tag = "Cement";
 		wall.AddComponent<Cement>();
-		GameObject crate = Box("WoodCrate", null, new Vector3(8f, 0.5f, 12f), new Vector3(1f, 1f, 1f));
+		GameObject crate = Box("WoodCrate", null, new Vector3(8f, 0.5f, 12f), new Vector3(1f, 1f, 1f)).gameObject;
 		crate.tag = "Wood";
 		crate.AddComponent<Cement>();
-		GameObject rock = Box("Rock", null, new Vector3(-10f, 0.5f, 20f), new Vector3(1f, 1f, 1f));
+		GameObject rock = Box("Rock", null, new Vector3(-10f, 0.5f, 20f), new Vector3(1f, 1f, 1f)).gameObject;
 		rock.tag = "Metal";
 		rock.AddComponent<StoneEffect>();
 
@@ -303,7 +263,7 @@ public static partial class FootMap {
 		shatter.explosionForce = 20f;
 		shatter.destroyTime = 3f;
 		for (int i = 0; i < 3; i++) {
-			GameObject part = Box("TowerPart" + i, tower, new Vector3(12f, 1f + 2f * i, 24f), new Vector3(2f, 2f, 2f));
+			GameObject part = Box("TowerPart" + i, tower, new Vector3(0f, 1f + 2f * i, 0f), new Vector3(2f, 2f, 2f)).gameObject;
 			part.tag = "WatchTower";
 			Rigidbody rb = part.AddComponent<Rigidbody>();
 			rb.isKinematic = true;
@@ -316,7 +276,7 @@ public static partial class FootMap {
 	}
 
 	static void AddAnimal(string name, Animal.AnimalType type, Vector3 at) {
-		GameObject go = Box(name, null, at + new Vector3(0f, 0.4f, 0f), new Vector3(0.6f, 0.8f, 0.6f));
+		GameObject go = Box(name, null, at + new Vector3(0f, 0.4f, 0f), new Vector3(0.6f, 0.8f, 0.6f)).gameObject;
 		go.tag = "Animal";
 		go.AddComponent<Animator>();
 		go.AddComponent<AudioSource>();
@@ -326,44 +286,8 @@ public static partial class FootMap {
 		go.AddComponent<Animal>().animalType = type;
 	}
 
-	static GameObject Box(string name, GameObject parent, Vector3 at, Vector3 size) {
-		GameObject go = Obj(name, parent);
-		go.transform.position = at;
-		go.AddComponent<BoxCollider>().size = size;
-		return go;
-	}
-
-	static GameObject Obj(string name, GameObject parent, bool active = true) {
-		GameObject go = new GameObject(name);
-		if (parent != null) {
-			go.transform.parent = parent.transform;
-			go.layer = parent.layer;
-		}
-		go.SetActive(active);
-		return go;
-	}
-
 	static GameObject Screen(string name, bool active) {
 		return Obj(name, uiRoot, active);
-	}
-
-	// A button: its collider lets Manager.SetButtonState turn clicks off and on.
-	static UIButton Button(string name, GameObject parent) {
-		GameObject go = Obj(name, parent);
-		go.AddComponent<BoxCollider>();
-		return go.AddComponent<UIButton>();
-	}
-
-	static UILabel Label(string name, GameObject parent, string text) {
-		UILabel l = Obj(name, parent).AddComponent<UILabel>();
-		l.text = text;
-		return l;
-	}
-
-	// The label's UILocalize, with the Fix3dTextCS it shapes Urdu with.
-	static UILocalize Localized(UILabel l) {
-		l.gameObject.AddComponent<Fix3dTextCS>();
-		return l.gameObject.AddComponent<UILocalize>();
 	}
 
 	static UILabel[] Labels(string name, GameObject parent) {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using static SceneParts;
 
 // ScreensScene, the level screens: the India and Pakistan level screens (five main level buttons each),
 // the five sub-level screens, the mission briefing, and the challenge level and sub-level screens.
@@ -15,7 +16,7 @@ public static partial class ScreensScene {
 		s.dollarLable = Label("Level_dollarLable", level); s.coinLable = Label("Level_coinLable", level);
 		s.achivedBatchLable = Label("Level_achivedBatchLable", level);
 		// t 5: the localised unlock text raises OnTextSet, and the screen writes it with the stars through arabicFix.
-		s.unlockTextLable = Label("Level_unlockTextLable", level, "Unlock_Text", 5);
+		Localized(s.unlockTextLable = Label("Level_unlockTextLable", level), "Unlock_Text", 5);
 		s.arabicFix = Add<Fix3dTextCS>(Label("Level_unlockText", level).gameObject);
 		s.subLevel1 = subLevels[0]; s.subLevel2 = subLevels[1]; s.subLevel3 = subLevels[2]; s.subLevel4 = subLevels[3]; s.subLevel5 = subLevels[4];
 		s.indmenuScreen = indMenu; s.pakmenuScreen = pakMenu; s.levelScreen = level; s.storeScreen = store;
@@ -51,7 +52,7 @@ public static partial class ScreensScene {
 		o.googleAnalytics = ga;
 		o.startBtn = Button("Objective_startBtn", objective); o.backBtn = Btn("Objective_backBtn", objective);
 		o.objectivesList = new UILabel[3];
-		for (int i = 0; i < 3; i++) o.objectivesList[i] = Label("Objective_objective" + (i + 1), objective, "");
+		for (int i = 0; i < 3; i++) Localized(o.objectivesList[i] = Label("Objective_objective" + (i + 1), objective));
 		o.indiaLeveScreen = level; o.objectiveScreen = objective;
 	}
 
@@ -92,7 +93,7 @@ public static partial class ScreensScene {
 			GameObject go = b[i].gameObject;
 			string n = go.name + "_";
 			GameObject lockSprite = Add<UISprite>(Obj(n + "lockSprite", go)).gameObject;
-			GameObject playLable = Label(n + "playLable", go, true, "PLAY").gameObject;
+			GameObject playLable = Label(n + "playLable", go, "PLAY").gameObject;
 			if (challenge) {
 				ChallengeMainLevelButton m = Add<ChallengeMainLevelButton>(go);
 				m.mainLevelNo = i; m.lockSprite = lockSprite; m.playLable = playLable; m.scoreLable = Label(n + "scoreLable", go);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using static SceneParts;
 
 // ScreensScene, the store: StoreManager with its category buttons, the seven scroll views and their grids,
 // the pack detail view, the popups it opens (not enough money, replace a gun, purchase done), the billing
@@ -130,7 +131,7 @@ public static partial class ScreensScene {
 		GameObject go = new GameObject(name);
 		T m = Add<T>(go);
 		m.btn = Add<UIButton>(go);
-		m.nameLable = Label("nameLable", go, "");
+		Localized(m.nameLable = Label("nameLable", go));
 		m.sprite = Add<UISprite>(Obj("sprite", go));
 		m.selectionGlowSprite = Obj("SelectionGlowSprite", go, false);
 		m.lowerBottomAnchor = Obj("lowerBottomAnchor", go);
@@ -138,7 +139,7 @@ public static partial class ScreensScene {
 		m.costInCoin = Obj("costInCoin", m.cost);
 		m.costInDollar = Obj("costInDollar", m.cost);
 		m.costLable = Label("costLable", m.cost);
-		m.equiped = Label("equiped", go, "");
+		Localized(m.equiped = Label("equiped", go));
 		m.equiped.gameObject.SetActive(false);
 		return go;
 	}

@@ -1,4 +1,5 @@
 using UnityEngine;
+using static SceneParts;
 
 // "ScreensScene": every menu screen is a direct child of "UI Root", named as the code's fields name it and
 // linked to the others through the public fields its script follows. Buttons are named SCREEN_FIELD
@@ -45,8 +46,8 @@ public static partial class ScreensScene {
 
 		StatringStory s = Add<StatringStory>(story);
 		s.indialMenuScreen = indMenu; s.pakMenuScreen = pakMenu; s.storyScreen = story; s.userNameScreen = userName;
-		s.indiaLable = Label("Story_indiaLable", story, false, "India story").gameObject;
-		s.pakLable = Label("Story_pakLable", story, false, "Pakistan story").gameObject;
+		s.indiaLable = Label("Story_indiaLable", story, "India story", false).gameObject;
+		s.pakLable = Label("Story_pakLable", story, "Pakistan story", false).gameObject;
 		Screen<FinalStory>(finalStory);
 		// The menus before the settings: a back key that reopens a menu is not handled by it again in the same frame.
 		MainMenuScript[] menus = { Menu<IndianMenuScreen>(indMenu, "IndMenu_"), Menu<PakistanMenuScreen>(pakMenu, "PakMenu_") };
@@ -63,14 +64,14 @@ public static partial class ScreensScene {
 		st.settingScreen = settings; st.screenToGoBack = indMenu; st.creditScreen = credit; st.indiaScreen = indMenu; st.pakScreen = pakMenu;
 		st.crossBtn = Button("Settings_crossBtn", settings);
 		foreach (MainMenuScript m in menus) m.settingScript = st;
-		st.musicSlider = Slider("Settings_musicSlider", 1, sc);
-		st.soundSlider = Slider("Settings_soundSlider", 2, sc);
-		st.cameraSlider = Slider("Settings_cameraSlider", 3, sc);
+		st.musicSlider = Slider("Settings_musicSlider", settings, 1, sc);
+		st.soundSlider = Slider("Settings_soundSlider", settings, 2, sc);
+		st.cameraSlider = Slider("Settings_cameraSlider", settings, 3, sc);
 		st.creditBtn = Btn("Settings_creditBtn", settings);
 		st.policyBtn = Btn("Settings_policyBtn", settings);
 		st.notificationBtn = Btn("Settings_notificationBtn", settings);
-		st.notificationLable = Label("Settings_notificationLable", st.notificationBtn, CurrentData.GetInstance().PushNotification ? "On" : "Off");
-		st.notificationLocalize = st.notificationLable.GetComponent<UILocalize>();
+		st.notificationLocalize = Localized(st.notificationLable = Label("Settings_notificationLable", st.notificationBtn),
+			CurrentData.GetInstance().PushNotification ? "On" : "Off");
 		GameObject pop = Obj("Settings_countryPopList", settings);
 		Add<PopListCountrySellection>(pop).mList = Add<UIPopupList>(pop);
 		LanguageSlider ls = Add<LanguageSlider>(Obj("LanguageSlider", settings));
@@ -79,7 +80,7 @@ public static partial class ScreensScene {
 		string[] languages = { "English", "Urdu", "Russian", "Hindi" };
 		ls.languageLable = new GameObject[languages.Length];
 		for (int i = 0; i < languages.Length; i++)
-			ls.languageLable[i] = Label("Language_" + languages[i], ls.gameObject, false, languages[i]).gameObject;
+			ls.languageLable[i] = Label("Language_" + languages[i], ls.gameObject, languages[i], false).gameObject;
 
 		CreditScreen cr = Screen<CreditScreen>(credit);
 		cr.creditScreen = credit; cr.settingScreen = settings; cr.backBtn = Btn("Credit_backBtn", credit);
@@ -98,8 +99,7 @@ public static partial class ScreensScene {
 		DailyReaward d = Add<DailyReaward>(daily);
 		d.getBtn = Btn("Daily_getBtn", daily);
 		d.sprite = Add<UISprite>(Obj("Daily_sprite", daily));
-		d.lable = Label("Daily_lable", daily, "", 22);
-		d.localization = d.lable.GetComponent<UILocalize>();
+		d.localization = Localized(d.lable = Label("Daily_lable", daily), "", 22);
 		d.arabicSupport = d.lable.GetComponent<Fix3dTextCS>();
 		d.levelScreen = level; d.dailyRewardScreen = daily;
 
@@ -108,7 +108,7 @@ public static partial class ScreensScene {
 
 		Toast toast = Add<Toast>(new GameObject("Toast"));
 		toast.bg = Add<UISprite>(Obj("Toast_bg", toast.gameObject, false));
-		toast.lable = Label("Toast_lable", toast.gameObject, false);
+		toast.lable = Label("Toast_lable", toast.gameObject, "", false);
 		Add<InternetConnection>(root);
 	}
 
@@ -119,69 +119,15 @@ public static partial class ScreensScene {
 		m.settingBtn = Button(p + "settingBtn", go); m.storeBtn = Button(p + "storeBtn", go);
 		m.gPlusBtn = Button(p + "gPlusBtn", go); m.leaderboardBtn = Button(p + "leaderboardBtn", go);
 		m.achivementsBtn = Button(p + "achivementsBtn", go); m.shareBtn = Btn(p + "shareBtn", go);
-		m.gPlusLabel = Label(p + "gPlusLabel", m.gPlusBtn.gameObject, "Sign_in");
-		m.signBtnLocalization = m.gPlusLabel.GetComponent<UILocalize>();
+		m.signBtnLocalization = Localized(m.gPlusLabel = Label(p + "gPlusLabel", m.gPlusBtn.gameObject), "Sign_in");
 		m.indiaLevelScreen = level; m.challengeLevelScreen = chLevel; m.settingScreen = settings; m.mainMenuScreen = go;
 		m.storeScreen = store; m.daiyRewardScreen = daily;
 		m.exitScreen = exit; m.noInternetScreen = noInternet; m.shareScreen = share;
 		return m;
 	}
 
-	// A settings slider: SliderHandler follows the slider's onChange list, as the scene wires it.
-	static SliderHandler Slider(string name, int type, SettingsControl sc) {
-		GameObject go = Obj(name, settings);
-		SliderHandler h = Add<SliderHandler>(go);
-		h.slider = Add<UISlider>(go);
-		h.typeOfSlider = type; h.isMenuScene = true; h.settingsControl = sc;
-		EventDelegate.Add(h.slider.onChange, h.OnValueChange);
-		return h;
-	}
-
-	static GameObject Obj(string name, GameObject parent, bool active = true) {
-		GameObject go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent.transform;
-		go.SetActive(active);
-		return go;
-	}
-
-	static T Add<T>(GameObject go) where T : Component {
-		return go.AddComponent<T>();
-	}
-
 	// A screen: a hidden direct child of the UI root.
 	static GameObject Screen(string name) {
 		return Obj(name, root, false);
-	}
-
-	// A screen's ScreenScript, with the BackPressCheck that sends it the back key.
-	static T Screen<T>(GameObject go) where T : ScreenScript {
-		T s = Add<T>(go);
-		Add<BackPressCheck>(go).screen = s;
-		return s;
-	}
-
-	static UIButton Button(string name, GameObject parent) {
-		return Add<UIButton>(Obj(name, parent));
-	}
-
-	static GameObject Btn(string name, GameObject parent) {
-		return Button(name, parent).gameObject;
-	}
-
-	static UILabel Label(string name, GameObject parent, bool active = true, string text = "") {
-		UILabel l = Add<UILabel>(Obj(name, parent, active));
-		l.text = text;
-		return l;
-	}
-
-	// A label with a UILocalize of that key ("" = set by the code later) and the Fix3dTextCS it shapes Urdu with;
-	// t picks the event it raises.
-	static UILabel Label(string name, GameObject parent, string key, int t = 0) {
-		UILabel l = Label(name, parent);
-		UILocalize loc = Add<UILocalize>(l.gameObject);
-		loc.key = key;
-		loc.t = t;
-		Add<Fix3dTextCS>(l.gameObject);
-		return l;
 	}
 }

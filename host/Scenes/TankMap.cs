@@ -1,4 +1,5 @@
 using UnityEngine;
+using static SceneParts;
 
 // The tank map scenes ("TankMap_1", "TankMap_2"; map types 6 and 7): TankManager with its HUD and screens, the
 // gunner camera (TankCamera, tagged MainCamera), a ground, a checkpoint trigger halfway to each later checkpoint
@@ -14,8 +15,7 @@ using UnityEngine;
 // victory screen shows its parts one by one as each part's animation ends, which nothing here plays:
 // `event VictoryScreen DelayAndActivate` stands for each end (up to seven, by the medals won, bring continue).
 public static class TankMap {
-	const int PlayerTankLayer = 20, UILayer = 5;
-	static SettingsControl audio;
+	const int PlayerTankLayer = 20;
 
 	public static void Build() {
 		Box("Ground", null, new Vector3(0f, -1.5f, 0f), new Vector3(600f, 1f, 600f));
@@ -27,7 +27,7 @@ public static class TankMap {
 		TankCamera tankCamera = camera.AddComponent<TankCamera>();
 		Obj("AimTarget", camera).transform.localPosition = new Vector3(0f, 0f, 50f);
 
-		audio = Add<SettingsControl>(new GameObject("GameAudio"));
+		SettingsControl audio = Add<SettingsControl>(new GameObject("GameAudio"));
 		audio.bgMusicAudioSource = tankCamera.bgMusicAudioSource = Add<AudioSource>(Obj("BgMusic", audio.gameObject));
 		audio.bgShootingAudioSource = tankCamera.bgShootingSource = Add<AudioSource>(Obj("BgShooting", audio.gameObject));
 
@@ -63,16 +63,16 @@ public static class TankMap {
 		m.loadingGameObj = loading;
 		m.cameraShake = camera.GetComponent<CameraShake>();
 		Hud(m, root);
-		Screens(m, root);
+		Screens(m, root, audio);
 		m.playerTankPrefab = Prefab(PlayerTank);
 		m.enemyTankPrefab = Prefab(EnemyTank);
 		m.teamMateTankPrefab = Prefab(TeamMateTank);
-		m.airPlanePrefab = Prefab(() => {
+		m.airPlanePrefab = Prefabs.Build(() => {
 			GameObject plane = new GameObject("AirPlane");
 			Add<AudioSource>(plane);
 			return plane;
 		}).transform;
-		m.airStrikeGroundPrefab = Prefab(() => new GameObject("AirStrikeGroundEffect")).transform;
+		m.airStrikeGroundPrefab = Prefabs.Build(() => new GameObject("AirStrikeGroundEffect")).transform;
 	}
 
 	// The HUD: the controls shown while the tank stands at a checkpoint (nextCheckPointGameObjArray), inside the
@@ -103,49 +103,35 @@ public static class TankMap {
 		m.bloodEffect.bloodSpot = Add<UITexture>(Obj("bloodSpot", m.bloodEffect.gameObject));
 	}
 
-	static void Screens(TankManager m, GameObject root) {
-		InGameInApp coins = Packs("InGameCoinInApp", root, new[] { "coin_1", "coin_2", "coin_3" }, new[] { 10, 30, 80 }, true);
-		InGameInApp dollars = Packs("InGameDollarInApp", root, new[] { "coin_8", "coin_65" }, new[] { 5000, 50000 }, false);
-		m.shieldScreenGameObj = QuickBuy<InGameShieldBuy>("ShieldBuyScreen", root, 1, 300, 3, 2, coins, dollars);
-		m.airStrikeScreenGameObj = QuickBuy<InGameAirStrikeBuy>("AirStrikeBuyScreen", root, 1, 500, 2, 2, coins, dollars);
-		m.medicalScreenGameObj = QuickBuy<InGameMedicalKitBuy>("MedicalKitBuyScreen", root, 1, 100, 5, 2, coins, dollars);
+	static void Screens(TankManager m, GameObject root, SettingsControl audio) {
+		InGameInApp coins = Packs(Screen<InGameInApp>("InGameCoinInApp", root), "InGameCoinInApp_", true);
+		InGameInApp dollars = Packs(Screen<InGameInApp>("InGameDollarInApp", root), "InGameDollarInApp_", false);
+		m.shieldScreenGameObj = QuickBuy(Screen<InGameShieldBuy>("ShieldBuyScreen", root), "ShieldBuyScreen_", 1, 300, 3, 2, coins, dollars);
+		m.airStrikeScreenGameObj = QuickBuy(Screen<InGameAirStrikeBuy>("AirStrikeBuyScreen", root), "AirStrikeBuyScreen_", 1, 500, 2, 2,
+			coins, dollars);
+		m.medicalScreenGameObj = QuickBuy(Screen<InGameMedicalKitBuy>("MedicalKitBuyScreen", root), "MedicalKitBuyScreen_", 1, 100, 5, 2,
+			coins, dollars);
 
-		GameObject pause = Obj("PauseScreen", root, false);
-		PauseScreen p = Screen<PauseScreen>(pause);
-		m.pauseScreenGameObj = p.pauseScreen = pause;
-		m.pauseScreenScript = p;
-		p.targetLable = Label("Pause_targetLable", pause, "");
-		p.targetLocalization = Add<UILocalize>(p.targetLable.gameObject);
-		Add<Fix3dTextCS>(p.targetLable.gameObject);
-		p.targetLocalization.t = -11;
-		p.continueBtn = Button("Pause_continueBtn", pause);
-		p.settingBtn = Button("Pause_settingBtn", pause);
-		p.menuBtn = Button("Pause_menuBtn", pause);
-		p.settingScreen = Settings(root, pause);
+		PauseScreen p = m.pauseScreenScript = Screen<PauseScreen>("PauseScreen", root);
+		Pause(p);
+		m.pauseScreenGameObj = p.pauseScreen;
+		p.targetLable = Label("Pause_targetLable", p.pauseScreen);
+		p.targetLocalization = Localized(p.targetLable, "", -11);
+		p.settingScreen = Settings(root, p.pauseScreen, audio);
 
-		GameObject fail = Obj("LevelFailScreen", root, false);
-		LevelFailScreen f = Screen<LevelFailScreen>(fail);
-		m.levelfailScreenGameObj = f.screen = fail;
-		f.dieBtn = Button("Fail_dieBtn", fail);
-		f.doctorBtn = Button("Fail_doctorBtn", fail);
-		f.watchVideoBtn = Button("Fail_watchVideoBtn", fail);
-		f.watchVideoLable = Label("Fail_watchVideoLable", f.watchVideoBtn.gameObject, "Watch video");
-		f.inGameCoin = coins.gameObject;
-		f.inGameCoinInappScript = coins;
+		LevelFailScreen f = Screen<LevelFailScreen>("LevelFailScreen", root);
+		Fail(f, coins);
+		m.levelfailScreenGameObj = f.screen;
 
-		GameObject victory = Obj("VictoryScreen", root, false);
-		VictoryScreen v = Screen<VictoryScreen>(victory);
-		m.victoryScreenGameObj = victory;
-		m.victoryScreenScript = v;
+		VictoryScreen v = m.victoryScreenScript = Screen<VictoryScreen>("VictoryScreen", root);
+		GameObject victory = m.victoryScreenGameObj = v.gameObject;
 		v.continueBtn = Button("Victory_continueBtn", victory).gameObject;
 		v.continueBtn.SetActive(false);
 		v.objectivesList = new UILabel[3];
 		v.leftLables = new UILabel[3];
 		for (int i = 0; i < 3; i++) {
 			v.leftLables[i] = Label("Victory_leftLable" + (i + 1), victory, "");
-			v.objectivesList[i] = Label("Victory_objective" + (i + 1), victory, "");
-			Add<UILocalize>(v.objectivesList[i].gameObject);
-			Add<Fix3dTextCS>(v.objectivesList[i].gameObject);
+			Localized(v.objectivesList[i] = Label("Victory_objective" + (i + 1), victory));
 		}
 		VictoryScreenAnimation a = Add<VictoryScreenAnimation>(victory);
 		v.vitoryScreenAnimation = a;
@@ -153,94 +139,22 @@ public static class TankMap {
 	}
 
 	// The in-game settings (sliders for music, sound and camera sensitivity), opened from the pause screen.
-	static GameObject Settings(GameObject root, GameObject pause) {
-		GameObject go = Obj("SettingScreen", root, false);
-		SettingScreenScript s = Screen<SettingScreenScript>(go);
+	static GameObject Settings(GameObject root, GameObject pause, SettingsControl audio) {
+		SettingScreenScript s = Screen<SettingScreenScript>("SettingScreen", root);
+		GameObject go = s.settingScreen = s.gameObject;
 		s.screen = SettingScreenScript.IN_GAME_SCREEN;
-		s.settingScreen = go;
 		s.screenToGoBack = pause;
 		s.crossBtn = Button("Settings_crossBtn", go);
-		s.musicSlider = Slider("Settings_musicSlider", go, 1);
-		s.soundSlider = Slider("Settings_soundSlider", go, 2);
-		s.cameraSlider = Slider("Settings_cameraSlider", go, 3);
+		s.musicSlider = Slider("Settings_musicSlider", go, 1, audio);
+		s.soundSlider = Slider("Settings_soundSlider", go, 2, audio);
+		s.cameraSlider = Slider("Settings_cameraSlider", go, 3, audio);
 		return go;
-	}
-
-	// A settings slider: SliderHandler follows the slider's onChange list, as the scene wires it.
-	static SliderHandler Slider(string name, GameObject parent, int type) {
-		GameObject go = Obj(name, parent);
-		SliderHandler h = Add<SliderHandler>(go);
-		h.slider = Add<UISlider>(go);
-		h.typeOfSlider = type;
-		h.settingsControl = audio;
-		EventDelegate.Add(h.slider.onChange, h.OnValueChange);
-		return h;
-	}
-
-	// A quick-buy screen with two rows (NAME_item1 for dollars, NAME_item2 for coins); buttons NAME_buyBtn, NAME_backBtn.
-	static GameObject QuickBuy<T>(string name, GameObject root, int dollarQuantity, int dollarCost, int coinQuantity, int coinCost,
-		InGameInApp coins, InGameInApp dollars) where T : InGameStoreScreen {
-		GameObject go = Obj(name, root, false);
-		T s = Screen<T>(go);
-		s.screen = go;
-		s.buyBtn = Button(name + "_buyBtn", go).gameObject;
-		s.backBtn = Button(name + "_backBtn", go).gameObject;
-		s.inGameCoinInappScreen = coins.gameObject;
-		s.inGameDollorInappScreen = dollars.gameObject;
-		s.inGameCoinInappScript = coins;
-		s.inGameDollorInappScript = dollars;
-		Row(s, name + "_item1", dollarQuantity, dollarCost, false);
-		Row(s, name + "_item2", coinQuantity, coinCost, true);
-		return go;
-	}
-
-	static void Row(InGameStoreScreen store, string name, int quantity, int cost, bool inCoins) {
-		GameObject row = Button(name, store.gameObject).gameObject;
-		InGameItems item = Add<InGameItems>(row);
-		item.store = store;
-		item.btn = row;
-		item.quantity = quantity;
-		item.cost = cost;
-		item.isCostInCoins = inCoins;
-		item.coin = Obj("coin", row);
-		item.dollar = Obj("dollar", row);
-		item.highlite = Obj("highlite", row, false);
-		Label("cost", row, cost + "");
-	}
-
-	// The coin or dollar packs bought for real money (through the billing stand-in); buttons NAME_buyBtn,
-	// NAME_backBtn, NAME_item1...
-	static InGameInApp Packs(string name, GameObject root, string[] skus, int[] quantities, bool isCoin) {
-		GameObject go = Obj(name, root, false);
-		InGameInApp s = Screen<InGameInApp>(go);
-		s.inAppScreen = go;
-		s.buyBtn = Button(name + "_buyBtn", go).gameObject;
-		s.backBtn = Button(name + "_backBtn", go).gameObject;
-		for (int i = 0; i < skus.Length; i++) {
-			GameObject row = Button(name + "_item" + (i + 1), go).gameObject;
-			InGameMoneyItem item = Add<InGameMoneyItem>(row);
-			item.sku = skus[i];
-			item.isCoin = isCoin;
-			item.quantity = quantities[i];
-			item.btn = row;
-			item.highlite = Obj("highlite", row, false);
-			item.inappScreenScript = s;
-		}
-		return s;
 	}
 
 	// ---- Prefabs (assets: not in the scene until TankManager instantiates them) ----
 
 	static T Prefab<T>(System.Func<T> make) where T : Component {
-		return Prefab(() => make().gameObject).GetComponent<T>();
-	}
-
-	static GameObject Prefab(System.Func<GameObject> make) {
-		return EngineHost.BuildPrefab(() => {
-			GameObject go = make();
-			Placeholders.Fill(go);
-			return go;
-		});
+		return Prefabs.Build(() => make().gameObject).GetComponent<T>();
 	}
 
 	// A tank: body (Rigidbody, Tank, the script), four wheel colliders and their meshes, the chain, turret, head and
@@ -274,13 +188,6 @@ public static class TankMap {
 		t.missileSpawnPoint = Obj("MissileSpawnPoint", t.tankHead.gameObject, true, new Vector3(0f, 0f, 6.5f)).transform;
 		t.muzzleFlash = Obj("MuzzleFlash", t.missileSpawnPoint.gameObject, false);
 		return t;
-	}
-
-	// The hull's hit box (and, for enemies, the turret's and the one EnemyTank turns on when it stops).
-	static BoxCollider Box(string name, GameObject parent, Vector3 at, Vector3 size) {
-		BoxCollider box = Add<BoxCollider>(Obj(name, parent, true, at));
-		box.size = size;
-		return box;
 	}
 
 	static PlayerTank PlayerTank() {
@@ -368,52 +275,8 @@ public static class TankMap {
 		}
 	}
 
-	// ---- Helpers ----
-
-	static GameObject UIRoot() {
-		GameObject root = new GameObject("UI Root");
-		root.layer = UILayer;
-		root.transform.position = new Vector3(0f, -1000f, 0f);
-		return root;
-	}
-
-	static GameObject Obj(string name, GameObject parent, bool active = true) {
-		GameObject go = new GameObject(name);
-		if (parent != null) {
-			go.transform.parent = parent.transform;
-			go.transform.localPosition = Vector3.zero;
-			go.layer = parent.layer;
-		}
-		go.SetActive(active);
-		return go;
-	}
-
-	static GameObject Obj(string name, GameObject parent, bool active, Vector3 localPosition) {
-		GameObject go = Obj(name, parent, active);
-		go.transform.localPosition = localPosition;
-		return go;
-	}
-
-	static T Add<T>(GameObject go) where T : Component {
-		return go.AddComponent<T>();
-	}
-
-	static T Screen<T>(GameObject go) where T : ScreenScript {
-		T s = Add<T>(go);
-		Add<BackPressCheck>(go).screen = s;
-		return s;
-	}
-
-	// A button with the collider that Manager.SetButtonState switches.
-	static UIButton Button(string name, GameObject parent) {
-		GameObject go = Obj(name, parent);
-		Add<BoxCollider>(go);
-		return Add<UIButton>(go);
-	}
-
-	static UILabel Label(string name, GameObject parent, string text) {
-		UILabel l = Add<UILabel>(Obj(name, parent));
-		l.text = text;
-		return l;
+	// A hidden screen of the game's UI, its ScreenScript with the BackPressCheck that sends it the back key.
+	static T Screen<T>(string name, GameObject root) where T : ScreenScript {
+		return SceneParts.Screen<T>(Obj(name, root, false));
 	}
 }
