@@ -13,7 +13,6 @@ public abstract class UITweener : MonoBehaviour {
 	float mFactor;
 	float mDirection = 1f;
 
-	public void PlayForward() { Play(true); }
 	public void PlayReverse() { Play(false); }
 
 	public void Play(bool forward) {

@@ -4,7 +4,6 @@
 namespace UnityEngine {
 	public static class Application {
 		public static string loadedLevelName { get; internal set; } = "";
-		public static int loadedLevel { get; internal set; } = -1;
 
 		public static void LoadLevel(string name) {
 			EngineHost.RequestLoad(name);

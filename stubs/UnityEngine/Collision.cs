@@ -2,10 +2,10 @@
 // about the other collider, built by Physics.Simulate.
 namespace UnityEngine {
 	public class Collision {
-		internal Collision(Collider self, Collider other, Vector3 point) {
+		internal Collision(Collider other, Vector3 point) {
 			collider = other;
 			rigidbody = other.attachedRigidbody;
-			contacts = new ContactPoint[] { new ContactPoint(self, other, point) };
+			contacts = new ContactPoint[] { new ContactPoint(other, point) };
 		}
 
 		public Collider collider { get; private set; }
@@ -18,14 +18,12 @@ namespace UnityEngine {
 	}
 
 	public struct ContactPoint {
-		internal ContactPoint(Collider self, Collider other, Vector3 point) {
-			thisCollider = self;
+		internal ContactPoint(Collider other, Vector3 point) {
 			otherCollider = other;
 			this.point = point;
 		}
 
 		public Vector3 point { get; private set; }
-		public Collider thisCollider { get; private set; }
 		public Collider otherCollider { get; private set; }
 	}
 }

@@ -49,7 +49,6 @@ namespace UnityEngine {
 					DestroyNow(g);
 			Purge();
 			Application.loadedLevelName = name;
-			Application.loadedLevel = SceneOrder.IndexOf(name);
 			Time.levelStart = Time.now;
 			building++;
 			try {
@@ -176,7 +175,6 @@ namespace UnityEngine {
 			QuitRequested = false;
 			OpenedURLs.Clear();
 			Application.loadedLevelName = "";
-			Application.loadedLevel = -1;
 			Time.Reset();
 			Input.Reset();
 			Resources.cache.Clear();

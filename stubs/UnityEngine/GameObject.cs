@@ -167,10 +167,6 @@ namespace UnityEngine {
 			return null;
 		}
 
-		public static GameObject[] FindGameObjectsWithTag(string tag) {
-			return EngineHost.objects.FindAll(g => !g.destroyed && g.tagName == tag && g.activeInHierarchy).ToArray();
-		}
-
 		// Awake/OnEnable/OnDisable as the activation state of this object (and below it) now asks.
 		internal void RefreshTree() {
 			RefreshOwn();

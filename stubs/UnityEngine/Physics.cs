@@ -214,8 +214,8 @@ namespace UnityEngine {
 						}
 						Vector3 onB = tb.ClosestPoint(ta.center);
 						Vector3 point = (onB + ta.ClosestPoint(onB)) * 0.5f;
-						messages.Add(() => Send(a, "OnCollisionEnter", new Collision(a, b, point)));
-						messages.Add(() => Send(b, "OnCollisionEnter", new Collision(b, a, point)));
+						messages.Add(() => Send(a, "OnCollisionEnter", new Collision(b, point)));
+						messages.Add(() => Send(b, "OnCollisionEnter", new Collision(a, point)));
 					}
 				}
 			}

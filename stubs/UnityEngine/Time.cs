@@ -2,7 +2,7 @@
 // inside FixedUpdate deltaTime is the fixed step, as in Unity.
 namespace UnityEngine {
 	public static class Time {
-		internal static double now, levelStart, real;
+		internal static double now, levelStart;
 		internal static bool inFixed;
 		static float frameDelta, realDelta, smooth, scale = 1f, fixedDelta = 0.02f;
 
@@ -11,7 +11,6 @@ namespace UnityEngine {
 		public static float unscaledDeltaTime { get { return realDelta; } }
 		public static float smoothDeltaTime { get { return smooth; } }
 		public static float timeSinceLevelLoad { get { return (float)(now - levelStart); } }
-		public static float realtimeSinceStartup { get { return (float)real; } }
 		public static int frameCount { get; private set; }
 
 		public static float timeScale {
@@ -26,7 +25,6 @@ namespace UnityEngine {
 
 		internal static void BeginFrame(float step) {
 			frameCount++;
-			real += step;
 			realDelta = step;
 			frameDelta = step * scale;
 			now += frameDelta;
@@ -34,7 +32,7 @@ namespace UnityEngine {
 		}
 
 		internal static void Reset() {
-			now = levelStart = real = 0;
+			now = levelStart = 0;
 			inFixed = false;
 			frameDelta = realDelta = smooth = 0f;
 			scale = 1f;
