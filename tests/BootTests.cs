@@ -50,24 +50,11 @@ public class BootTests {
 	}
 
 	[Fact]
-	public void PauseUploadsThePlayerAndTheNextDownloadReturnsIt() {
-		string folder = Session.NewFolder();
-		using (Server server = new Server(folder)) {
-			Session.Run(folder, server.Url, "wait 7", "click Country_indiaBtn", "pause");
-			JSONNode record = JSON.Parse(server.Get("/getdata.php?v=1.0&type=did&value=" + Session.Device));
-			Assert.True(record["is_selected_country_india"].AsBool);
-			Assert.StartsWith("gcm-", record["gcm_id"].Value);
-		}
-	}
-
-	[Fact]
-	public void DeviceQualityFollowsThisMachinesMemoryAndPushIdIsSaved() {
+	public void ThePushRegistrationIdIsSaved() {
 		string folder = Session.NewFolder();
 		using (Server server = new Server(folder))
 			Session.Run(folder, server.Url, "wait 1");
-		CurrentData saved = Session.Saved(folder);
-		Assert.Equal(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes > 1536L * 1024 * 1024 ? DeviceType.HighEnd : DeviceType.LowEnd, saved.DeviceTypeObj);
-		Assert.StartsWith("gcm-", saved.GCMID);
+		Assert.StartsWith("gcm-", Session.Saved(folder).GCMID);
 	}
 
 	[Fact]

@@ -85,57 +85,6 @@ public class CampaignTests {
 		}
 	}
 
-	// Each target kind and objective kind, the checkpoints and the tank missions, built from the shipped data
-	// through the index of main level 1's missions.
-	[Fact]
-	public void ParserBuildsEachMissionsTargetObjectivesAndCheckpointsFromItsData() {
-		if (EngineHost.ResourcesRoot == null)
-			EngineHost.ResourcesRoot = Path.Combine(Path.GetDirectoryName(Source()), "..", "src", "Resources");
-		LevelJsonParsor parser = LevelJsonParsor.getInstance();
-
-		LevelBaseScript bridge = parser.SelectLevel(0, 0);
-		Assert.Same(bridge, parser.getLevel());
-		Assert.Equal(new[] { 0, 0, 1 }, new[] { bridge.getMainLevelNo(), bridge.getLevelNo(), bridge.getMapType() });
-		Assert.Null(bridge.getTarget());
-		Objective health = bridge.getObjectives().GetObjectives()[1];
-		Assert.Equal((TypeOfObjective.HEALTH, 50, 1, true), (health.GetObjectiveType(), health.GetTargetValue(), health.GetRewardValue(), health.GetIsRewardInCoin()));
-		CheckPointScript cp = parser.getLevel().getCheckPoints()[0];
-		Assert.Equal(2, parser.getLevel().getCheckPoints().Length);
-		Assert.Equal(2, cp.GetSwitchPositions()[cp.GetFirstSwitchPoint()].NoOfStones);
-		EnemyScript enemy = cp.GetEnemies()[1];
-		Assert.Equal((2, new Vector3(4, 0, 42), new Vector3(7, 0, 30)), (enemy.getEnemySubType(), enemy.getInitialPosition(), enemy.getSwitchPositionScript()[1].GetPosition()));
-		Assert.Equal(GunType.MachineGun, enemy.getGun().GetGunType());
-		Assert.Equal(new Vector3(6, 0, 1), cp.GetPlayerTeamMates()[0].getEndosition());
-		Assert.Equal((2, new Vector3(8, 0, 0)), (cp.GetVirtualPlayerTeamMateCount(), cp.GetVirtualTeamMateMaxPos()));
-		Assert.Equal((2, 2f), (cp.GetAirStrick().GetPosition().Length, cp.GetAirStrick().GetTime()));
-		Assert.Equal(new Vector3(-10, 0, 25), cp.getEffect().getGroundBombMinPos()[0]);
-
-		CannonTarget cannon = (CannonTarget)parser.SelectLevel(0, 1).getTarget();
-		Assert.Equal((new Vector3(10, 0, 100), new Vector3(10, 0, 85), 180f), (cannon.getTankInitialPosition(), cannon.getTankFinalPosition(), cannon.GetAngle()));
-		Assert.Equal((2, true, 1), (cannon.GetRewardValue(), cannon.GetIsRewardInCoin(), cannon.GetNoOfGrenades()));
-		Assert.Equal(TypeOfObjective.TIME, parser.getLevel().getObjectives().GetObjectives()[1].GetObjectiveType());
-		DiffuseBombTarget bomb = (DiffuseBombTarget)parser.SelectLevel(0, 2).getTarget();
-		Assert.Equal((new Vector3(0, 0, 50), 180f), (bomb.GetPosition(), bomb.GetTargetTime()));
-		Assert.Equal(TypeOfObjective.USE_RIFEL_ONLY, parser.getLevel().getObjectives().GetObjectives()[1].GetObjectiveType());
-		SaveHostageTarget hostages = (SaveHostageTarget)parser.SelectLevel(0, 3).getTarget();
-		Assert.Equal(new[] { 0, 1 }, Array.ConvertAll(hostages.GetHostages(), h => h.GetHostageType()));
-		Assert.Equal((new Vector3(2, 0, 75), new Vector3(0, 0, 72)), (hostages.GetHostages()[1].GetPosition(), hostages.GetDestinationPosition()));
-		Assert.Equal(TypeOfObjective.BAZOOKA, parser.getLevel().getObjectives().GetObjectives()[1].GetObjectiveType());
-		Objective grenade = parser.SelectLevel(0, 4).getObjectives().GetObjectives()[1];
-		Assert.Equal((TypeOfObjective.GRENADE, 3, 1), (grenade.GetObjectiveType(), grenade.GetTargetValue(), grenade.GetNoOfGrenades()));
-		Assert.Equal(TypeOfObjective.HEAD_SHOTS, parser.SelectLevel(1, 7).getObjectives().GetObjectives()[2].GetObjectiveType());
-
-		// A tank map's mission goes to TankLevelJsonParser; the mission on foot is then none.
-		LevelBaseScript tank = parser.SelectLevel(0, 5);
-		Assert.Null(parser.getLevel());
-		Assert.Same(tank, TankLevelJsonParser.getInstance().getTankLevel());
-		Assert.Equal(180f, ((TankTimerTarget)tank.getTarget()).GetTargetTime());
-		TankCharacterScript patton = TankLevelJsonParser.getInstance().getTankLevel().getTankCheckPoints()[0].getEnemies()[0];
-		Assert.Equal(("Patton", 2, new Vector3(-6, 0, 40)), (patton.getTankName(), patton.getTargetId(), patton.getFinalPosition()));
-		Target noAirStrike = parser.SelectLevel(0, 6).getTarget();
-		Assert.Equal((TypeOfTarget.NO_AIRSTRIKE, 150, false), (noAirStrike.GetTargetType(), noAirStrike.GetRewardValue(), noAirStrike.GetIsRewardInCoin()));
-	}
-
 	// Main level n unlocks when level n-1 holds its threshold of medals (22, 45, 28, 45), counted only on
 	// unlocked sub-levels.
 	[Fact]

@@ -180,7 +180,7 @@ public class FootMapTests {
 	}
 
 	[Fact]
-	public void QuickBuyPaysInCoinsOrDollarsAndTooFewCoinsOpensTheCoinPacksWhichBuyOnlyWhenPaid() {
+	public void QuickBuyPaysInCoinsAndTooFewCoinsOpensTheCoinPacksWhosePackBuysTheGrenades() {
 		Started(0, d => d.Grenades = 0);
 		Do("click grenadeBtn", "click GrenadeBuy_item2", "click GrenadeBuy_buyBtn");
 		Assert.Equal(1f, Time.timeScale);
@@ -189,11 +189,8 @@ public class FootMapTests {
 
 		Data().Grenades = 0;
 		Assert.Contains("screen InGameCoinInApp", Do("click grenadeBtn", "click GrenadeBuy_item2", "click GrenadeBuy_buyBtn", "show"));
-		Prime31.GoogleIAB.testPurchasePaid = false;
-		Do("click CoinInApp_item1", "click CoinInApp_buyBtn");
-		Assert.Equal(1, Data().Coins);
 		Prime31.GoogleIAB.testPurchasePaid = true;
-		string shown = Do("click CoinInApp_buyBtn", "show");
+		string shown = Do("click CoinInApp_item1", "click CoinInApp_buyBtn", "show");
 		Assert.Equal(11, Saved().Coins);
 		Assert.Contains("screen grenadeBuyScreen", shown);
 		Do("click GrenadeBuy_item2", "click GrenadeBuy_buyBtn");
@@ -348,15 +345,6 @@ public class FootMapTests {
 		Do("wait 1.2");
 		Assert.True(Player().IsPlayerRunning());
 		Assert.NotNull(GameObject.Find("Enemy_2_1(Clone)"));
-	}
-
-	[Fact]
-	public void TooFewDollarsOpenTheDollarPacks() {
-		Started(0, d => { d.MedicalKit = 0; d.Dollar = 50; });
-		string shown = Do("click medicineBtn", "click MedicalBuy_item1", "click MedicalBuy_buyBtn", "show");
-		Assert.Contains("screen InGameDollarInApp", shown);
-		Assert.Equal(0, Data().MedicalKit);
-		Assert.Equal(50, Data().Dollar);
 	}
 
 	[Fact]

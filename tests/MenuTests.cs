@@ -21,7 +21,6 @@ public class MenuTests {
 		return folder;
 	}
 
-	// The save as it is now (PlayerPrefs read again even if that file was read before).
 	[Fact]
 	public void FirstRunFadesTheTitleIntoSideChoiceWhoseStoryTapOpensThatSidesMenu() {
 		string folder = Session.NewFolder();
@@ -93,16 +92,23 @@ public class MenuTests {
 		Assert.True(Session.Saved(folder).PushNotification);
 	}
 
+	// The rating prompt of a third game back on the level screen: later only hides it, never is saved.
 	[Fact]
 	public void RateUsLaterOnlyHidesItAndNeverIsSaved() {
-		string folder = Returning();
-		using (Session game = AtMenu(folder, null)) {
-			// The prompt's own debug key opens it here; the every-third-game path is in the router test.
-			Assert.Contains("screen RateUsScreen", game.Do("key Z", "show"));
-			Assert.DoesNotContain("screen RateUsScreen", game.Do("click RateUs_laterBtn", "show"));
-			Assert.False(Session.Saved(folder).RateUs);
-			game.Do("key Z", "click RateUs_neverBtn");
-			Assert.True(Session.Saved(folder).RateUs);
+		Game.SCREEN_TO_CHANGE = 1;
+		Game.VIDEO_AD_COUNT = 0;
+		try {
+			Game.COUNT = 3;
+			Open();
+			Assert.DoesNotContain("screen RateUsScreen", GameHost.Do("click RateUs_laterBtn") + GameHost.Do("show"));
+			Assert.False(((CurrentData)PPSerialization.GetInstance().Load(CurrentData.TAG)).RateUs);
+			Game.COUNT = 3;
+			Open();
+			GameHost.Do("click RateUs_neverBtn");
+			Assert.True(((CurrentData)PPSerialization.GetInstance().Load(CurrentData.TAG)).RateUs);
+		} finally {
+			Game.SCREEN_TO_CHANGE = 0;
+			Game.COUNT = 0;
 		}
 	}
 

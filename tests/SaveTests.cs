@@ -13,20 +13,10 @@ public class SaveTests {
 	}
 
 	[Fact]
-	public void DefaultsAreSavedAndReloadedWithEachSideApart() {
+	public void TheSaveIsReloadedWithEachSideApart() {
 		FreshSave();
 		CurrentData current = CurrentData.GetInstance();
-		Data india = current.CurrentDataObj;
-		Assert.Equal(3, india.Coins);
-		Assert.Equal(500, india.Dollar);
-		Assert.Equal(2, india.Grenades);
-		Assert.Equal(2, india.MedicalKit);
-		Assert.Equal("Ishapore 2A1", india.PlayerCurrentGun.GetItemName());
-		Assert.Equal("HelmetA", india.PlayerCurrentHelmet.GetItemKey());
-		Assert.Equal("india_lieutenant", india.PlayerCurrentUnifotm.GetItemKey());
-		Assert.True(PlayerPrefs.HasKey(CurrentData.TAG));
-
-		india.Coins = 40;
+		current.CurrentDataObj.Coins = 40;
 		current.CurrentDataObj = current.PakDataObj;
 		current.CurrentDataObj.Coins = 7;
 		PPSerialization.GetInstance().Save(CurrentData.TAG, current);

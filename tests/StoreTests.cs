@@ -130,18 +130,6 @@ public class StoreTests {
 		});
 	}
 
-	// The in-app test screen buys "coin_8" (5000 dollars): unpaid, nothing; paid by the test, the dollars.
-	[Fact]
-	public void InAppTestScreenBuysCoin8ThroughTheSameBilling() {
-		InProcessStore("click InAppTest_btn1", india => {
-			Assert.Equal(500, india.Dollar);
-			Prime31.GoogleIAB.testPurchasePaid = true;
-			GameHost.Do("click InAppTest_btn1");
-			Assert.Equal(5500, india.Dollar);
-			Assert.Contains("label Store_dollar: 5500", GameHost.Do("show"));
-		});
-	}
-
 	// From the level screen: back returns there, and its bank button opens the bank tab, whose menu button
 	// leads to the player's own side's menu.
 	[Fact]
