@@ -125,10 +125,13 @@ public class ChallengeTests : IDisposable {
 		PlayerControlerScript player = GameObject.FindWithTag("Player").GetComponent<PlayerControlerScript>();
 		player.playerScript.int_Health = 5;
 		Animator anim = next[0].getAnim();
-		for (int i = 0; i < 8 && !anim.GetBool("isSit") && !anim.GetBool("isStand"); i++)
-			Do("event Enemy_1_1(Clone) GetShootTime", "wait 5.2");
-		for (int i = 0; i < 30 && player.playerScript.CharacterAliveStatus; i++)
-			Do("event Enemy_1_1(Clone) Shoot", "wait 0.3");
+		// A magazine may miss (its aim is loose): then it takes cover and, after its idle time, fires again.
+		for (int round = 0; round < 10 && player.playerScript.CharacterAliveStatus; round++) {
+			for (int i = 0; i < 8 && !anim.GetBool("isSit") && !anim.GetBool("isStand"); i++)
+				Do("event Enemy_1_1(Clone) GetShootTime", "wait 5.2");
+			for (int i = 0; i < 30 && player.playerScript.CharacterAliveStatus; i++)
+				Do("event Enemy_1_1(Clone) Shoot", "wait 0.3");
+		}
 		Assert.DoesNotContain("screen dieScreen", Show());
 		Assert.Contains("screen dieScreen", Do("wait 2", "show"));
 		Assert.Contains("scene LoadingScene", Do("click Fail_dieBtn"));
