@@ -13,9 +13,6 @@ using static SceneParts;
 // screens and the coin and dollar packs, as on the other maps. Commands as there; after the last wave's last kill,
 // `event Player_New(Clone) OnVictoryAnimationCompleted` (the victory clip's end) ends the level.
 public static partial class FootMap {
-	static readonly string[] challengeButtons = { "fireButton", "takeShootBtn", "reloadBtn", "bazookaBtn", "zoomBtn", "moveLeftBtn",
-		"moveRightBtn", "swipeBtn", "grenadeBtn", "changeGunBtn", "airStrickBtn", "medicineBtn", "cornerBtn", "environmentWeaponBtn", "pauseBtn" };
-
 	public static void BuildChallenge() {
 		LevelManager levelManager = Setup(true);
 		// The last kill's victory clip completes the target through it (PlayerControlerScript.OnTargetCompleted).
@@ -27,45 +24,14 @@ public static partial class FootMap {
 		Arm(levelManager, c.mainParentTrans, c.grenadeAlertGameObj);
 	}
 
-	// The HUD: the buttons named after their fields, the stock, bullet and score labels, the life bar, the pointer,
-	// the corner menu and the gun panel (one button per owned gun, each with its Sprite, Name and Gun).
+	// The HUD, as on the other maps, with the score.
 	static void ChallengeHud(ChallengeModeManager c) {
-		GameObject hud = Screen("HUD", true);
+		GameObject hud = Hud((object)c);
 		c.mainParentTrans = hud.transform;
-		foreach (string field in challengeButtons)
-			typeof(ChallengeModeManager).GetField(field).SetValue(c, Button(field, hud));
-		Obj("Sprite", c.takeShootBtn.gameObject).AddComponent<UISprite>();
-		c.environmentWeaponBtn.gameObject.SetActive(false);
-		c.grenadeLable = Label("grenadeLable", c.grenadeBtn.gameObject, "");
-		c.bazookaLable = Label("bazookaLable", c.bazookaBtn.gameObject, "");
-		c.airStrikeLable = Label("airStrikeLable", c.airStrickBtn.gameObject, "");
-		c.medicalLable = Label("medicalLable", c.medicineBtn.gameObject, "");
-		c.noOfBulletsLable = Label("noOfBulletsLable", hud, "");
 		c.scoreGameObj = Obj("scoreGameObj", hud);
 		c.scoreLabel = Label("scoreLabel", c.scoreGameObj, "0");
-
-		c.healthGameObj = Obj("healthGameObj", hud);
 		c.lifeRemainingBGSprite = Obj("lifeRemainingBGSprite", c.healthGameObj).AddComponent<UISprite>();
 		c.lifeRemainigSprite = Obj("lifeRemainigSprite", c.healthGameObj).AddComponent<UISprite>();
-		c.pointerSprite = Obj("pointerSprite", hud).AddComponent<UISprite>();
-		c.pointerAnimator = c.pointerSprite.gameObject.AddComponent<Animator>();
-		c.bloodSpot = Obj("bloodSpot", hud, false).AddComponent<UITexture>();
-		c.grenadeAlertGameObj = Obj("grenadeAlertGameObj", hud, false);
-		c.sniperZoomGameObj = Obj("sniperZoomGameObj", hud, false);
-		c.outArrow = Obj("outArrow", c.cornerBtn.gameObject);
-		c.inArrow = Obj("inArrow", c.cornerBtn.gameObject, false);
-		c.cornerInsideBnt = Obj("cornerInsideBnt", hud, false);
-		c.tween = c.cornerInsideBnt.AddComponent<TweenPosition>();
-		c.tween.enabled = false;
-
-		c.gunPanel = Obj("GunPanel", hud);
-		c.gunPanelBtn = new GameObject[5];
-		for (int i = 0; i < c.gunPanelBtn.Length; i++) {
-			GameObject b = c.gunPanelBtn[i] = Button("GunPanel_gun" + (i + 1), c.gunPanel).gameObject;
-			b.AddComponent<Gun>();
-			Obj("Sprite", b).AddComponent<UISprite>();
-			Localized(Label("Name", b, ""));
-		}
 	}
 
 	// The screens the manager opens, each a hidden direct child of the UI root named after its field.

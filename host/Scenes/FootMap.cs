@@ -20,6 +20,8 @@ using static SceneParts;
 // finger dragged on the screen (Input.AddTouch), which `aim NAME` sends.
 public static partial class FootMap {
 	public static readonly string[] Names = { "BridgeMap", "TownMap", "ForestMap", "BunkerMap", "VillageMap" };
+	static readonly string[] hudButtons = { "fireButton", "takeShootBtn", "reloadBtn", "bazookaBtn", "zoomBtn", "moveLeftBtn",
+		"moveRightBtn", "swipeBtn", "grenadeBtn", "changeGunBtn", "airStrickBtn", "medicineBtn", "cornerBtn", "environmentWeaponBtn", "pauseBtn" };
 
 	static GameObject uiRoot, camera, uiCamera;
 
@@ -119,60 +121,63 @@ public static partial class FootMap {
 		new GameObject("InApp").AddComponent<InAppListener>().isIngame = true;
 	}
 
-	// The HUD (ModelScript.mainParent): hidden while the loading view shows.
+	// The HUD (ModelScript.mainParent): hidden while the loading view shows; the life bar 200 wide for 200 health.
 	static void Hud(ModelScript m) {
-		GameObject hud = Screen("HUD", true);
-		m.mainParent = hud.transform;
-		m.fireButton = Button("fireButton", hud);
-		m.takeShootBtn = Button("takeShootBtn", hud);
-		Obj("Sprite", m.takeShootBtn.gameObject).AddComponent<UISprite>();
-		m.reloadBtn = Button("reloadBtn", hud);
-		m.bazookaBtn = Button("bazookaBtn", hud);
-		m.zoomBtn = Button("zoomBtn", hud);
-		m.moveLeftBtn = Button("moveLeftBtn", hud);
-		m.moveRightBtn = Button("moveRightBtn", hud);
-		m.swipeBtn = Button("swipeBtn", hud);
-		m.grenadeBtn = Button("grenadeBtn", hud);
-		m.changeGunBtn = Button("changeGunBtn", hud);
-		m.airStrickBtn = Button("airStrickBtn", hud);
-		m.medicineBtn = Button("medicineBtn", hud);
-		m.cornerBtn = Button("cornerBtn", hud);
-		m.environmentWeaponBtn = Button("environmentWeaponBtn", hud);
-		m.environmentWeaponBtn.gameObject.SetActive(false);
+		m.mainParent = Hud((object)m).transform;
 		m.environmentWeaponBtnBackGround = Obj("environmentWeaponBtnBackGround", m.environmentWeaponBtn.gameObject);
 		m.environmentWeaponBtnBackGround.AddComponent<UISprite>();
-		m.pauseBtn = Button("pauseBtn", hud);
-		m.grenadeLable = Label("grenadeLable", m.grenadeBtn.gameObject, "");
-		m.bazookaLable = Label("bazookaLable", m.bazookaBtn.gameObject, "");
-		m.airStrikeLable = Label("airStrikeLable", m.airStrickBtn.gameObject, "");
-		m.medicalLable = Label("medicalLable", m.medicineBtn.gameObject, "");
-		m.noOfBulletsLable = Label("noOfBulletsLable", hud, "");
-
-		m.healthGameObj = Obj("healthGameObj", hud);
 		m.lifeReaminingBGSprite = Obj("lifeReaminingBGSprite", m.healthGameObj).AddComponent<UISprite>();
 		m.lifeReaminingBGSprite.width = 200;
 		m.lifeReaminingSprite = Obj("lifeReaminingSprite", m.healthGameObj).AddComponent<UISprite>();
 		m.lifeReaminingSprite.width = 200;
-		m.pointerSprite = Obj("pointerSprite", hud).AddComponent<UISprite>();
-		m.pointerAnimator = m.pointerSprite.gameObject.AddComponent<Animator>();
+	}
+
+	// The HUD that ModelScript and ChallengeModeManager have alike, its parts named after their fields (the same in
+	// both): the buttons, the stock and bullet labels, the life bar's holder, the pointer, the blood spot, the alerts,
+	// the corner menu and the gun panel (one button per owned gun, each with its Sprite, Name and the Gun it stands for).
+	static GameObject Hud(dynamic m) {
+		GameObject hud = Screen("HUD", true);
+		object manager = m;
+		Dictionary<string, GameObject> b = new Dictionary<string, GameObject>();
+		foreach (string field in hudButtons) {
+			UIButton button = Button(field, hud);
+			manager.GetType().GetField(field).SetValue(manager, button);
+			b[field] = button.gameObject;
+		}
+		Obj("Sprite", b["takeShootBtn"]).AddComponent<UISprite>();
+		b["environmentWeaponBtn"].SetActive(false);
+		m.grenadeLable = Label("grenadeLable", b["grenadeBtn"]);
+		m.bazookaLable = Label("bazookaLable", b["bazookaBtn"]);
+		m.airStrikeLable = Label("airStrikeLable", b["airStrickBtn"]);
+		m.medicalLable = Label("medicalLable", b["medicineBtn"]);
+		m.noOfBulletsLable = Label("noOfBulletsLable", hud);
+
+		m.healthGameObj = Obj("healthGameObj", hud);
+		GameObject pointer = Obj("pointerSprite", hud);
+		m.pointerSprite = pointer.AddComponent<UISprite>();
+		m.pointerAnimator = pointer.AddComponent<Animator>();
 		m.bloodSpot = Obj("bloodSpot", hud, false).AddComponent<UITexture>();
 		m.grenadeAlertGameObj = Obj("grenadeAlertGameObj", hud, false);
 		m.sniperZoomGameObj = Obj("sniperZoomGameObj", hud, false);
-		m.outArrow = Obj("outArrow", m.cornerBtn.gameObject);
-		m.inArrow = Obj("inArrow", m.cornerBtn.gameObject, false);
-		m.cornerInsideBnt = Obj("cornerInsideBnt", hud, false);
-		m.tween = m.cornerInsideBnt.AddComponent<TweenPosition>();
-		m.tween.enabled = false;
+		m.outArrow = Obj("outArrow", b["cornerBtn"]);
+		m.inArrow = Obj("inArrow", b["cornerBtn"], false);
+		GameObject corner = Obj("cornerInsideBnt", hud, false);
+		m.cornerInsideBnt = corner;
+		TweenPosition tween = corner.AddComponent<TweenPosition>();
+		tween.enabled = false;
+		m.tween = tween;
 
-		// The gun panel: one button per owned gun, each with its Sprite and Name and the Gun it stands for.
-		m.gunPanel = Obj("GunPanel", hud);
-		m.gunPanelBtn = new GameObject[5];
-		for (int i = 0; i < m.gunPanelBtn.Length; i++) {
-			GameObject b = m.gunPanelBtn[i] = Button("GunPanel_gun" + (i + 1), m.gunPanel).gameObject;
-			b.AddComponent<Gun>();
-			Obj("Sprite", b).AddComponent<UISprite>();
-			Localized(Label("Name", b, ""));
+		GameObject panel = Obj("GunPanel", hud);
+		GameObject[] guns = new GameObject[5];
+		for (int i = 0; i < guns.Length; i++) {
+			guns[i] = Btn("GunPanel_gun" + (i + 1), panel);
+			guns[i].AddComponent<Gun>();
+			Obj("Sprite", guns[i]).AddComponent<UISprite>();
+			Localized(Label("Name", guns[i]));
 		}
+		m.gunPanel = panel;
+		m.gunPanelBtn = guns;
+		return hud;
 	}
 
 	// The screens ModelScript opens, each a hidden direct child of the UI root named after its field.

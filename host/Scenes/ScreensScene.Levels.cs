@@ -37,16 +37,10 @@ public static partial class ScreensScene {
 			GameObject go = subLevels[i];
 			string n = go.name + "_";
 			SubLeveScript sub = Screen<SubLeveScript>(go);
-			sub.mainLevelNo = i; sub.googleAnalytics = ga;
-			sub.backBtn = Button(n + "backBtn", go); sub.storeBtn = Button(n + "storeBtn", go); sub.bankBtn = Button(n + "bankBtn", go);
-			sub.getFreeBtn = Btn(n + "getFreeBtn", go);
-			sub.dollarLable = Label(n + "dollarLable", go); sub.coinLable = Label(n + "coinLable", go);
-			sub.achivedBatchLable = Label(n + "achivedBatchLable", go);
-			sub.storeScreen = store; sub.indiaLevelScreen = level; sub.indiaScript = s;
 			// One button a mission; a click selects it and opens the briefing.
-			sub.missionBtns = new UIButton[CurrentData.GetInstance().CurrentDataObj.GetMainLevelData(i).GetNoOfSubLevels()];
-			for (int j = 0; j < sub.missionBtns.Length; j++) sub.missionBtns[j] = Button(n + "mission" + (j + 1), go);
-			sub.objectiveScreen = o;
+			SubLevel(sub, i, n, CurrentData.GetInstance().CurrentDataObj.GetMainLevelData(i).GetNoOfSubLevels());
+			sub.achivedBatchLable = Label(n + "achivedBatchLable", go);
+			sub.indiaLevelScreen = level; sub.indiaScript = s; sub.objectiveScreen = o;
 		}
 
 		o.googleAnalytics = ga;
@@ -72,16 +66,25 @@ public static partial class ScreensScene {
 			GameObject go = chSubLevels[i];
 			string n = "ChSubLevel" + (i + 1) + "_";
 			ChallengeSubLevelScript sub = Screen<ChallengeSubLevelScript>(go);
-			sub.mainLevelNo = i; sub.googleAnalytics = ga;
-			sub.backBtn = Button(n + "backBtn", go); sub.storeBtn = Button(n + "storeBtn", go); sub.bankBtn = Button(n + "bankBtn", go);
-			sub.getFreeBtn = Btn(n + "getFreeBtn", go);
-			sub.dollarLable = Label(n + "dollarLable", go); sub.coinLable = Label(n + "coinLable", go);
-			sub.totalScoreLable = Label(n + "totalScoreLable", go);
-			sub.storeScreen = store; sub.challengeLevelScreen = chLevel; sub.challengeLevelScreenScript = c;
 			// One button a wave level; a click starts it through the loading scene.
-			sub.missionBtns = new UIButton[CurrentData.GetInstance().CurrentDataObj.GetChallengeMainLevelData(i).GetNoOfSubLevels()];
-			for (int j = 0; j < sub.missionBtns.Length; j++) sub.missionBtns[j] = Button(n + "mission" + (j + 1), go);
+			SubLevel(sub, i, n, CurrentData.GetInstance().CurrentDataObj.GetChallengeMainLevelData(i).GetNoOfSubLevels());
+			sub.totalScoreLable = Label(n + "totalScoreLable", go);
+			sub.challengeLevelScreen = chLevel; sub.challengeLevelScreenScript = c;
 		}
+	}
+
+	// A sub-level screen's parts that SubLeveScript and ChallengeSubLevelScript name alike: its main level, the back,
+	// store, bank and get-free buttons, the money labels, the store, and PREFIXmission1... (one a mission).
+	static void SubLevel(dynamic sub, int main, string n, int missions) {
+		GameObject go = ((Component)sub).gameObject;
+		sub.mainLevelNo = main; sub.googleAnalytics = ga;
+		sub.backBtn = Button(n + "backBtn", go); sub.storeBtn = Button(n + "storeBtn", go); sub.bankBtn = Button(n + "bankBtn", go);
+		sub.getFreeBtn = Btn(n + "getFreeBtn", go);
+		sub.dollarLable = Label(n + "dollarLable", go); sub.coinLable = Label(n + "coinLable", go);
+		sub.storeScreen = store;
+		UIButton[] buttons = new UIButton[missions];
+		for (int j = 0; j < missions; j++) buttons[j] = Button(n + "mission" + (j + 1), go);
+		sub.missionBtns = buttons;
 	}
 
 	// Five main level buttons, each with the lock, play, medal (or score) parts its LevelBtnManager
