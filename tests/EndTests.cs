@@ -169,7 +169,8 @@ public class EndTests : IDisposable {
 		Assert.Equal(0f, Time.timeScale);
 		Assert.DoesNotContain("screen pauseScreen", Do("click Pause_continueBtn", "show"));
 		Assert.Equal(1f, Time.timeScale);
-		Assert.Contains("screen settingScreen", Do("click pauseBtn", "click Pause_settingBtn", "show"));
+		Assert.Contains("screen settingScreen", Do("click pauseBtn", "click Pause_settingBtn", "set Settings_musicSlider 0.2", "show"));
+		Assert.Equal(0.2f, GameObject.Find("BgMusic").GetComponent<AudioSource>().volume);
 		Assert.Contains("screen pauseScreen", Do("click Settings_crossBtn", "show"));
 		Assert.Contains("scene LoadingScene", Do("click Pause_menuBtn"));
 		Assert.Equal(Game.LEVEL_SCREEN, Game.SCREEN_TO_CHANGE);

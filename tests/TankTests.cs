@@ -255,9 +255,7 @@ public class TankTests {
 		GameHost.Do("wait 6.5");
 		string shown = GameHost.Do("show");
 		Assert.Contains("screen VictoryScreen", shown);
-		// Victory 100 dollars; the target 2 coins and a grenade; health at least 50: a coin.
-		Assert.Contains("label GCDCoinLable: 3\n", shown);
-		Assert.Contains("label GCDDollarLable: 100", shown);
+		Assert.DoesNotContain("GCDCoinLable", shown);
 		Data saved = Saved();
 		Assert.Equal((6, 600, 3), (saved.Coins, saved.Dollar, saved.Grenades));
 		Assert.Equal(3, saved.GetData(0, 5).NoOfMedalsEarned);
@@ -267,6 +265,9 @@ public class TankTests {
 		for (int i = 0; i < 7; i++)
 			GameHost.Do("event VictoryScreen DelayAndActivate");
 		GameHost.Do("wait 0.5");
+		shown = GameHost.Do("show");
+		// Victory 100 dollars; the target 2 coins and a grenade; health at least 50: a coin.
+		Assert.Contains("label GCDGrenadeLable: 1\nlabel GCDCoinLable: 3\nlabel GCDDollarLable: 100", shown);
 		Assert.Contains("scene LoadingScene", GameHost.Do("click Victory_continueBtn"));
 		Assert.Equal(Game.LEVEL_SCREEN, Game.SCREEN_TO_CHANGE);
 		Assert.Contains("scene ScreensScene", GameHost.Do("wait 4"));

@@ -70,6 +70,6 @@ public static partial class FootMap {
 
 		c.pauseScreen = Screen("pauseScreen", false);
 		Pause(c.pauseScreenScript = c.pauseScreen.AddComponent<PauseScreen>());
-		c.pauseScreenScript.settingScreen = Screen("settingScreen", false);
+		c.pauseScreenScript.settingScreen = Settings(Screen("settingScreen", false), c.pauseScreen, audio);
 	}
 }

@@ -24,6 +24,7 @@ public static partial class FootMap {
 		"moveRightBtn", "swipeBtn", "grenadeBtn", "changeGunBtn", "airStrickBtn", "medicineBtn", "cornerBtn", "environmentWeaponBtn", "pauseBtn" };
 
 	static GameObject uiRoot, camera, uiCamera;
+	static SettingsControl audio;
 
 	public static void Build(string name) {
 		LevelManager levelManager = Setup(false);
@@ -67,7 +68,7 @@ public static partial class FootMap {
 		playerCamera.isChallengeMode = challenge;
 		Obj("Pointer", camera, true, new Vector3(0f, 0f, 30f));
 
-		SettingsControl audio = new GameObject("GameAudio").AddComponent<SettingsControl>();
+		audio = new GameObject("GameAudio").AddComponent<SettingsControl>();
 		audio.bgMusicAudioSource = playerCamera.bgMusicAudioSource = Obj("BgMusic", audio.gameObject).AddComponent<AudioSource>();
 		audio.bgShootingAudioSource = playerCamera.bgShootingSource = Obj("BgShooting", audio.gameObject).AddComponent<AudioSource>();
 
@@ -185,35 +186,7 @@ public static partial class FootMap {
 		InGameInApp coins = QuickBuys(m);
 
 		m.victoryScreen = Screen("victoryScreen", false);
-		VictoryScreen v = m.victoryScreenScript = m.victoryScreen.AddComponent<VictoryScreen>();
-		v.continueBtn = Button("Victory_continueBtn", m.victoryScreen).gameObject;
-		v.continueBtn.SetActive(false);
-		VictoryScreenAnimation a = v.vitoryScreenAnimation = Obj("VictoryAnimation", m.victoryScreen).AddComponent<VictoryScreenAnimation>();
-		v.objectivesList = Labels("Victory_objective", m.victoryScreen);
-		v.leftLables = Labels("Victory_left", m.victoryScreen);
-		// The animation shows, one by one (`event VictoryAnimation DelayAndActivate` for each part's end), the medals
-		// won and the panel of the totals VictoryScreen filled (one a RewardState), then continue.
-		a.continueButton = v.continueBtn;
-		a.victoryStar = (v.victoryStar = Obj("victoryStar", m.victoryScreen, false).AddComponent<UISprite>()).gameObject;
-		a.objective1Star = (v.objective1Star = Obj("objective1Star", m.victoryScreen, false).AddComponent<UISprite>()).gameObject;
-		a.objective2Star = (v.objective2Star = Obj("objective2Star", m.victoryScreen, false).AddComponent<UISprite>()).gameObject;
-		a.gcdReward = v.GCD = Obj("GCD", m.victoryScreen, false);
-		v.GCDGrenadeLable = Label("GCDGrenadeLable", v.GCD, "");
-		v.GCDCoinLable = Label("GCDCoinLable", v.GCD, "");
-		v.GCDDollarLable = Label("GCDDollarLable", v.GCD, "");
-		a.gcReward = v.GC = Obj("GC", m.victoryScreen, false);
-		v.GCGrenadeLable = Label("GCGrenadeLable", v.GC, "");
-		v.GCCoinLable = Label("GCCoinLable", v.GC, "");
-		a.gdReward = v.GD = Obj("GD", m.victoryScreen, false);
-		v.GDGrenadeLable = Label("GDGrenadeLable", v.GD, "");
-		v.GDDollarLable = Label("GDDollarLable", v.GD, "");
-		a.cdReward = v.CD = Obj("CD", m.victoryScreen, false);
-		v.CDCoinLable = Label("CDCoinLable", v.CD, "");
-		v.CDDollarLable = Label("CDDollarLable", v.CD, "");
-		a.cReward = v.C = Obj("C", m.victoryScreen, false);
-		v.CCoinLable = Label("CCoinLable", v.C, "");
-		a.dReward = v.D = Obj("D", m.victoryScreen, false);
-		v.DDollarLable = Label("DDollarLable", v.D, "");
+		m.victoryScreenScript = Victory(m.victoryScreen.AddComponent<VictoryScreen>(), Obj("VictoryAnimation", m.victoryScreen));
 
 		m.dieScreen = Screen("dieScreen", false);
 		Fail(m.dieScreen.AddComponent<LevelFailScreen>(), coins);
@@ -223,13 +196,7 @@ public static partial class FootMap {
 		Pause(p);
 		p.targetLable = Label("Pause_targetLable", m.pauseScreen, "");
 		p.targetLocalization = Localized(p.targetLable);
-		// The in-game settings: its cross returns to the pause screen.
-		p.settingScreen = Screen("settingScreen", false);
-		SettingScreenScript settings = p.settingScreen.AddComponent<SettingScreenScript>();
-		settings.screen = SettingScreenScript.IN_GAME_SCREEN;
-		settings.settingScreen = p.settingScreen;
-		settings.screenToGoBack = m.pauseScreen;
-		settings.crossBtn = Button("Settings_crossBtn", p.settingScreen);
+		p.settingScreen = Settings(Screen("settingScreen", false), m.pauseScreen, audio);
 	}
 
 	// The manager's Screens, the coin and dollar packs (InGameCoinInApp, InGameDollarInApp, the coin packs returned) and the
@@ -293,15 +260,5 @@ public static partial class FootMap {
 
 	static GameObject Screen(string name, bool active) {
 		return Obj(name, uiRoot, active);
-	}
-
-	static UILabel[] Labels(string name, GameObject parent) {
-		List<UILabel> list = new List<UILabel>();
-		for (int i = 0; i < 3; i++) {
-			UILabel l = Label(name + (i + 1), parent, "");
-			Localized(l);
-			list.Add(l);
-		}
-		return list.ToArray();
 	}
 }

@@ -73,6 +73,62 @@ public static class SceneParts {
 		return h;
 	}
 
+	// The in-game settings on go (sliders for music, sound and camera sensitivity): its cross or the back key saves and
+	// returns to the pause screen.
+	public static GameObject Settings(GameObject go, GameObject pause, SettingsControl audio) {
+		SettingScreenScript s = Screen<SettingScreenScript>(go);
+		s.settingScreen = go;
+		s.screen = SettingScreenScript.IN_GAME_SCREEN;
+		s.screenToGoBack = pause;
+		s.crossBtn = Button("Settings_crossBtn", go);
+		s.musicSlider = Slider("Settings_musicSlider", go, 1, audio);
+		s.soundSlider = Slider("Settings_soundSlider", go, 2, audio);
+		s.cameraSlider = Slider("Settings_cameraSlider", go, 3, audio);
+		return go;
+	}
+
+	// The victory screen's parts under its object: Victory_continueBtn, the objectives' and left labels, the medals and the
+	// reward panels (GCD, GC, GD, CD, C, D with their labels), hidden until the VictoryScreenAnimation on anim shows them one
+	// by one (`event ANIM DelayAndActivate` for each part's end): the medals won and the panel of the totals VictoryScreen
+	// filled (one a RewardState), then continue.
+	public static VictoryScreen Victory(VictoryScreen v, GameObject anim) {
+		GameObject go = v.gameObject;
+		v.continueBtn = Btn("Victory_continueBtn", go);
+		v.continueBtn.SetActive(false);
+		VictoryScreenAnimation a = v.vitoryScreenAnimation = Add<VictoryScreenAnimation>(anim);
+		v.objectivesList = Labels("Victory_objective", go);
+		v.leftLables = Labels("Victory_left", go);
+		a.continueButton = v.continueBtn;
+		a.victoryStar = (v.victoryStar = Add<UISprite>(Obj("victoryStar", go, false))).gameObject;
+		a.objective1Star = (v.objective1Star = Add<UISprite>(Obj("objective1Star", go, false))).gameObject;
+		a.objective2Star = (v.objective2Star = Add<UISprite>(Obj("objective2Star", go, false))).gameObject;
+		a.gcdReward = v.GCD = Obj("GCD", go, false);
+		v.GCDGrenadeLable = Label("GCDGrenadeLable", v.GCD);
+		v.GCDCoinLable = Label("GCDCoinLable", v.GCD);
+		v.GCDDollarLable = Label("GCDDollarLable", v.GCD);
+		a.gcReward = v.GC = Obj("GC", go, false);
+		v.GCGrenadeLable = Label("GCGrenadeLable", v.GC);
+		v.GCCoinLable = Label("GCCoinLable", v.GC);
+		a.gdReward = v.GD = Obj("GD", go, false);
+		v.GDGrenadeLable = Label("GDGrenadeLable", v.GD);
+		v.GDDollarLable = Label("GDDollarLable", v.GD);
+		a.cdReward = v.CD = Obj("CD", go, false);
+		v.CDCoinLable = Label("CDCoinLable", v.CD);
+		v.CDDollarLable = Label("CDDollarLable", v.CD);
+		a.cReward = v.C = Obj("C", go, false);
+		v.CCoinLable = Label("CCoinLable", v.C);
+		a.dReward = v.D = Obj("D", go, false);
+		v.DDollarLable = Label("DDollarLable", v.D);
+		return v;
+	}
+
+	static UILabel[] Labels(string name, GameObject parent) {
+		UILabel[] labels = new UILabel[3];
+		for (int i = 0; i < 3; i++)
+			Localized(labels[i] = Label(name + (i + 1), parent));
+		return labels;
+	}
+
 	public static BoxCollider Box(string name, GameObject parent, Vector3 at, Vector3 size) {
 		BoxCollider box = Add<BoxCollider>(Obj(name, parent, true, at));
 		box.size = size;

@@ -117,38 +117,14 @@ public static class TankMap {
 		m.pauseScreenGameObj = p.pauseScreen;
 		p.targetLable = Label("Pause_targetLable", p.pauseScreen);
 		p.targetLocalization = Localized(p.targetLable, "", -11);
-		p.settingScreen = Settings(root, p.pauseScreen, audio);
+		p.settingScreen = Settings(Obj("SettingScreen", root, false), p.pauseScreen, audio);
 
 		LevelFailScreen f = Screen<LevelFailScreen>("LevelFailScreen", root);
 		Fail(f, coins);
 		m.levelfailScreenGameObj = f.screen;
 
 		VictoryScreen v = m.victoryScreenScript = Screen<VictoryScreen>("VictoryScreen", root);
-		GameObject victory = m.victoryScreenGameObj = v.gameObject;
-		v.continueBtn = Button("Victory_continueBtn", victory).gameObject;
-		v.continueBtn.SetActive(false);
-		v.objectivesList = new UILabel[3];
-		v.leftLables = new UILabel[3];
-		for (int i = 0; i < 3; i++) {
-			v.leftLables[i] = Label("Victory_leftLable" + (i + 1), victory, "");
-			Localized(v.objectivesList[i] = Label("Victory_objective" + (i + 1), victory));
-		}
-		VictoryScreenAnimation a = Add<VictoryScreenAnimation>(victory);
-		v.vitoryScreenAnimation = a;
-		a.continueButton = v.continueBtn;
-	}
-
-	// The in-game settings (sliders for music, sound and camera sensitivity), opened from the pause screen.
-	static GameObject Settings(GameObject root, GameObject pause, SettingsControl audio) {
-		SettingScreenScript s = Screen<SettingScreenScript>("SettingScreen", root);
-		GameObject go = s.settingScreen = s.gameObject;
-		s.screen = SettingScreenScript.IN_GAME_SCREEN;
-		s.screenToGoBack = pause;
-		s.crossBtn = Button("Settings_crossBtn", go);
-		s.musicSlider = Slider("Settings_musicSlider", go, 1, audio);
-		s.soundSlider = Slider("Settings_soundSlider", go, 2, audio);
-		s.cameraSlider = Slider("Settings_cameraSlider", go, 3, audio);
-		return go;
+		m.victoryScreenGameObj = Victory(v, v.gameObject).gameObject;
 	}
 
 	// ---- Prefabs (assets: not in the scene until TankManager instantiates them) ----

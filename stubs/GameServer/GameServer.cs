@@ -15,7 +15,7 @@ public static class GameServer {
 	static string resources;	// the repo's src/Resources folder (data files)
 	static string dataPath;		// players' records: {"next_id": n, "players": {user_id: record}, "reward_days": {user_id: "yyyy-MM-dd"}}
 	static JsonObject store;
-	static readonly string[] idTypes = { "gplus", "facebook", "did" };
+	static readonly string[] idTypes = { "did", "gplus", "facebook" };	// in the order an upload is filed by
 	static readonly JsonSerializerOptions plain = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
 	public static void Main(string[] args) {
@@ -109,7 +109,7 @@ public static class GameServer {
 
 	/// ServerDataManager posts the JSON cut in two halves "data"/"data2", each XOR 55 then Base64, with
 	/// version 2; the other uploaders post the plain JSON as "data". It is filed under the player whose
-	/// gplus, facebook or device id (or user_id) it names.
+	/// user_id, device id, gplus or facebook id it names, tried in that order.
 	static (int, string) SetData(Dictionary<string, string> form) {
 		string data;
 		if (!form.TryGetValue("data", out data))
