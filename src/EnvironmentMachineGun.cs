@@ -42,6 +42,7 @@ public class EnvironmentMachineGun : MonoBehaviour
 			{
 				bulletList[i].transform.position = bulletSpawnPoint.position;
 				bulletList[i].transform.rotation = bulletSpawnPoint.rotation;
+				setBulletDirection(bulletList[i].transform);
 				
 				bulletList[i].SetActive(true);
 				break;

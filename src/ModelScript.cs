@@ -639,6 +639,7 @@ public class ModelScript : MonoBehaviour
         }
         #region SWIPE
         Swipe();
+        ActivateEnvironementWeaponBtn();
         #endregion
         // The R key skips straight to the next checkpoint, with no check that one exists.
         if (Input.GetKeyDown(KeyCode.R))

@@ -295,6 +295,25 @@ public class FootMapTests {
 		Assert.Contains("screen victoryScreen", Do("event " + P + " OnVictoryAnimationCompleted", "show"));
 	}
 
+	// The level pieces: BridgeMap's data lays stones at the first cover, where a stone thrown at an enemy's head lands on
+	// it; the run from the left cover meets a small jump: slow motion until swipeBtn readies the jump over the obstacle.
+	[Fact]
+	public void AStoneFromTheFirstCoverHitsAndAReadiedJumpClearsTheObstacle() {
+		Started(0);
+		Assert.NotNull(GameObject.Find("environmentWeaponBtn"));
+		Do("aim Enemy_1_1(Clone)/Head", "click environmentWeaponBtn", "event " + P + " EnableStone", "event " + P + " ThrowStoneViaAnimation", "wait 2");
+		Assert.Equal(75, Enemy("Enemy_1_1").enemyScript.int_Health);
+		Do("click moveLeftBtn", "wait 1.5", "event " + P + " PlayerReachedToDestination", "wait 1", "press fireButton", "wait 0.5");
+		Shoot("Enemy_1_1", true);
+		Shoot("Enemy_1_2", true);
+		Do("release fireButton", "wait 1.2", "event " + P + " EnableRun", "wait 3");
+		Assert.Equal(0.2f, Time.timeScale);
+		Do("click swipeBtn", "wait 1.5", "event " + P + " JumpWithRun", "wait 1");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(Player().transform.position.z > 10f);
+		Assert.Equal(200, Player().playerScript.int_Health);
+	}
+
 	[Fact]
 	public void ShotsBreakTheWallAfterFourHitsKillTheHenAndAGrenadeShattersTheTower() {
 		Started(0);

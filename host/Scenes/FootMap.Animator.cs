@@ -8,7 +8,12 @@ using UnityEngine;
 // METHOD` command sends them. For the player ("Player_New(Clone)"): fireBullet (a shot), EnableRun (a run's first
 // step), PlayerReachedToDestination (a sidestep's end), ActivateGrenadeViaAnimation, ThrowGrenadeViaAnimation,
 // OnGrenadeThrowCompletion, ChangeWeapon (the bazooka in hand), LaunchBazooka, OnBazookaLaunchCompleted,
-// ChangeBazookaInGunMethod, PlayerReachedToDestinationForShootPose, OnVictoryAnimationCompleted, DiffuseBombCompleted.
+// ChangeBazookaInGunMethod, PlayerReachedToDestinationForShootPose, OnVictoryAnimationCompleted, DiffuseBombCompleted;
+// on the way between covers (FootMap.Pieces): JumpWithRun (the end of a jump, or of the jump with a hand, after
+// UpdateColliderInJumpWithHandPoseEnd), EnableRun (the end of the crawl under a fence: standing up), OnSlideCompletion
+// (the end of a slide); EnableStone and ThrowStoneViaAnimation (a stone taken and thrown). The clips' root motion
+// the code leaves the moves to: a jump (over a hand or not) carries the player 3 ahead at once, a crawl goes on at
+// the agent's speed until the fence is crossed; a slide goes on with the run's agent.
 // For an enemy ("Enemy_1_1(Clone)"...) or a team-mate ("TeamMate(Clone)"): GetShootTime (the sit-idle clip's end),
 // Shoot (a shot), ThrowGrenade (an enemy's throw).
 public class FootAnimator : MonoBehaviour {
@@ -41,7 +46,8 @@ public class FootAnimator : MonoBehaviour {
 	// The states this controller moves between.
 	bool Known(int hash) {
 		string[] states = kind == Kind.Player
-			? new[] { "IdelState", "ShootIdel", "FireBullets", "Run", "SwitchPosition", "BazookaIdel", "ChangeBazookaInGun" }
+			? new[] { "IdelState", "ShootIdel", "FireBullets", "Run", "SwitchPosition", "BazookaIdel", "ChangeBazookaInGun", "JumpWithHand",
+				"FallDown", "Slide" }
 			: new[] { "Run", "BendRun", "SitIdle", "SitBack", "ShootPosSit", "ShootPosStand" };
 		foreach (string s in states)
 			if (Animator.StringToHash(Layer + s) == hash) return true;
@@ -54,7 +60,19 @@ public class FootAnimator : MonoBehaviour {
 
 	// Running and switching position first; then the bazooka in hand (a ChangeBazookaToGun trigger puts it away
 	// until the ChangeBazookaInGunMethod event clears ChangeGunToBazooka); then the gun, in shoot pose or not.
+	// A jump, the jump with a hand, the crawl under a fence and the slide come before.
 	string PlayerState() {
+		if (Took("Jump")) transform.position += transform.forward * 3f;
+		if (Took("JumpWithHand")) {
+			transform.position += transform.forward * 3f;
+			return "JumpWithHand";
+		}
+		if (animator.GetBool("FallDown") && !Took("FenceDistanceCompleted")) {
+			transform.position += transform.forward * GetComponent<NavMeshAgent>().speed * Time.deltaTime;
+			return "FallDown";
+		}
+		animator.SetBool("FallDown", false);
+		if (animator.GetBool("Slide")) return "Slide";
 		if (animator.GetBool("Run")) return "Run";
 		if (animator.GetBool("SwitchPosition")) return "SwitchPosition";
 		bool bazooka = animator.GetBool("ChangeGunToBazooka");
@@ -66,6 +84,13 @@ public class FootAnimator : MonoBehaviour {
 		if (bazooka) return gunBack ? "ChangeBazookaInGun" : "BazookaIdel";
 		if (!animator.GetBool("TakeShootPos")) return "IdelState";
 		return animator.GetBool("IsFiring") ? "FireBullets" : "ShootIdel";
+	}
+
+	// A trigger the scripts set, cleared as its transition would.
+	bool Took(string trigger) {
+		bool set = animator.GetBool(trigger);
+		animator.SetBool(trigger, false);
+		return set;
 	}
 
 	// An enemy or team-mate runs while it has a run distance, switches cover, goes back to cover after a burst,

@@ -39,13 +39,7 @@ public static partial class FootMap {
 				return go;
 			});
 		}
-		Prefabs.Register(PlayerBulletPath, () => {
-			GameObject go = Inactive("PlayerBullet");
-			PlayerBullet b = go.AddComponent<PlayerBullet>();
-			b.bulletTrans = go.transform;
-			b.bulletRigidbody = Body(go);
-			return go;
-		});
+		Prefabs.Register(PlayerBulletPath, () => PlayerShot(0));
 		Prefabs.Register(BulletPath, () => {
 			GameObject go = Inactive("Bullet");
 			go.AddComponent<BoxCollider>().size = new Vector3(0.1f, 0.1f, 0.1f);
@@ -57,7 +51,12 @@ public static partial class FootMap {
 		Prefabs.Register(EnemyRiflePath, () => SoldierRifle<EnemyWeapon>("EnemyRifle"));
 		Prefabs.Register(TeamMateRiflePath, () => SoldierRifle<PlayerTeamMateWeapon>("TeamMateRifle"));
 		Prefabs.Register(GrenadePath, () => Throwable<Grenade>("Grenade"));
-		Prefabs.Register(StonePath, () => Throwable<Stone>("Stone"));
+		// The stone, in the hand from its EnableStone, is on the layer that passes through the player.
+		Prefabs.Register(StonePath, () => {
+			GameObject go = Throwable<Stone>("Stone");
+			go.layer = LayerMask.NameToLayer("PlayerGrenade");
+			return go;
+		});
 		Prefabs.Register(MissilePath, Missile);
 		Prefabs.Register(BazookaPath, () => {
 			GameObject go = new GameObject("Bazooka");
@@ -216,6 +215,16 @@ public static partial class FootMap {
 		w.bulletSpawnPoint = At("BulletSpawnPoint", go, new Vector3(0f, 0f, 0.6f));
 		w.muzzelsPoint = At("MuzzlePoint", go, new Vector3(0f, 0f, 0.6f)).gameObject;
 		w.muzzelFlash = Flash(go);
+		return go;
+	}
+
+	// A player's bullet; PlayerWeapon gives the gun's bullets its power.
+	static GameObject PlayerShot(int power) {
+		GameObject go = Inactive("PlayerBullet");
+		PlayerBullet b = go.AddComponent<PlayerBullet>();
+		b.bulletTrans = go.transform;
+		b.bulletRigidbody = Body(go);
+		b.power = power;
 		return go;
 	}
 

@@ -9,8 +9,9 @@ using static SceneParts;
 // the HUD (ModelScript.mainParent, its buttons and labels named after ModelScript's fields), the loading view, and the
 // screens ModelScript opens, named after its fields (victoryScreen, dieScreen, pauseScreen, grenadeBuyScreen,
 // bazookaBuyScreen, airStrikeBuyScreen, medicalBuyScreen) and the coin and dollar packs (InGameCoinInApp,
-// InGameDollarInApp); a few world props that shots and blasts hit. The prefabs are in FootMap.Prefabs.cs, the
-// soldiers' animator controller (and the clips' events the `event` command sends) in FootMap.Animator.cs.
+// InGameDollarInApp); a few world props that shots and blasts hit, and the level pieces of the runs (Pieces). The
+// prefabs are in FootMap.Prefabs.cs, the soldiers' animator controller (and the clips' events the `event` command sends)
+// in FootMap.Animator.cs.
 // Commands: `key Mouse0` (a tap) leaves the loading view; `press fireButton` / `release fireButton` hold the trigger
 // and `event Player_New(Clone) fireBullet` is one shot; click grenadeBtn, bazookaBtn (then fireButton fires it),
 // airStrickBtn, medicineBtn, changeGunBtn (then GunPanel_gun1..5), takeShootBtn, zoomBtn, reloadBtn, moveLeftBtn,
@@ -245,6 +246,52 @@ public static partial class FootMap {
 
 		AddAnimal("Hen", Animal.AnimalType.Hen, new Vector3(-6f, 0f, 8f));
 		AddAnimal("Goat", Animal.AnimalType.Goat, new Vector3(6f, 0f, 8f));
+		Pieces();
+	}
+
+	// The level pieces the player reacts to by their tags (their triggers on the Ignore Raycast layer, out of the shots'
+	// way), on the runs from the first checkpoint's side covers to the next (the run from the middle one stays clear).
+	// From the left cover, twice: SmallJump (slow motion and swipeBtn), JumpTrigger (the jump a click on swipeBtn
+	// readied) and the obstacle JumpCollider (5 health when not jumped). From the right one: FenceSwipeActivater (the
+	// crawl), Fence, FenceCrossed; Obstacle and JumpWithHand before a low wall; Slide. The mounted gun stands at the left
+	// cover; stones lie at each cover the mission's data gives stones.
+	static void Pieces() {
+		for (int i = 0; i < 2; i++) {
+			Trigger("SmallJump", null, new Vector3(-3.3f + i, 1f, 7f + 10 * i), new Vector3(2f, 2f, 2f));
+			Trigger("JumpTrigger", null, new Vector3(-3.15f + i, 1f, 8.45f + 10 * i), new Vector3(2f, 2f, 0.3f));
+			Box("JumpCollider", null, new Vector3(-3.1f + i, 0.5f, 9.25f + 10 * i), new Vector3(2f, 1f, 0.5f));
+		}
+		Trigger("FenceSwipeActivater", null, new Vector3(3.35f, 1f, 6.5f), new Vector3(2f, 2f, 1f));
+		Trigger("Fence", null, new Vector3(3.2f, 1f, 8.25f), new Vector3(2f, 2f, 0.5f));
+		Trigger("FenceCrossed", null, new Vector3(3f, 1f, 10.25f), new Vector3(2f, 2f, 0.5f));
+		Trigger("Obstacle", null, new Vector3(2.55f, 1f, 14.5f), new Vector3(2f, 2f, 1f));
+		Trigger("JumpWithHand", null, new Vector3(2.35f, 1f, 16.5f), new Vector3(2f, 2f, 1f));
+		Box("Wall", null, new Vector3(2.2f, 0.5f, 17.75f), new Vector3(2f, 1f, 0.5f));
+		Trigger("Slide", null, new Vector3(1.5f, 1f, 25.5f), new Vector3(1.2f, 2f, 1f));
+
+		// The gun: its trigger under the holder of its Animation and EnvironmentMachineGun, the gun (MachineGun) the camera
+		// follows while it is mounted, and its bullets (the player's, power 10), fired at what the view looks at.
+		GameObject mount = Obj("MountedGun", null, true, new Vector3(-4f, 0f, 0f));
+		mount.AddComponent<Animation>();
+		EnvironmentMachineGun gun = mount.AddComponent<EnvironmentMachineGun>();
+		Trigger("EnvironmentGun", mount, new Vector3(0f, 1f, 0f), new Vector3(1.5f, 2f, 1.5f));
+		GameObject barrel = Obj("MachineGun", mount, true, new Vector3(0f, 1.3f, 0.6f));
+		barrel.tag = "MachineGun";
+		gun.bulletSpawnPoint = At("BulletSpawnPoint", barrel, new Vector3(0f, 0f, 0.8f));
+		gun.muzzelFlash = Flash(barrel);
+		gun.bulletPrefab = Prefabs.Build(() => PlayerShot(10));
+
+		foreach (CheckPointScript cp in LevelJsonParsor.getInstance().getLevel().getCheckPoints())
+			foreach (SwitchPositionScript at in cp.GetSwitchPositions())
+				if (at.NoOfStones > 0)
+					Trigger("Stone", Obj("Stones", null, true, at.GetPosition()), new Vector3(0f, 1f, 0f), new Vector3(1f, 2f, 1f));
+	}
+
+	static void Trigger(string tag, GameObject parent, Vector3 at, Vector3 size) {
+		BoxCollider box = Box(tag, parent, at, size);
+		box.isTrigger = true;
+		box.gameObject.tag = tag;
+		box.gameObject.layer = LayerMask.NameToLayer("Ignore Raycast");
 	}
 
 	static void AddAnimal(string name, Animal.AnimalType type, Vector3 at) {
