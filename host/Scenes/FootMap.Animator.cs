@@ -11,9 +11,9 @@ using UnityEngine;
 // ChangeBazookaInGunMethod, PlayerReachedToDestinationForShootPose, OnVictoryAnimationCompleted, DiffuseBombCompleted;
 // on the way between covers (FootMap.Pieces): JumpWithRun (the end of a jump, or of the jump with a hand, after
 // UpdateColliderInJumpWithHandPoseEnd), EnableRun (the end of the crawl under a fence: standing up), OnSlideCompletion
-// (the end of a slide); EnableStone and ThrowStoneViaAnimation (a stone taken and thrown). The clips' root motion
-// the code leaves the moves to: a jump (over a hand or not) carries the player 3 ahead at once, a crawl goes on at
-// the agent's speed until the fence is crossed; a slide goes on with the run's agent.
+// (the end of a slide); EnableStone and ThrowStoneViaAnimation (a stone taken and thrown). The moves the code leaves
+// to the clips' root motion are made here: a jump (over a hand or not) carries the player 3 ahead at once, a crawl
+// goes on at the agent's speed until the fence is crossed; a slide goes on with the run's agent.
 // For an enemy ("Enemy_1_1(Clone)"...) or a team-mate ("TeamMate(Clone)"): GetShootTime (the sit-idle clip's end),
 // Shoot (a shot), ThrowGrenade (an enemy's throw).
 public class FootAnimator : MonoBehaviour {
