@@ -45,7 +45,7 @@ public class ChallengeMainLevelData
 		if(levelNo>0)
 		{
 			ChallengeMainLevelData tempData= CurrentData.GetInstance().CurrentDataObj.GetChallengeMainLevelData(levelNo-1);
-			if(tempData.subLevelArray[7].Score>0)
+			if(tempData.subLevelArray[tempData.subLevelArray.Length-1].Score>0)
 			{
 				this.isLeveUnlocked=true;
 			}
