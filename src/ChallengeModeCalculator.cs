@@ -23,7 +23,7 @@ public class ChallengeModeCalculator
 	private ChallengeSubLevelData CalculateSubLevelData(ChallengeLevelScript challengeLevel)
 	{
 		int existingScore = data.GetChallengeSubLevelData(challengeLevel.getMainLevelNo(), challengeLevel.getSubLevelNo()).Score;	
-		ChallengeSubLevelData newScore = new ChallengeSubLevelData(challengeLevel.getSubLevelNo(),0);
+		ChallengeSubLevelData newScore = new ChallengeSubLevelData(challengeLevel.getSubLevelNo(), data.GetChallengeSubLevelData(challengeLevel.getMainLevelNo(), challengeLevel.getSubLevelNo()).GetLeaderboardNo());
 		// Status
 		newScore.LeveUnlockStatus = true;
 		newScore.LeveCompletedStatus = true;

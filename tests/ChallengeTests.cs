@@ -142,6 +142,7 @@ public class ChallengeTests : IDisposable {
 	public void VictorySavesTheScoreUnlocksTheNextRewardsDollarsAndGrenadesPostsTheWaveBoardAndContinueReturns() {
 		PlayGameServices.authenticate();
 		Started(1, 0);
+		int board = Data().GetChallengeSubLevelData(1, 0).GetLeaderboardNo();
 		for (int wave = 0; wave < 2; wave++) {
 			foreach (EnemyManager e in Alive())
 				Kill(e, true);
@@ -158,6 +159,8 @@ public class ChallengeTests : IDisposable {
 		Assert.Contains("label ChVictory_totalReward: 200\n", shown);
 		Data saved = Saved();
 		Assert.Equal(140, saved.GetChallengeSubLevelData(1, 0).Score);
+		// The record keeps its leaderboard id.
+		Assert.Equal(board, saved.GetChallengeSubLevelData(1, 0).GetLeaderboardNo());
 		Assert.True(saved.GetChallengeSubLevelData(1, 1).LeveUnlockStatus);
 		Assert.Equal((700, 5), (saved.Dollar, saved.Grenades));
 		Assert.Contains("scene LoadingScene", Do("click ChVictory_continueBtn"));
