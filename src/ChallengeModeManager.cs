@@ -664,6 +664,7 @@ public class ChallengeModeManager : MonoBehaviour
         // The buttons return in two steps: air strike right away, and the rest 0.5 seconds later
         // through ActivateAllButtons.
         levelManager.SetButtonState(airStrickBtn, UIButtonColor.State.Normal, 0.1f);
+        isPlayerThrowingGrenade = false;
         Invoke("ActivateAllButtons", 0.5f);
     }
 
@@ -976,7 +977,8 @@ public class ChallengeModeManager : MonoBehaviour
     /// <param name="onPress"></param>
     void OnFireBtnPress(GameObject obj, bool onPress)
     {
-        // Fire input is ignored during a grenade throw. GrenadeThrown clears the flag.
+        // Fire input is ignored during a grenade throw. GrenadeThrown, an arrival or a revive
+        // clears the flag.
         if (isPlayerThrowingGrenade)
         {
             return;
@@ -1146,6 +1148,8 @@ public class ChallengeModeManager : MonoBehaviour
             }
             ResetThrowableWeapon(grenade);
             playerControler.ThrowGrenade();
+            // Fire and bazooka input is ignored until the throw ends or the player arrives or revives.
+            isPlayerThrowingGrenade = true;
 
             if (zoomBtn.state == UIButtonColor.State.Disabled)
             {
@@ -1844,6 +1848,7 @@ public class ChallengeModeManager : MonoBehaviour
         // OnDoctorButtonClicked is a static event with no null check. It runs for both the revive
         // button and a finished video.
         OnDoctorButtonClicked();
+        isPlayerThrowingGrenade = false;
         if (playerControler.isPlayerUsingBazooka)
         {
             zoomBtn.gameObject.SetActive(true);
