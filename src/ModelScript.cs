@@ -1221,7 +1221,7 @@ public class ModelScript : MonoBehaviour
 
     void UploadData(string data)
     {
-            string url = "http://websrv.game-sync.example/setdata.php";
+            string url = "https://websrv.game-sync.example/setdata.php";
             WWWForm form = new WWWForm();
             form.AddField("data", data);
             WWW w = new WWW(url, form);

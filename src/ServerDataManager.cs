@@ -4,7 +4,7 @@ using System.Collections;
 public class ServerDataManager : MonoBehaviour {
 	
 	private const string LOAD_DATA_URL="http://gameserver.example/getdata.php?type=did&value=abcd123";
-	private const string UPLOAD_DATA_URL="http://gameserver.example/setdata.php";
+	private const string UPLOAD_DATA_URL="https://gameserver.example/setdata.php";
 	private const string DAILY_REWARD_URL="";
 	//------------------------------------------------------------------------------
 	//------------------------------------------------------------------------------

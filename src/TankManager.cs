@@ -1090,7 +1090,7 @@ public class TankManager : Manager
 	/// <param name="data">Data.</param>
 	void UploadData (string data)
 	{
-		string url = "http://websrv.game-backend.example/setdata.php";
+		string url = "https://websrv.game-backend.example/setdata.php";
 		WWWForm form = new WWWForm ();
 		form.AddField ("data", data);
 		WWW www = new WWW (url, form);
