@@ -54,7 +54,7 @@ public class CountrySellectionScreen : MonoBehaviour{
 		if(OnCountrySelected!=null)
 			OnCountrySelected.Invoke();
 		currentData.CountrySelectionStatus = true;
-		currentData.GetCurrentLeaderboardData ().SelectCountryIndia = true;
+		currentData.GetCurrentLeaderboardData ().SelectCountryIndia = currentData.SelectedCountryIndia;
 		countrySellectionScreen.SetActive (false);	
 		storyScreen.SetActive (true);
 		

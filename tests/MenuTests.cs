@@ -36,6 +36,7 @@ public class MenuTests {
 		CurrentData saved = Session.Saved(folder);
 		Assert.True(saved.CountrySelectionStatus);
 		Assert.False(saved.SelectedCountryIndia);
+		Assert.False(saved.GetCurrentLeaderboardData().SelectCountryIndia);
 		// With the side chosen, a later run's title leads to the story.
 		using (Session game = new Session(folder, null))
 			Assert.Contains("screen StoryScreen", game.Do("wait 8", "show"));
