@@ -97,7 +97,7 @@ public class JsonFileLoader : MonoBehaviour {
     yield return www;
 
     // These three run in parallel, and LoadAssetBundleNameData overwrites the item list fetched
-    // above, even with error text.
+    // above unless its request fails.
     StartCoroutine(LoadPlayerData());
     StartCoroutine(LoadAssetBundleNameData());
     StartCoroutine(LoadBankURL());
@@ -111,7 +111,10 @@ public class JsonFileLoader : MonoBehaviour {
     WWW www = new WWW(serverManager.GetURL());
 
     yield return www;
-    data.PlayerDataJSONFile = www.text;
+    if(www.error == null)
+    {
+      data.PlayerDataJSONFile = www.text;
+    }
 
   }
 
@@ -121,7 +124,10 @@ public class JsonFileLoader : MonoBehaviour {
     WWW www = new WWW(ASSET_BUNDLE_NAME_FILE_URL);
 
     yield return www;
-    data.AssetBundleNameJSONFile = www.text;
+    if(www.error == null)
+    {
+      data.AssetBundleNameJSONFile = www.text;
+    }
 
   }
 
@@ -130,6 +136,9 @@ public class JsonFileLoader : MonoBehaviour {
     WWW www = new WWW("https://assets.game.example/getBankUrl.php");
 
     yield return www;
-    data.BankURL = www.text;
+    if(www.error == null)
+    {
+      data.BankURL = www.text;
+    }
   }
 }

@@ -114,8 +114,9 @@ public class LoadAssetBundle : MonoBehaviour
 		
 		yield return www ;
 		
-		if (www.isDone && www.bytesDownloaded == 0) 
+		if (www.isDone && (www.bytesDownloaded == 0 || www.error != null)) 
 		{
+			ActivateScreenScripts () ;
 			yield break ;
 		}
 		

@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Text;
+using System.Threading;
 using UnityEngine;
 using SimpleJSON;
 using Xunit;
@@ -18,6 +21,34 @@ public class BootTests {
 			Assert.Contains(Session.Device, File.ReadAllText(server.Records));
 		}
 		Assert.NotNull(Session.Saved(folder));
+	}
+
+	// A server that answers the connection check, but the player's data first empty, then with an error.
+	[Fact]
+	public void AnEmptyOrFailedPlayerDataAnswerStillOpensTheScreens() {
+		string folder = Session.NewFolder();
+		using (Server server = new Server(folder, false)) {
+			HttpListener listener = new HttpListener();
+			listener.Prefixes.Add(server.Url + "/");
+			listener.Start();
+			int asked = 0;
+			new Thread(() => {
+				HttpListenerContext ctx;
+				while (listener.IsListening) {
+					try { ctx = listener.GetContext(); } catch (Exception) { return; }
+					(int status, string text) = (200, "ok");
+					if (ctx.Request.Url.AbsolutePath == "/getdata.php")
+						(status, text) = ++asked == 1 ? (200, "") : (500, "server error");
+					byte[] body = Encoding.UTF8.GetBytes(text);
+					ctx.Response.StatusCode = status;
+					ctx.Response.OutputStream.Write(body, 0, body.Length);
+					ctx.Response.Close();
+				}
+			}) { IsBackground = true }.Start();
+			Assert.Contains("screen CountrySelectionScreen", Session.Run(folder, server.Url, "wait 8", "show"));
+			Assert.Contains("scene ScreensScene", Session.Run(folder, server.Url, "show"));
+			listener.Stop();
+		}
 	}
 
 	[Fact]
