@@ -137,7 +137,7 @@ public class LeaderboardIDs
 	public	const string SIALKOT_AI_ID					= "YOUR_SIALKOT_AI_ID" ;
 				
 	//100 Head Shot
-	public	const string HARD_HITTER_AI_ID				= "YOUR_SIALKOT_AI_ID" ;
+	public	const string HARD_HITTER_AI_ID				= "YOUR_HARD_HITTER_AI_ID" ;
 				
 	//Complete all subleves in main level (Main Levels)
 	public	const string MISSION_COMPLETE_AI_ID = 		"YOUR_MISSION_COMPLETE_AI_ID" ;

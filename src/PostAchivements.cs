@@ -105,7 +105,7 @@ public class PostAchivements
 		PlayGameServices.unlockAchievement(LeaderboardIDs.ASAL_UTTAR_AI_ID, true);
 		}
 		if(completedMainLevels[3]){
-		PlayGameServices.unlockAchievement(LeaderboardIDs.AKHNOOR_AI_ID, true);
+		PlayGameServices.unlockAchievement(LeaderboardIDs.JAMMU_AI_ID, true);
 		}
 		if(completedMainLevels[4]){
 		PlayGameServices.unlockAchievement(LeaderboardIDs.SIALKOT_AI_ID, true);
@@ -115,8 +115,7 @@ public class PostAchivements
 	
 	
 	/// <summary>
-	/// The Pakistan side maps the camps to different level indices than the India side, and it
-	/// never reads index 1.
+	/// The Pakistan side maps the camps to different level indices than the India side.
 	/// </summary>
 	private static void PostPakistanBasedefenceData(LeaderboardData data){
 		bool[] completedMainLevels = data.CompletedMainLevels;
@@ -129,8 +128,8 @@ public class PostAchivements
 		if(completedMainLevels[3]){
 		PlayGameServices.unlockAchievement(LeaderboardIDs.ASAL_UTTAR_AI_ID, true);
 		}
-		if(completedMainLevels[2]){
-			PlayGameServices.unlockAchievement(LeaderboardIDs.AKHNOOR_AI_ID, true);
+		if(completedMainLevels[1]){
+			PlayGameServices.unlockAchievement(LeaderboardIDs.JAMMU_AI_ID, true);
 		}
 		if(completedMainLevels[0]){
 			PlayGameServices.unlockAchievement(LeaderboardIDs.SIALKOT_AI_ID, true);
