@@ -169,7 +169,7 @@ public class AddHandler : MonoBehaviour
 
     /// <summary>
     /// Does nothing when adverts are off or no unit id is set; otherwise any earlier interstitial
-    /// is replaced by a new one.
+    /// is destroyed and replaced by a new one.
     /// </summary>
     private void RequestInterstitial()
     {
@@ -180,6 +180,8 @@ public class AddHandler : MonoBehaviour
         string addUnitID = Game.AD_ID;
         if (addUnitID == null)
             return;
+        if (this.interstitial != null)
+            this.interstitial.Destroy();
         this.interstitial = new InterstitialAd(addUnitID);
         this.interstitial.LoadAd(new AdRequest.Builder().Build());
     }
@@ -190,7 +192,7 @@ public class AddHandler : MonoBehaviour
         {
             return;
         }
-        if (this.interstitial.IsLoaded())
+        if (this.interstitial != null && this.interstitial.IsLoaded())
         {
             this.interstitial.Show();
         }

@@ -15,6 +15,7 @@ public class TapToContinue : MonoBehaviour
 	public void ActivateTapToContinue()
 	{
 		thisLabel.text = "TAP TO CONTINUE";
+		StopAllCoroutines();
 		StartCoroutine(FadeTapToContinue());
 	}
 	private IEnumerator FadeTapToContinue()

@@ -25,6 +25,10 @@ public class Toast : MonoBehaviour {
 		lable.gameObject.SetActive(true);
 		lable.text = text;
 		show = true;
+		StopAllCoroutines();
+		alpha = 1f;
+		bg.alpha = 1f;
+		lable.alpha = 1f;
 		StartCoroutine(FadeAnimation(time));
 	}
 
