@@ -4,6 +4,9 @@ public class InGameBazookaBuy : InGameStoreScreen
 {
 	protected override void OnBuyBtnClick (GameObject obj)
 	{
+		if(itemToBuy == null)
+			return;
+
 		if(!IsPlayerHaveEnoughMoney())
 		{
 			screen.SetActive(false);

@@ -5,6 +5,9 @@ public class InGameGrenadeBuy : InGameStoreScreen
 	
 	protected override void OnBuyBtnClick (GameObject obj)
 	{
+		if(itemToBuy == null)
+			return;
+
 		if(!IsPlayerHaveEnoughMoney())
 		{
 			screen.SetActive(false);

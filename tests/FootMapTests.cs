@@ -182,7 +182,8 @@ public class FootMapTests {
 	[Fact]
 	public void QuickBuyPaysInCoinsAndTooFewCoinsOpensTheCoinPacksWhosePackBuysTheGrenades() {
 		Started(0, d => d.Grenades = 0);
-		Do("click grenadeBtn", "click GrenadeBuy_item2", "click GrenadeBuy_buyBtn");
+		// Buy before a row is chosen does nothing.
+		Assert.DoesNotContain("error:", Do("click grenadeBtn", "click GrenadeBuy_buyBtn", "click GrenadeBuy_item2", "click GrenadeBuy_buyBtn"));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(10, Saved().Grenades);
 		Assert.Equal(1, Saved().Coins);
@@ -193,7 +194,7 @@ public class FootMapTests {
 		string shown = Do("click CoinInApp_item1", "click CoinInApp_buyBtn", "show");
 		Assert.Equal(11, Saved().Coins);
 		Assert.Contains("screen grenadeBuyScreen", shown);
-		Do("click GrenadeBuy_item2", "click GrenadeBuy_buyBtn");
+		Assert.DoesNotContain("error:", Do("click GrenadeBuy_buyBtn", "click GrenadeBuy_item2", "click GrenadeBuy_buyBtn"));
 		Assert.Equal(10, Data().Grenades);
 		Assert.Equal(9, Data().Coins);
 	}
