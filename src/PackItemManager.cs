@@ -22,8 +22,13 @@ public class PackItemManager : ItemManager
 		// item is cast to PackScript here, so this manager must only be given pack items.
 		EventDelegate.Add (infoBtn.onClick, OnInfoBtnClick);
 		itemList = ((PackScript)item).GetPackItems ();
-		// Subscribes to the static back event; nothing here unsubscribes.
+		// Subscribes to the static back event; OnDestroy unsubscribes.
 		StoreManager.OnBackClicked += OnBackBtnClick;
+	}
+
+	void OnDestroy ()
+	{
+		StoreManager.OnBackClicked -= OnBackBtnClick;
 	}
 
 	public override void SetItems ()

@@ -279,8 +279,8 @@ public class StoreManager : ScreenScript
 	{
 		if(!replaceGunScreen.activeInHierarchy&&!creditScreen.activeInHierarchy&&!isScrollViewMoving&&!purchaseSuccessFulScreen.activeInHierarchy)
 		{
-			SetSelectedItemType(TypeOfItem.MEDICAL_KIT);
 			HighLightSelectedBtn(medicalBtn);		
+			SetSelectedItemType(TypeOfItem.MEDICAL_KIT);
 		}
 	}
 	
@@ -633,6 +633,16 @@ public class StoreManager : ScreenScript
 			case TypeOfItem.MACHINE_GUN:				
 				{					
 					
+					if(replaceGun)
+					{
+						//a gun of this pack already waits for the replace screen: this one is only added to the owned guns
+						GunStore gun=(GunStore)items[i].GetItem();
+						if(!data.PlayerEquipedGuns.ContainsKey(gun.GetItemKey()))
+						{
+							data.AddGunsInEquipedGunList(gun.GetItemKey(),gun);
+						}
+						break;
+					}
 					packGun=(GunStore)items[i].GetItem();
 			         BuyPackGuns(false);
 										
