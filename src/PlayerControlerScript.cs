@@ -1669,7 +1669,7 @@ public class PlayerControlerScript : MonoBehaviour {
     {
         if (collider.CompareTag(FENCE_TAG))
         {
-            playerScript.ReduceHealth(-5);
+            playerScript.ReduceHealth(5);
         }
         if (collider.CompareTag(FENCE_CROSSED_TAG))
         {

@@ -314,6 +314,19 @@ public class FootMapTests {
 		Assert.Equal(200, Player().playerScript.int_Health);
 	}
 
+	// The run from the right cover crawls under the fence, which costs 5 health.
+	[Fact]
+	public void TheFenceOnTheRunFromTheRightCoverCostsFiveHealth() {
+		Started(0);
+		Do("click moveRightBtn", "wait 1.5", "event " + P + " PlayerReachedToDestination", "wait 1", "press fireButton", "wait 0.5");
+		Shoot("Enemy_1_1", true);
+		Shoot("Enemy_1_2", true);
+		Do("release fireButton", "wait 1.2", "event " + P + " EnableRun", "wait 1");
+		Assert.Equal(200, Player().playerScript.int_Health);
+		Do("wait 8");
+		Assert.Equal(195, Player().playerScript.int_Health);
+	}
+
 	[Fact]
 	public void ShotsBreakTheWallAfterFourHitsKillTheHenAndAGrenadeShattersTheTower() {
 		Started(0);
