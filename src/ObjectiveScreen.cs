@@ -61,8 +61,8 @@ public class ObjectiveScreen : ScreenScript
 			switch (objective [lableCount].GetObjectiveType ())
 			{
 			case TypeOfObjective.VICTORY:
-				objectivesList [lableCount].text = "VICTORY";
-				UILocalize local = objectivesList[lableCount].GetComponent<UILocalize>();
+				objectivesList [i].text = "VICTORY";
+				UILocalize local = objectivesList[i].GetComponent<UILocalize>();
 				local.key = "VICTORY";
 				break;
 			case TypeOfObjective.HEALTH:
@@ -130,11 +130,11 @@ public class ObjectiveScreen : ScreenScript
 			break;
 		case TypeOfTarget.NO_SHIELD:
 			objectivesList [1].text = "Don't use shield";
-			local.key = "TARGET_TIME";
+			local.key = "Dont_Shield";
 			break;
 		case TypeOfTarget.NO_MEDICALKIT:
 			objectivesList [1].text = "Don't use medical kit";
-			local.key = "Dont_Shield";
+			local.key = "Dont_Medical";
 			break;
 		case TypeOfTarget.TIME:
 			// The target time is divided by 60 into minutes, e.g. 180 shows "3 : 00"; a time that

@@ -134,7 +134,7 @@ public class VictoryScreen : ScreenScript
 			switch (objectives [j].GetObjectiveType()) {
 			case TypeOfObjective.VICTORY:
 				objectivesList [i].text = "VICTORY";
-				UILocalize localizes = objectivesList[j].GetComponent<UILocalize>();
+				UILocalize localizes = objectivesList[i].GetComponent<UILocalize>();
 				localizes.key = "VICTORY";
 				break;
 			case TypeOfObjective.HEALTH:
@@ -398,11 +398,11 @@ public class VictoryScreen : ScreenScript
 			break;
 		case TypeOfTarget.NO_MEDICALKIT:
 			leftLables [1].text = "DON'T USE MEDICAL KIT";
-			localizes5.key = "Dont_Shield";
+			localizes5.key = "Dont_Medical";
 			break;
 		case TypeOfTarget.NO_SHIELD:
 			leftLables [1].text = "DON'T USE SHIELD";
-			localizes5.key = "TARGET_TIME";
+			localizes5.key = "Dont_Shield";
 			break;
 		case TypeOfTarget.TIME:
 			// The target time is in seconds, so 210 shows "3.5 : 00"; any value other than exactly
