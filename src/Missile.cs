@@ -104,7 +104,7 @@ public class Missile : MonoBehaviour
 					}
 					else
 					{
-						hit.transform.SendMessage("DieWithBomb", TypeOfAntiTank.BAZOOKA);
+						hit.transform.SendMessage("DieWithBomb", default(TypeOfAntiTank));
 					}
 				}
 				else if(hit.rigidbody.tag != "Player")
@@ -129,7 +129,10 @@ public class Missile : MonoBehaviour
 			// a rigidbody on the hit collider.
 			if(hit.transform.tag == "Cannon")
 			{
-				hit.transform.rigidbody.AddExplosionForce(20f, missileTrans.position, 4f, 5f);
+				if(hit.transform.rigidbody)
+				{
+					hit.transform.rigidbody.AddExplosionForce(20f, missileTrans.position, 4f, 5f);
+				}
 				hit.transform.SendMessage("DestroyTank", false);
 			}
 			else if(hit.tag == "WatchTower" || hit.tag == "Shatter") 
@@ -181,7 +184,8 @@ public class Missile : MonoBehaviour
 	public void DestroyMissile()
 	{
 		Destroy(this.gameObject);
-		// Only the ground effect is destroyed here; the water and tank effects stay.
 		Destroy(missileGroundExplosion);
+		Destroy(missileWaterExplosion);
+		Destroy(tankHitExplosion);
 	}
 }
