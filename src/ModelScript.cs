@@ -229,6 +229,8 @@ public class ModelScript : MonoBehaviour
     void OnEnable()
     {
         AddDelegates();
+        if (dataCalculater != null)
+            dataCalculater.OnEnable();
     }
 
     void OnDisable()
