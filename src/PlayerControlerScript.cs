@@ -1110,7 +1110,7 @@ public class PlayerControlerScript : MonoBehaviour {
                     else
                     {
                         playerRigidBody.constraints = RigidbodyConstraints.FreezePositionY;
-                        playerRigidBody.constraints = (RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ);
+                        playerRigidBody.constraints |= (RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ);
                     }
 
                     if(isTargetAnimationPlaying)

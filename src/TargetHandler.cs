@@ -182,7 +182,7 @@ public class TargetHandler : MonoBehaviour
 		
         GameObject hostage = Instantiate (prefab) as GameObject;
         hostage.transform.position = obj.GetPosition ();
-        hostage.transform.eulerAngles = new Vector3 (prefab.transform.eulerAngles.x, obj.GetAngle (), prefab.transform.eulerAngles.x);
+        hostage.transform.eulerAngles = new Vector3 (prefab.transform.eulerAngles.x, obj.GetAngle (), prefab.transform.eulerAngles.z);
     }
 
     /// <summary>
