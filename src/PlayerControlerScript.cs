@@ -1110,7 +1110,7 @@ public class PlayerControlerScript : MonoBehaviour {
                     else
                     {
                         playerRigidBody.constraints = RigidbodyConstraints.FreezePositionY;
-                        playerRigidBody.constraints = (RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ);
+                        playerRigidBody.constraints |= (RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ);
                     }
 
                     if(isTargetAnimationPlaying)
@@ -1669,7 +1669,7 @@ public class PlayerControlerScript : MonoBehaviour {
     {
         if (collider.CompareTag(FENCE_TAG))
         {
-            playerScript.ReduceHealth(-5);
+            playerScript.ReduceHealth(5);
         }
         if (collider.CompareTag(FENCE_CROSSED_TAG))
         {
