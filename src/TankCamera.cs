@@ -76,7 +76,7 @@ public class TankCamera : CameraBase {
 		// clamped to ±110.
 		pointerVerticalTrans.localPosition = new Vector3(pointerVerticalTrans.localPosition.x, Mathf.Clamp(angleV * maxPointerYPos/verticalAngleFactor, -maxPointerYPos, maxPointerYPos), pointerVerticalTrans.localPosition.z);
 		// Horizontal offset is aim minus hull yaw, e.g. 22.5 of 45 gives x 155, clamped to ±310.
-		pointerHorizontalTrans.localPosition = new Vector3(Mathf.Clamp((angleH - target.eulerAngles.y) * maxPointerXPos/horizontalAngleFactor, -maxPointerXPos, maxPointerXPos), pointerHorizontalTrans.localPosition.y, pointerHorizontalTrans.localPosition.z);
+		pointerHorizontalTrans.localPosition = new Vector3(Mathf.Clamp(Mathf.DeltaAngle(target.eulerAngles.y, angleH) * maxPointerXPos/horizontalAngleFactor, -maxPointerXPos, maxPointerXPos), pointerHorizontalTrans.localPosition.y, pointerHorizontalTrans.localPosition.z);
 
 		if (Time.deltaTime == 0 || Time.timeScale == 0 || Game.isGameOver)
 			return;
@@ -88,10 +88,11 @@ public class TankCamera : CameraBase {
 	private void CameraFollow() {
 		if (isTankMoving) {
 			// While moving, the aim window moves with the hull and the current angles are pulled
-			// back inside it.
+			// back inside it; the aim is first taken within half a turn of the hull's yaw, so a yaw
+			// wrapping across 0/360 does not move it.
 			maxHorizontalAngle = target.eulerAngles.y + horizontalAngleFactor;
 			minHorizontalAngle = target.eulerAngles.y - horizontalAngleFactor;
-			angleH = Mathf.Clamp(angleH, minHorizontalAngle, maxHorizontalAngle);
+			angleH = Mathf.Clamp(target.eulerAngles.y + Mathf.DeltaAngle(target.eulerAngles.y, angleH), minHorizontalAngle, maxHorizontalAngle);
 			angleV = Mathf.Clamp(angleV, minVerticalAngle, maxVerticalAngle);
 			
 			if (canTouchScreen) {
@@ -107,7 +108,7 @@ public class TankCamera : CameraBase {
 	public IEnumerator LerpOutCamera(float time) {
 		float newFOV = cameraFOV - 1;
 		this.currentCamera.fieldOfView = newFOV;
-		yield return new WaitForSeconds(0.5f);
+		yield return new WaitForSeconds(time);
 		this.currentCamera.fieldOfView = cameraFOV;
 	}
 	

@@ -138,6 +138,20 @@ public class TankTests {
 		PlayGameServices.signOut();
 	}
 
+	[Fact]
+	public void TheGunKeepsItsAimWhileTheHullTurnsPastNorth() {
+		// The second checkpoint lies ahead on the left: on the way the hull's heading goes from 0 to just under 360.
+		Started(null, node => node["check_points"][1]["player"]["final_position"][0].AsInt = -10);
+		Destroy();
+		Destroy();
+		float aimed = Camera.main.transform.eulerAngles.y;
+		GameHost.Do("wait 3");
+		DriveToNextCheckPoint();
+		Assert.InRange(Player().transform.eulerAngles.y, 300f, 359f);
+		Assert.Equal(aimed, Camera.main.transform.eulerAngles.y, 1);
+		Assert.Equal(Camera.main.transform.eulerAngles.y, Player().tankTurret.eulerAngles.y, 1);
+	}
+
 	// Runs until the tank's health has dropped once.
 	static void UntilHit(Tank tank) {
 		for (int i = 0; i < 100 && tank.Health == 100; i++)
