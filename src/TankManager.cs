@@ -502,7 +502,7 @@ public class TankManager : Manager
 	{
 		isAirStrikeEnabled = true;
 		
-		if (tankLevelScript.getTarget ().GetTargetType () == TypeOfTarget.NO_AIRSTRIKE) {
+		if (target != null && target.GetTargetType () == TypeOfTarget.NO_AIRSTRIKE) {
 			SetButtonState (airStrikeButton, UIButtonColor.State.Disabled, 0.1f);
 		} else {
 			SetButtonState (airStrikeButton, UIButtonColor.State.Normal, 0.5f);
@@ -757,7 +757,7 @@ public class TankManager : Manager
 		}
 		// Revive after the timer ran out restarts the previous checkpoint with 120 seconds,
 		// because DestroyEverything cleared all tanks; checkPointNo is clamped at zero.
-		if (target.GetTargetType () == TypeOfTarget.TIME && gameTime <= 0) {
+		if (target != null && target.GetTargetType () == TypeOfTarget.TIME && gameTime <= 0) {
 			isTimerEnable = true;
 			gameTime = 120f;
 			checkPointNo--;

@@ -152,6 +152,19 @@ public class TankTests {
 		Assert.Equal(Camera.main.transform.eulerAngles.y, Player().tankTurret.eulerAngles.y, 1);
 	}
 
+	[Fact]
+	public void WithoutATargetTheAirStrikeOpensWhenTheEnemiesArriveAndTheDoctorRevives() {
+		Started(data => data.Coins = 20, node => node["target"]["type"].AsInt = 0);
+		Assert.True(TankManager.instance.airStrikeButton.collider.enabled);
+		string shown = "";
+		for (int i = 0; i < 60 && !shown.Contains("screen LevelFailScreen"); i++)
+			shown = GameHost.Do("wait 1") + GameHost.Do("show");
+		GameHost.Do("click Fail_doctorBtn");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.DoesNotContain("screen LevelFailScreen", GameHost.Do("show"));
+		Assert.Equal(100f, Player().tank.Health);
+	}
+
 	// Runs until the tank's health has dropped once.
 	static void UntilHit(Tank tank) {
 		for (int i = 0; i < 100 && tank.Health == 100; i++)
