@@ -138,7 +138,7 @@ public class EnemyTank : TankBase
 			Quaternion lookRot = Quaternion.LookRotation (aimTarget.position - tankTurret.position);
 			
 			// do not rotate tank turret up and down like a gun barrel
-			if (Mathf.Abs (lookRot.eulerAngles.y - tankTurret.eulerAngles.y) > 1) {
+			if (Mathf.Abs (Mathf.DeltaAngle (lookRot.eulerAngles.y, tankTurret.eulerAngles.y)) > 1) {
 				isRotating = true;
 				lookRot.x = lookRot.z = 0;
 				tankTurret.rotation = Quaternion.RotateTowards (tankTurret.rotation, lookRot, 8 * Time.deltaTime);

@@ -145,19 +145,20 @@ public class EnemyTankShootingPlayer : TankBase
 			// Whenever the aim is the live player, it is switched to a fixed copy so the turret
 			// turns toward a still point.
 			if (aimTarget == playerController.transform) {
+				Destroy (newAimTargetGameObj);
 				ChangeAimTarget ();
 			}
 			Quaternion lookRot = Quaternion.LookRotation (aimTarget.position - tankTurret.position);
 			
 			// do not rotate tank turret up and down like a gun barrel
-			if (Mathf.Abs (lookRot.eulerAngles.y - tankTurret.eulerAngles.y) > 1) {
+			if (Mathf.Abs (Mathf.DeltaAngle (lookRot.eulerAngles.y, tankTurret.eulerAngles.y)) > 1) {
 				isRotating = true;
 				lookRot.x = lookRot.z = 0;
 				tankTurret.rotation = Quaternion.RotateTowards (tankTurret.rotation, lookRot, 4 * Time.deltaTime);
 				
 				// if player is still near the aimed position, then show alert
 				if (Vector3.Distance (playerTransform.position, aimTarget.position) < 1) {
-					if (Mathf.Abs (lookRot.eulerAngles.y - tankTurret.eulerAngles.y) < 10 && !tankAlertGameObj.activeSelf) {
+					if (Mathf.Abs (Mathf.DeltaAngle (lookRot.eulerAngles.y, tankTurret.eulerAngles.y)) < 10 && !tankAlertGameObj.activeSelf) {
 						tankAlertGameObj.SetActive (true);
 					}
 				} else if (tankAlertGameObj.activeSelf) {

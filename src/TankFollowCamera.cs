@@ -91,9 +91,9 @@ public class TankFollowCamera : MonoBehaviour {
 
     /* Set Camera Angle */
 	private void SetCameraAngle() {
-		// Re-reads the aim angle from target each frame, so the clamp always works on the latest
-		// rotation.
-		angleH = target.eulerAngles.y;
+		// Re-reads the aim angle from target each frame, within half a turn of the tank's heading,
+		// so the clamp always works on the latest rotation.
+		angleH = player.eulerAngles.y + Mathf.DeltaAngle(player.eulerAngles.y, target.eulerAngles.y);
 		maxHorizontalAngle = player.eulerAngles.y + angleFactor;
         minHorizontalAngle = player.eulerAngles.y - angleFactor;
 	}

@@ -26,8 +26,10 @@ public class TankHealthGUI : MonoBehaviour {
 			/* Convert the world co-ordinates to screen co-ordinates
 			and place the tank health accordingly */
 			wantedPosition = cam.WorldToViewportPoint(parentTrans.position);
-			// Viewport coordinates run 0 to 1, so this suits a UI camera using the same normalised
-			// space.
+			// The UI camera drawing this bar's layer turns the viewport point back into a world
+			// position on the UI plane.
+			wantedPosition = NGUITools.FindCameraForLayer(gameObject.layer).ViewportToWorldPoint(wantedPosition);
+			wantedPosition.z = 0f;
 			trans.position = wantedPosition;
 		}
 	}
