@@ -138,6 +138,33 @@ public class TankTests {
 		PlayGameServices.signOut();
 	}
 
+	[Fact]
+	public void TheGunKeepsItsAimWhileTheHullTurnsPastNorth() {
+		// The second checkpoint lies ahead on the left: on the way the hull's heading goes from 0 to just under 360.
+		Started(null, node => node["check_points"][1]["player"]["final_position"][0].AsInt = -10);
+		Destroy();
+		Destroy();
+		float aimed = Camera.main.transform.eulerAngles.y;
+		GameHost.Do("wait 3");
+		DriveToNextCheckPoint();
+		Assert.InRange(Player().transform.eulerAngles.y, 300f, 359f);
+		Assert.Equal(aimed, Camera.main.transform.eulerAngles.y, 1);
+		Assert.Equal(Camera.main.transform.eulerAngles.y, Player().tankTurret.eulerAngles.y, 1);
+	}
+
+	[Fact]
+	public void WithoutATargetTheAirStrikeOpensWhenTheEnemiesArriveAndTheDoctorRevives() {
+		Started(data => data.Coins = 20, node => node["target"]["type"].AsInt = 0);
+		Assert.True(TankManager.instance.airStrikeButton.collider.enabled);
+		string shown = "";
+		for (int i = 0; i < 60 && !shown.Contains("screen LevelFailScreen"); i++)
+			shown = GameHost.Do("wait 1") + GameHost.Do("show");
+		GameHost.Do("click Fail_doctorBtn");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.DoesNotContain("screen LevelFailScreen", GameHost.Do("show"));
+		Assert.Equal(100f, Player().tank.Health);
+	}
+
 	// Runs until the tank's health has dropped once.
 	static void UntilHit(Tank tank) {
 		for (int i = 0; i < 100 && tank.Health == 100; i++)
