@@ -66,6 +66,8 @@ public abstract class CameraBase : MonoBehaviour
 
 		smoothTargetPos = target.position ;
 		maxCamDist = 3f ;
+		// every layer but the target's own and Ignore Raycast: what stands between them pulls the camera in
+		mask = ~((1 << target.gameObject.layer) | (1 << LayerMask.NameToLayer ("Ignore Raycast"))) ;
 		buttonFingerID = -1 ;
 		Input.multiTouchEnabled = true ;
 	

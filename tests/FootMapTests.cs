@@ -111,6 +111,10 @@ public class FootMapTests {
 		Do("click moveRightBtn", "wait 1.5", "event " + P + " PlayerReachedToDestination", "wait 1");
 		Assert.Equal(4f, Player().transform.position.x, 0);
 		Assert.NotNull(GameObject.Find("fireButton"));
+		// A wall behind the player, between it and the camera: the camera comes in front of it, not through it.
+		SceneParts.Box("BackWall", null, Player().transform.position + new Vector3(0f, 1f, -1.5f), new Vector3(4f, 2f, 0.2f));
+		Do("wait 0.5");
+		Assert.True(Camera.main.transform.position.z > -1.4f);
 		float wide = Camera.main.fieldOfView;
 		Do("click zoomBtn", "wait 1");
 		Assert.True(Player().isPlayerInShootPose);
