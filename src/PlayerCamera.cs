@@ -172,10 +172,10 @@ public class PlayerCamera : CameraBase {
             cameraFOV = initialFOV;
         }
 
-        // A non-tracking run ends once the view is within 5 degrees of targetAngle, unless the
-        // player is switching position.
+        // A non-tracking run ends once the view is within 5 degrees of targetAngle (either way
+        // round, as angleH may have passed 360 or 0), unless the player is switching position.
         if (!trackPlayer && isTargetRunning && !isPlayerSwitching) {
-            if (Mathf.Abs(targetAngle - angleH) < 5f) {
+            if (Mathf.Abs(Mathf.DeltaAngle(angleH, targetAngle)) < 5f) {
                 isTargetRunning = false;
                 if (!canTouchScreen) {
                     canTouchScreen = true;
@@ -311,6 +311,10 @@ public class PlayerCamera : CameraBase {
 					ResetRaycast();
 				}
 			} else if (hit.collider.tag == "PlayerTeamMate" || hit.collider.tag == "PlayerTeamMateBody" || hit.collider.tag == "PlayerTeamMateHead") {
+				// Straight from an enemy, its red pointer and health bar are reset first.
+				if (currentTarget != null) {
+					ResetRaycast();
+				}
 				if (!isRaycastSet) {
 					isRaycastSet = true;
 					if (isChallengeMode) {
@@ -331,6 +335,9 @@ public class PlayerCamera : CameraBase {
 					}
 				}
 			}	
+		} else if (isRaycastSet) {
+			// Nothing within 50 units (the sky): the pointer and health bar reset as for any other hit.
+			ResetRaycast();
 		}	
 	}
 

@@ -87,6 +87,16 @@ public class FootMapTests {
 		Assert.NotNull(GameObject.Find("TeamMate(Clone)"));
 
 		Do("press fireButton", "wait 0.5");
+		// On an enemy the pointer turns red and its health bar shows; a finger dragging the view up to the sky, where the
+		// camera's ray meets nothing, turns the pointer white and hides the bar again.
+		UISprite pointer = GameObject.Find("pointerSprite").GetComponent<UISprite>();
+		Do("aim Enemy_1_1(Clone)/Head");
+		Assert.Equal(Color.red, pointer.color);
+		Assert.True(Enemy("Enemy_1_1").healthBarGameObj.activeSelf);
+		Input.AddTouch(new Touch { fingerId = 1, phase = TouchPhase.Moved, deltaPosition = new Vector2(0f, 1000f) });
+		Do("wait 0.1");
+		Assert.Equal(Color.white, pointer.color);
+		Assert.False(Enemy("Enemy_1_1").healthBarGameObj.activeSelf);
 		Shoot("Enemy_1_1", true);
 		Shoot("Enemy_1_2", true);
 		RunToNextCheckPoint();
@@ -269,12 +279,19 @@ public class FootMapTests {
 		Shoot("Enemy_2_1", true);
 		Shoot("Enemy_2_1", true);
 		RunToNextCheckPoint();
+		// From the right cover the run to the bomb heads left of 0 (about 339 degrees).
+		Do("release fireButton", "click moveRightBtn", "wait 1.5", "event " + P + " PlayerReachedToDestination", "wait 1", "press fireButton", "wait 0.5");
 		Shoot("Enemy_2_2", true);
 		Shoot("Enemy_2_2", true);
 		Shoot("Enemy_3_1", true);
 		Shoot("Enemy_3_1", true);
 		Do("event " + P + " EnableRun", "wait 6");
 		Assert.Equal(50f, Player().transform.position.z, 0);
+		// Once the camera has followed the player's turn, a finger dragged across the screen turns the view again.
+		float yaw = Camera.main.transform.eulerAngles.y;
+		Input.AddTouch(new Touch { fingerId = 1, phase = TouchPhase.Moved, deltaPosition = new Vector2(100f, 0f) });
+		Do("wait 0.1");
+		Assert.NotEqual(yaw, Camera.main.transform.eulerAngles.y, 0);
 		Assert.Contains("screen victoryScreen", Do("event " + P + " DiffuseBombCompleted", "show"));
 	}
 

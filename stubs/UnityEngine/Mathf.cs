@@ -44,6 +44,12 @@ namespace UnityEngine {
 			return a + d * Clamp01(t);
 		}
 
+		// The shortest difference from current to target, in (-180, 180].
+		public static float DeltaAngle(float current, float target) {
+			float d = Repeat(target - current, 360f);
+			return d > 180f ? d - 360f : d;
+		}
+
 		public static float PingPong(float t, float length) {
 			t = Repeat(t, length * 2f);
 			return length - Math.Abs(t - length);
