@@ -19,16 +19,18 @@ public class MouseOrbit : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	    // x holds yaw and y holds pitch, matching Quaternion.Euler(y, x, 0) below, so the camera
-	    // starts without a jump.
+	    // starts without a jump. eulerAngles reads 0 to 360, so past 180 is taken below zero
+	    // (a small upward tilt of 350 as -10), as the limits are.
 	    Vector3 angles = transform.eulerAngles;
-	    x = angles.y;
-		y = angles.x;
+	    x = angles.y > 180 ? angles.y - 360 : angles.y;
+		y = angles.x > 180 ? angles.x - 360 : angles.x;
 	}
 	
 	void LateUpdate () {
 		if(target) {
-			x += Input.GetAxis("Mouse X") * xSpeed;
-			y -= Input.GetAxis("Mouse Y") * ySpeed;
+			// The speeds are taken over a 50th of a second, so a small mouse move turns a few degrees.
+			x += Input.GetAxis("Mouse X") * xSpeed * 0.02f;
+			y -= Input.GetAxis("Mouse Y") * ySpeed * 0.02f;
 
 			x = ClampAngle(x, xMinLimit, xMaxLimit);
 			y = ClampAngle(y, yMinLimit, yMaxLimit);
