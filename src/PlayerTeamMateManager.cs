@@ -164,7 +164,7 @@ public class PlayerTeamMateManager : CharacterManager {
 			//Update Collider
 			UpdateCollider();
 			TakeShootPos(idlePosition);
-			thisTrans.eulerAngles = new Vector3(thisTrans.eulerAngles.x, Mathf.Lerp(thisTrans.eulerAngles.y, initialAngle.y, Time.deltaTime), thisTrans.eulerAngles.z);
+			thisTrans.eulerAngles = new Vector3(thisTrans.eulerAngles.x, Mathf.LerpAngle(thisTrans.eulerAngles.y, initialAngle.y, Time.deltaTime), thisTrans.eulerAngles.z);
 			
 			//Sit Transition
 			if(anim.GetBool("isSitBack")) {
