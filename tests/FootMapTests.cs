@@ -87,6 +87,16 @@ public class FootMapTests {
 		Assert.NotNull(GameObject.Find("TeamMate(Clone)"));
 
 		Do("press fireButton", "wait 0.5");
+		// On an enemy the pointer turns red and its health bar shows; a finger dragging the view up to the sky, where the
+		// camera's ray meets nothing, turns the pointer white and hides the bar again.
+		UISprite pointer = GameObject.Find("pointerSprite").GetComponent<UISprite>();
+		Do("aim Enemy_1_1(Clone)/Head");
+		Assert.Equal(Color.red, pointer.color);
+		Assert.True(Enemy("Enemy_1_1").healthBarGameObj.activeSelf);
+		Input.AddTouch(new Touch { fingerId = 1, phase = TouchPhase.Moved, deltaPosition = new Vector2(0f, 1000f) });
+		Do("wait 0.1");
+		Assert.Equal(Color.white, pointer.color);
+		Assert.False(Enemy("Enemy_1_1").healthBarGameObj.activeSelf);
 		Shoot("Enemy_1_1", true);
 		Shoot("Enemy_1_2", true);
 		RunToNextCheckPoint();
@@ -111,6 +121,10 @@ public class FootMapTests {
 		Do("click moveRightBtn", "wait 1.5", "event " + P + " PlayerReachedToDestination", "wait 1");
 		Assert.Equal(4f, Player().transform.position.x, 0);
 		Assert.NotNull(GameObject.Find("fireButton"));
+		// A wall behind the player, between it and the camera: the camera comes in front of it, not through it.
+		SceneParts.Box("BackWall", null, Player().transform.position + new Vector3(0f, 1f, -1.5f), new Vector3(4f, 2f, 0.2f));
+		Do("wait 0.5");
+		Assert.True(Camera.main.transform.position.z > -1.4f);
 		float wide = Camera.main.fieldOfView;
 		Do("click zoomBtn", "wait 1");
 		Assert.True(Player().isPlayerInShootPose);
@@ -266,12 +280,19 @@ public class FootMapTests {
 		Shoot("Enemy_2_1", true);
 		Shoot("Enemy_2_1", true);
 		RunToNextCheckPoint();
+		// From the right cover the run to the bomb heads left of 0 (about 339 degrees).
+		Do("release fireButton", "click moveRightBtn", "wait 1.5", "event " + P + " PlayerReachedToDestination", "wait 1", "press fireButton", "wait 0.5");
 		Shoot("Enemy_2_2", true);
 		Shoot("Enemy_2_2", true);
 		Shoot("Enemy_3_1", true);
 		Shoot("Enemy_3_1", true);
 		Do("event " + P + " EnableRun", "wait 6");
 		Assert.Equal(50f, Player().transform.position.z, 0);
+		// Once the camera has followed the player's turn, a finger dragged across the screen turns the view again.
+		float yaw = Camera.main.transform.eulerAngles.y;
+		Input.AddTouch(new Touch { fingerId = 1, phase = TouchPhase.Moved, deltaPosition = new Vector2(100f, 0f) });
+		Do("wait 0.1");
+		Assert.NotEqual(yaw, Camera.main.transform.eulerAngles.y, 0);
 		Assert.Contains("screen victoryScreen", Do("event " + P + " DiffuseBombCompleted", "show"));
 	}
 
