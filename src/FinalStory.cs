@@ -20,7 +20,7 @@ public class FinalStory : ScreenScript
 	public override void OnBackPress ()
 	{
 		Game.isGameOver = false;
-		Game.SCREEN_TO_CHANGE = 1;
+		Game.SCREEN_TO_CHANGE = Game.LEVEL_SCREEN;
 		LoadingScript.sceenName = "ScreensScene";
 		Application.LoadLevel ("LoadingScene");
 		// Restores normal time, since the story screen may be reached with the game paused.

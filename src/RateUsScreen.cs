@@ -56,9 +56,9 @@ public class RateUsScreen : MonoBehaviour {
 	public void ActivateScreen()
 	{
 		// Only values 1 and 3 reopen a screen; any other value just hides this one.
-		if (Game.SCREEN_TO_CHANGE == 1)
+		if (Game.SCREEN_TO_CHANGE == Game.LEVEL_SCREEN)
 			indiaLevelScreen.SetActive (true);
-		else if (Game.SCREEN_TO_CHANGE == 3)
+		else if (Game.SCREEN_TO_CHANGE == Game.CHALLENGE_SCREEN)
 			challengeLevelScreen.SetActive (true);
 		screen.SetActive (false);
 	}

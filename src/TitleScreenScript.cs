@@ -23,12 +23,12 @@ public class TitleScreenScript : MonoBehaviour
 		data = CurrentData.GetInstance();
 		titleScreen.SetActive(true);
 		StartCoroutine(TitleScreenAnimation());
-		if(Game.SCREEN_TO_CHANGE == 2)
+		if(Game.SCREEN_TO_CHANGE == Game.SETTING_SCREEN)
 		{
 			settingScreen.SetActive(true);
 			gameObject.SetActive(false);
 		}
-		else if(Game.SCREEN_TO_CHANGE == 1)
+		else if(Game.SCREEN_TO_CHANGE == Game.LEVEL_SCREEN)
 		{
 			
 			if(Game.COUNT != 0 && Game.COUNT%3 == 0 && !data.RateUs)
@@ -39,7 +39,7 @@ public class TitleScreenScript : MonoBehaviour
 			indiaLevelScreen.SetActive(true);
 			gameObject.SetActive(false);
 		}
-		else if(Game.SCREEN_TO_CHANGE == 3)
+		else if(Game.SCREEN_TO_CHANGE == Game.CHALLENGE_SCREEN)
 		{
 			if(Game.VIDEO_AD_COUNT !=0 && Game.COUNT % Game.VIDEO_AD_COUNT == 0 )
 			{
