@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class LanguageSlider : MonoBehaviour
 {
@@ -10,7 +9,6 @@ public class LanguageSlider : MonoBehaviour
     public GameObject[] languageLable;
 
     private int currentIndex;
-    private static Dictionary<string, int> tb;
 
     void Start ()
     {
