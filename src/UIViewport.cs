@@ -28,19 +28,19 @@ public class UIViewport : MonoBehaviour
 	{
 		if (this.topLeft != null && this.bottomRight != null)
 		{
-			Vector3 vector = this.sourceCamera.WorldToScreenPoint(this.topLeft.position);
-			Vector3 vector2 = this.sourceCamera.WorldToScreenPoint(this.bottomRight.position);
+			Vector3 topLeftPoint = this.sourceCamera.WorldToScreenPoint(this.topLeft.position);
+			Vector3 bottomRightPoint = this.sourceCamera.WorldToScreenPoint(this.bottomRight.position);
 			// Screen y grows upward, so bottomRight gives the lower edge. On 1000x500, points
 			// (100,400) and (600,100) give (0.1, 0.2, 0.5, 0.6).
-			Rect rect = new Rect(vector.x / (float)Screen.width, vector2.y / (float)Screen.height, (vector2.x - vector.x) / (float)Screen.width, (vector.y - vector2.y) / (float)Screen.height);
-			float num = this.fullSize * rect.height;
+			Rect rect = new Rect(topLeftPoint.x / (float)Screen.width, bottomRightPoint.y / (float)Screen.height, (bottomRightPoint.x - topLeftPoint.x) / (float)Screen.width, (topLeftPoint.y - bottomRightPoint.y) / (float)Screen.height);
+			float size = this.fullSize * rect.height;
 			if (rect != this.mCam.rect)
 			{
 				this.mCam.rect = rect;
 			}
-			if (this.mCam.orthographicSize != num)
+			if (this.mCam.orthographicSize != size)
 			{
-				this.mCam.orthographicSize = num;
+				this.mCam.orthographicSize = size;
 			}
 		}
 	}
