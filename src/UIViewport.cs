@@ -32,7 +32,7 @@ public class UIViewport : MonoBehaviour
 			Vector3 bottomRightPoint = this.sourceCamera.WorldToScreenPoint(this.bottomRight.position);
 			// Screen y grows upward, so bottomRight gives the lower edge. On 1000x500, points
 			// (100,400) and (600,100) give (0.1, 0.2, 0.5, 0.6).
-			Rect rect = new Rect(topLeftPoint.x / (float)Screen.width, bottomRightPoint.y / (float)Screen.height, (bottomRightPoint.x - topLeftPoint.x) / (float)Screen.width, (topLeftPoint.y - bottomRightPoint.y) / (float)Screen.height);
+			Rect rect = new Rect(topLeftPoint.x / Screen.width, bottomRightPoint.y / Screen.height, (bottomRightPoint.x - topLeftPoint.x) / Screen.width, (topLeftPoint.y - bottomRightPoint.y) / Screen.height);
 			float size = this.fullSize * rect.height;
 			if (rect != this.mCam.rect)
 			{
