@@ -9,7 +9,7 @@ public class HindiConversion : MonoBehaviour {
 	void Start () 
 	{
 		originalText = "ध्वनि";
-		string truncatedString = changeHindiGlyph(originalText);
+		changeHindiGlyph(originalText);
 	}
 
 	string changeHindiGlyph(string originalText){
@@ -24,7 +24,7 @@ public class HindiConversion : MonoBehaviour {
                    			{
 								// Each character with code 2367 swaps with the one before it,
 								// moving one place earlier. Index 0 is never moved.
-								if((int)arr1[i] == 2367){
+								if(arr1[i] == 2367){
 									arr1[i] = arr1[i - 1];
 									arr1[i - 1] = (char)2367;
 								}
