@@ -53,7 +53,7 @@ public class AssetBundleDataInitializer : MonoBehaviour
 	private void Init(string name, string key,GameObject gameObj, Transform parent, Transform pointer, Vector3 position, Quaternion rotation)
 	{ 
 		//Instantiation of gun prefab
-		gameObj = (GameObject)Instantiate (gameObj, position, rotation) as GameObject;
+		gameObj = (GameObject)Instantiate (gameObj, position, rotation);
 			
 		Transform gun = gameObj.transform;
 		gun.parent = parent;
@@ -74,7 +74,7 @@ public class AssetBundleDataInitializer : MonoBehaviour
 	{
 		for(int i = 0; i < NO_OF_BULLETS; i++)
 		{
-			PlayerBullet playerBullet = (PlayerBullet)Instantiate (playerBulletPrefab) as PlayerBullet;
+			PlayerBullet playerBullet = (PlayerBullet)Instantiate (playerBulletPrefab);
 			playerBullet.gameObject.layer = LayerMask.NameToLayer("PlayerBullet");
 			playerBullet.power = data.PlayerCurrentGun.getItemPower();
 			playerBullet.gameObject.SetActive(false);
@@ -92,7 +92,7 @@ public class AssetBundleDataInitializer : MonoBehaviour
 		data = CurrentData.GetInstance().CurrentDataObj;
 		
 		GameObject objLoad = Resources.Load("Prefabs/CharacterFinal/Player/Player_New") as GameObject;
-		GameObject player = (GameObject)Instantiate(objLoad) as GameObject;
+		GameObject player = (GameObject)Instantiate(objLoad);
 		
 		playerTransform = player.transform;
 		playerTransform.position = sp.GetPosition();
@@ -136,7 +136,7 @@ public class AssetBundleDataInitializer : MonoBehaviour
 		case 1: chosenEnemy = enemy2[enemyLevelMinus1]; break;
 		case 2: chosenEnemy = enemy3[enemyLevelMinus1]; break;
 		}
-		return (GameObject)Instantiate(chosenEnemy, enemyScript.getInitialPosition(), Quaternion.identity) as GameObject;
+		return (GameObject)Instantiate(chosenEnemy, enemyScript.getInitialPosition(), Quaternion.identity);
 
 	}
 
