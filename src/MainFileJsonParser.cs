@@ -59,7 +59,7 @@ public class MainFileJsonParser
     {
         int version = node["version"].AsInt;
         string url = (string) node["url"];
-        string[] itemList = LoadItemList((JSONArray)node["item_list"].AsArray);
+        string[] itemList = LoadItemList(node["item_list"].AsArray);
         return new MainFileSubItemData(url, version, itemList);
     }
 
@@ -67,7 +67,7 @@ public class MainFileJsonParser
     {
         int version = node["version"].AsInt;
         string url = (string) node["url"];
-        string[] itemList = LoadItemList((JSONArray)node["item_list"].AsArray);
+        string[] itemList = LoadItemList(node["item_list"].AsArray);
         return new AtlasBundle(url, version, itemList);
     }
 
@@ -75,7 +75,7 @@ public class MainFileJsonParser
     {
         int version = node["version"].AsInt;
         string url = (string)node["url"];
-        string[] itemList = LoadItemList((JSONArray)node["item_list"].AsArray);
+        string[] itemList = LoadItemList(node["item_list"].AsArray);
         return new PrefabBundle(url, version, itemList);
     }
 
@@ -83,7 +83,7 @@ public class MainFileJsonParser
     {
         int version = node["version"].AsInt;
         string url = (string)node["url"];
-        string[] itemList = LoadItemList((JSONArray)node["item_list"].AsArray);
+        string[] itemList = LoadItemList(node["item_list"].AsArray);
         return new JsonBundle(url, version, itemList);
     }
 
@@ -91,7 +91,7 @@ public class MainFileJsonParser
     {
         int version = node["version"].AsInt;
         string url = (string)node["url"];
-        string[] itemList = LoadItemList((JSONArray)node["item_list"].AsArray);
+        string[] itemList = LoadItemList(node["item_list"].AsArray);
         return new TextureBundle(url, version, itemList);
     }
 
