@@ -44,8 +44,7 @@ public class ServerDataParser {
 	string ParsJson (string fileName)
 	{
 			TextAsset asset = Resources.Load ("JSONFile/PlayerData/PlayerServerData") as TextAsset;
-			string txt = asset.text;
-			return txt;
+			return asset.text;
 	}
 	
 	/// <summary>
@@ -512,8 +511,7 @@ public class StoreJsonParsor
 	string ParsJson (string fileName)
 	{
 			TextAsset asset = Resources.Load (fileName) as TextAsset;
-			string txt = asset.text;
-			return txt;
+			return asset.text;
 	}
 	private void LoadMedicalDataFromFile ()
 	{
@@ -535,20 +533,20 @@ public class StoreJsonParsor
 	}
 	private void LoadMachineGunDataFromFile ()
 	{
-			string rifleData = ParsJson (path + "Machine_Guns");
-			JSONNode node = JSON.Parse (rifleData);
+			string machineGunData = ParsJson (path + "Machine_Guns");
+			JSONNode node = JSON.Parse (machineGunData);
 			machineGunList = LoadGunItems (node, GunType.MachineGun); 	
 	}
 	private void LoadPackDataFromFile ()
 	{
-			string rifleData = ParsJson (path + "packs");
-			JSONNode node = JSON.Parse (rifleData);
+			string packData = ParsJson (path + "packs");
+			JSONNode node = JSON.Parse (packData);
 			LoadPackItems (node); 	
 	}
 	private void LoadUniformDataFromFile ()
 	{
-			string rifleData = ParsJson (path + "Uniform");
-			JSONNode node = JSON.Parse (rifleData);
+			string uniformData = ParsJson (path + "Uniform");
+			JSONNode node = JSON.Parse (uniformData);
 			LoadUniformItems (node); 	
 	}
 	private void LoadBankDataFromFile ()
@@ -561,8 +559,8 @@ public class StoreJsonParsor
 	}
 	private void LoadAntiTankDataFromFile ()
 	{
-			string armourData = ParsJson (path + "AntiTank");
-			JSONNode node = JSON.Parse (armourData);
+			string antiTankData = ParsJson (path + "AntiTank");
+			JSONNode node = JSON.Parse (antiTankData);
 			LoadAntiTankItems (node); 	
 	}
 	public StoreItems[] GetItems (TypeOfItem typeOfItemsSelected)
