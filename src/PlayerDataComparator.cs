@@ -48,7 +48,7 @@ public class PlayerDataComparator
     void CompareLevelData (TempData tempData, Data data)
     {
 	
-        for (int i=0; i<5; i++) {
+        for (int i=0; i<Data.MAIN_LEVEL_NO; i++) {
 		
             MainLevelData tempMainLevel = tempData.GetMainLevelData (i);
 		
@@ -58,7 +58,7 @@ public class PlayerDataComparator
 		 
         }
 	
-        for (int i = 0; i < 5; i ++) {
+        for (int i = 0; i < Data.CHALLENGE_MAIN_LEVEL_NO; i ++) {
 		
             ChallengeMainLevelData tempMainLevel = tempData.GetChallengeMainLevelData (i);
 		
@@ -193,7 +193,7 @@ public class PlayerDataComparator
 	
         foreach (string key in tempPanelGuns.Keys) {
 		
-            if (dataPanelGuns.Count >= 5) {
+            if (dataPanelGuns.Count >= Game.PLAYER_MAX_NO_GUNS) {
                 break;
             }
 		

@@ -85,7 +85,7 @@ public class SaveChangesInJsonFile
 	private void SavePlayerPushData(	Data data,SimpleJSON.JSONNode node)
 	{
 		int levelCompleted=0,subLevelCompleted=0,medels=0;
-		for(int i=0; i<5;i++)
+		for(int i=0; i<Data.MAIN_LEVEL_NO;i++)
 		{
 			MainLevelData tempdata= data.GetMainLevelData(i);
 			if(tempdata.LeveUnlockStatus) 
@@ -109,10 +109,10 @@ public class SaveChangesInJsonFile
 	private int MedalsAchived(Data data)
 	{
 		int medels=0;
-		for(int i=0; i<5;i++)
+		for(int i=0; i<Data.MAIN_LEVEL_NO;i++)
 		{
-			MainLevelData desp= data.GetMainLevelData(i);
-			if(desp.LeveCompletedStatus)  medels++;
+			MainLevelData mainLevelData= data.GetMainLevelData(i);
+			if(mainLevelData.LeveCompletedStatus)  medels++;
 		}
 		return medels;
 	}
@@ -121,7 +121,7 @@ public class SaveChangesInJsonFile
 	private int SubLevelCompleted(Data data)
 	{
 		int noOfCompletedSubLevel=0;
-		for(int i=0; i<5;i++)
+		for(int i=0; i<Data.MAIN_LEVEL_NO;i++)
 		{
 			MainLevelData tempData= data.GetMainLevelData(i);
 			if(tempData.LeveUnlockStatus)
@@ -147,7 +147,7 @@ public class SaveChangesInJsonFile
 	{
 		RemoveElementsOfArray(array);
 		int currentIndex=0;
-		for(int i=0; i<5; i++)// LOOP THROUGH MAIN LEVELS
+		for(int i=0; i<Data.MAIN_LEVEL_NO; i++)// LOOP THROUGH MAIN LEVELS
 		{
 			MainLevelData tempData= data.GetMainLevelData(i);
 			if(tempData.LeveUnlockStatus)
@@ -203,7 +203,7 @@ public class SaveChangesInJsonFile
 	{
 		RemoveElementsOfArray(array);
 		int currentIndex=0;
-		for(int i=0; i<5; i++)// LOOP THROUGH CHALLANGE MAIN LEVELS
+		for(int i=0; i<Data.CHALLENGE_MAIN_LEVEL_NO; i++)// LOOP THROUGH CHALLANGE MAIN LEVELS
 		{
 			ChallengeMainLevelData tempData= data.GetChallengeMainLevelData(i);
 			if(tempData.LeveUnlockStatus)
@@ -293,8 +293,8 @@ public class SaveChangesInJsonFile
 		int arrayCount=array.Count;
 		for(int i=arrayCount-1; i>=0; i--)
 		{
-			SimpleJSON.JSONNode baseDifenceLevelData= array[i];
-			array.Remove(baseDifenceLevelData);
+			SimpleJSON.JSONNode element= array[i];
+			array.Remove(element);
 		}
 	}
 	//------------------------------------------------------------------------------
