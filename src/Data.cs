@@ -255,9 +255,9 @@ public class Data{
         listOfEquipedUniforms.Add(key, uniform);
     }
 
-    public void AddHelmetInEquipedHelmetList(string key, ArmourScript gun)
+    public void AddHelmetInEquipedHelmetList(string key, ArmourScript helmet)
     {
-        listOfEquipedHelmets.Add(key, gun);
+        listOfEquipedHelmets.Add(key, helmet);
     }
 
     public ArmourScript PlayerCurrentHelmet {
@@ -420,8 +420,6 @@ public class IndiaData:Data {
 	public IndiaData ():base("India",true)
 	{
 	}	
-
-	static IndiaData obj;
 }
 
 [System.Serializable]
@@ -429,8 +427,6 @@ public class PakistanData:Data {
 	public PakistanData ():base("Pakistan",false)
 	{
 	}	
-	
-	static PakistanData obj;
 }
 
 /// <summary>
