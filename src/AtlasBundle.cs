@@ -3,7 +3,6 @@ using UnityEngine;
 public class AtlasBundle : MainFileSubItemData
 {
 	private UIAtlas[] atlasList ;
-	public int l ;
 
 	public AtlasBundle (string url, int version, string[] itemsList) : base (url, version, itemsList)
 	{
