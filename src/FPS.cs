@@ -35,8 +35,7 @@ public class FPS : MonoBehaviour {
              // display two fractional digits (f2 format)
 			
 			 float fpsAccum = accum/frames;
-			 string format = System.String.Format ("{0:F2} FPS",fpsAccum);
-             guiText.text = format;
+             guiText.text = System.String.Format ("{0:F2} FPS",fpsAccum);
 
 			 // Below 10 shows red, 10 up to 30 shows yellow, and 30 or more shows green.
 			 if(fpsAccum < 10)
