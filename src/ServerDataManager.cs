@@ -80,7 +80,6 @@ public class ServerDataManager : MonoBehaviour {
 	static byte[] GetBytes(string str)
 	{
 		var bytes = System.Text.Encoding.ASCII.GetBytes(str);
-		string myString = System.Text.Encoding.ASCII.GetString (bytes);
 		return bytes;
 	}
 	//------------------------------------------------------------------------------
