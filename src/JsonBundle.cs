@@ -11,10 +11,10 @@ public class JsonBundle : MainFileSubItemData
 	public void GetListOfFilesFromBundle ()
 	{
 		jsonFileList = new string[itemsList.Length] ;
-		for(int atlasIndex=0; atlasIndex < itemsList.Length; ++atlasIndex)
+		for(int itemIndex=0; itemIndex < itemsList.Length; ++itemIndex)
 		{
-			TextAsset jsonFile = bundle.Load (itemsList [atlasIndex], typeof(TextAsset)) as TextAsset ;
-			jsonFileList [atlasIndex] = jsonFile.text ;
+			TextAsset jsonFile = bundle.Load (itemsList [itemIndex], typeof(TextAsset)) as TextAsset ;
+			jsonFileList [itemIndex] = jsonFile.text ;
 		}
 	}
 	

@@ -11,9 +11,9 @@ public class PrefabBundle : MainFileSubItemData
 	public void GetListOfPrefabFromBundle ()
 	{
 		gameObjList = new GameObject[itemsList.Length] ;
-		for(int atlasIndex=0; atlasIndex < itemsList.Length; ++atlasIndex)
+		for(int itemIndex=0; itemIndex < itemsList.Length; ++itemIndex)
 		{
-			gameObjList [atlasIndex] = bundle.Load (itemsList [atlasIndex], typeof(GameObject)) as GameObject ;
+			gameObjList [itemIndex] = bundle.Load (itemsList [itemIndex], typeof(GameObject)) as GameObject ;
 		}
 	}
 

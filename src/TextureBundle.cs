@@ -11,9 +11,9 @@ public class TextureBundle : MainFileSubItemData
 	public void GetListOfTextureFromBundle ()
 	{
 		textureList = new Texture[itemsList.Length] ;
-		for(int atlasIndex=0; atlasIndex < itemsList.Length; ++atlasIndex)
+		for(int itemIndex=0; itemIndex < itemsList.Length; ++itemIndex)
 		{
-			textureList [atlasIndex] = bundle.Load (itemsList [atlasIndex], typeof(Texture)) as Texture ;
+			textureList [itemIndex] = bundle.Load (itemsList [itemIndex], typeof(Texture)) as Texture ;
 		}
 	}
 
