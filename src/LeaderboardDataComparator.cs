@@ -27,13 +27,13 @@ public class LeaderboardDataComparator
 	//------------------------------------------------------------------------------
 	private void CompareMainLevelData(TempLeaderboardData tempData, LeaderboardData data)
 	{
-		bool[] tempLSub= tempData.CompletedMainLevels;
-		bool[] setLData= data.CompletedMainLevels;
-		for(int i=0 ; i<tempLSub.Length; i++)
+		bool[] tempCompletedLevels= tempData.CompletedMainLevels;
+		bool[] completedLevels= data.CompletedMainLevels;
+		for(int i=0 ; i<tempCompletedLevels.Length; i++)
 		{
-			if(tempLSub[i]) setLData[i]=true;
+			if(tempCompletedLevels[i]) completedLevels[i]=true;
 		}
-		data.CompletedMainLevels= setLData;
+		data.CompletedMainLevels= completedLevels;
 	}
 	//------------------------------------------------------------------------------
 	//------------------------------------------------------------------------------
