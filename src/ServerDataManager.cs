@@ -87,8 +87,7 @@ public class ServerDataManager : MonoBehaviour {
 	
 	private bool Check()
 	{
-		bool istrue= false;
-		return istrue;
+		return false;
 	}
 	//------------------------------------------------------------------------------
 	//------------------------------------------------------------------------------
