@@ -108,7 +108,7 @@ public class StoreManager : ScreenScript
 	//genric vars
 	private int currentItemCount;
 
-	private const float yBuventCordinate = 10f;
+	private const float scrollSpringStrength = 10f;
 	public PackItemInfo info;
 	public ReplaceGunScreenScript replaceGunObj;
 	public bool replaceGun;
@@ -1196,7 +1196,7 @@ public class StoreManager : ScreenScript
 	
 	void deleteItems(UIGrid grid, GameObject scrollView)
 	{		
-		SpringPanel.Begin(scrollView, new Vector3(0,0,0), yBuventCordinate);
+		SpringPanel.Begin(scrollView, new Vector3(0,0,0), scrollSpringStrength);
 		while(grid.transform.childCount>0)
 		{
 			NGUITools.Destroy(grid.transform.GetChild(0).gameObject);
@@ -1494,7 +1494,7 @@ public class StoreManager : ScreenScript
 		}
 		currentItemCount++;
 		moveScroolViewTo-=1300;
-		SpringPanel.Begin(currentScrollViewGO, new Vector3(moveScroolViewTo,0,0), yBuventCordinate);
+		SpringPanel.Begin(currentScrollViewGO, new Vector3(moveScroolViewTo,0,0), scrollSpringStrength);
 		SetCount();
 		MoveBtnEnable(currentItemCount,noOfItemsInGrid);
 
@@ -1518,7 +1518,7 @@ public class StoreManager : ScreenScript
 		}
 		currentItemCount--;
 		moveScroolViewTo+=1300;
-		SpringPanel.Begin(currentScrollViewGO, new Vector3(moveScroolViewTo,0,0), yBuventCordinate);
+		SpringPanel.Begin(currentScrollViewGO, new Vector3(moveScroolViewTo,0,0), scrollSpringStrength);
 		SetCount();
 		MoveBtnEnable(currentItemCount,noOfItemsInGrid);
 		
