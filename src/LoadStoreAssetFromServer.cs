@@ -67,10 +67,10 @@ public class LoadStoreAssetFromServer : MonoBehaviour
 	void LoadDataAssetBundle ()
 	{
 		parsor = MainFileJsonParser.GetInstance () ;
-		StartCoroutine (DownloadAndCache1111 ()) ;
+		StartCoroutine (DownloadAndCache ()) ;
 	}
 
-	IEnumerator DownloadAndCache1111 ()
+	IEnumerator DownloadAndCache ()
 	{
 		// Wait for the Caching system to be ready
 		while (!Caching.ready)
