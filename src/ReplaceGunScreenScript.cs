@@ -61,7 +61,7 @@ public class ReplaceGunScreenScript : ScreenScript {
 	 	// Order follows the dictionary's values; at least five panel guns are needed or the loop
 	 	// goes out of range.
 	 	playerGuns = new List<GunStore> (data.PlayerPanelsGuns.Values);
-		for (int i = 0; i < 5; i++) {
+		for (int i = 0; i < Game.PLAYER_MAX_NO_GUNS; i++) {
 		 	UIEventListener.Get (gunPanelBtn [i]).onClick = OnGunSelected;
 			GunStore gun = playerGuns [i];
 			gunPanelBtn [i].GetComponent<Gun> ().gunObj = gun;

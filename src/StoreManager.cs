@@ -719,7 +719,7 @@ public class StoreManager : ScreenScript
 		else if(!data.PlayerPanelsGuns.ContainsKey(packGun.GetItemKey()))
 		{
 			int gunCount=data.PlayerPanelsGuns.Count;
-			if(gunCount>=5)
+			if(gunCount>=Game.PLAYER_MAX_NO_GUNS)
 			{	
 				ReplaceGunScreenScript.isFromPack=true;
 				OpenGunReplaceScreen();
@@ -843,7 +843,7 @@ public class StoreManager : ScreenScript
 				}
 			}
 			int gunCount=data.PlayerPanelsGuns.Count;
-			if(gunCount>=5)
+			if(gunCount>=Game.PLAYER_MAX_NO_GUNS)
 			{			
 			    OpenGunReplaceScreen();
 				replaceGun=true;
