@@ -156,8 +156,7 @@ public class StoreManager : ScreenScript
 	//Get Complonents
 	UIScrollView GetScrollViewComplonent(GameObject obj)
 	{
-		UIScrollView  script=obj.GetComponent<UIScrollView>();
-		return script;
+		return obj.GetComponent<UIScrollView>();
 	}
 
 	void GetParseData()
