@@ -36,10 +36,9 @@ public class ItemManager : MonoBehaviour
 	{
 		if(isAnySelected)
 		{
-			List<Transform> nGunsList = uiGrid.GetChildList();
-			foreach(Transform glowSprite in nGunsList)
+			foreach(Transform child in uiGrid.GetChildList())
 			{
-				glowSprite.Find("SelectionGlowSprite").gameObject.SetActive(false);
+				child.Find("SelectionGlowSprite").gameObject.SetActive(false);
 			}
 		}
 
