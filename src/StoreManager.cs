@@ -1258,11 +1258,11 @@ public class StoreManager : ScreenScript
 
 
 					GameObject  prefab=NGUITools.AddChild(grid.gameObject,itemPrefab);
-					GunItemManager gunPrefab=prefab.GetComponent<GunItemManager>();
-					gunPrefab.item=itemList[i];
-					gunPrefab.storeManager=this;
-					gunPrefab.uiGrid=grid;
-					gunPrefab.SetItems();
+					GunItemManager gunManager=prefab.GetComponent<GunItemManager>();
+					gunManager.item=itemList[i];
+					gunManager.storeManager=this;
+					gunManager.uiGrid=grid;
+					gunManager.SetItems();
 					
 				}
 				grid.repositionNow=true;
@@ -1289,11 +1289,11 @@ public class StoreManager : ScreenScript
 		{
 			
 			GameObject  prefab=NGUITools.AddChild(medicalKitGrid.gameObject,itemPrefab);
-			MedicalItemManager medicalPrefab=prefab.GetComponent<MedicalItemManager>();
-			medicalPrefab.storeManager=this;
-			medicalPrefab.item=itemList[i];
-			medicalPrefab.uiGrid=medicalKitGrid;		
-			medicalPrefab.SetItems();						
+			MedicalItemManager medicalManager=prefab.GetComponent<MedicalItemManager>();
+			medicalManager.storeManager=this;
+			medicalManager.item=itemList[i];
+			medicalManager.uiGrid=medicalKitGrid;		
+			medicalManager.SetItems();						
 		}
 		medicalKitGrid.repositionNow=true;
 	}
@@ -1305,12 +1305,12 @@ public class StoreManager : ScreenScript
 		{
 			
 			    GameObject  prefab=NGUITools.AddChild(antiTankGrid.gameObject,itemPrefab);
-				AntiTankItemManager  antiTankPrefab=prefab.GetComponent<AntiTankItemManager>();
-				antiTankPrefab.storeManager=this;
-				antiTankPrefab.item=itemList[i];
-				antiTankPrefab.uiGrid=antiTankGrid;
-				antiTankPrefab.isInfo=false;				
-				antiTankPrefab.SetItems();
+				AntiTankItemManager  antiTankManager=prefab.GetComponent<AntiTankItemManager>();
+				antiTankManager.storeManager=this;
+				antiTankManager.item=itemList[i];
+				antiTankManager.uiGrid=antiTankGrid;
+				antiTankManager.isInfo=false;				
+				antiTankManager.SetItems();
 		
 		}
 		antiTankGrid.repositionNow=true;
@@ -1337,12 +1337,12 @@ public class StoreManager : ScreenScript
 				}
 			}
 			GameObject  prefab=NGUITools.AddChild(armourGrid.gameObject,itemPrefab);
-			ArmourItemManager armourPrefab=prefab.GetComponent<ArmourItemManager>();
-			armourPrefab.storeManager=this;
-			armourPrefab.item=itemList[i];
-			armourPrefab.uiGrid=armourGrid;
-			armourPrefab.isInfo=false;
-			armourPrefab.SetItems();
+			ArmourItemManager armourManager=prefab.GetComponent<ArmourItemManager>();
+			armourManager.storeManager=this;
+			armourManager.item=itemList[i];
+			armourManager.uiGrid=armourGrid;
+			armourManager.isInfo=false;
+			armourManager.SetItems();
 			
 		}
 		armourGrid.repositionNow=true;
@@ -1369,12 +1369,12 @@ public class StoreManager : ScreenScript
 			}
 			
 			    GameObject  prefab=NGUITools.AddChild(armourGrid.gameObject,itemPrefab);
-				UniformItemManager uniformPrefab=prefab.GetComponent<UniformItemManager>();
-				uniformPrefab.storeManager=this;
-				uniformPrefab.item=itemList[i];
-				uniformPrefab.uiGrid=armourGrid;
-				uniformPrefab.isInfo=false;
-				uniformPrefab.SetItems();
+				UniformItemManager uniformManager=prefab.GetComponent<UniformItemManager>();
+				uniformManager.storeManager=this;
+				uniformManager.item=itemList[i];
+				uniformManager.uiGrid=armourGrid;
+				uniformManager.isInfo=false;
+				uniformManager.SetItems();
 			
 			
 		}
@@ -1387,12 +1387,12 @@ public class StoreManager : ScreenScript
 		for (int i=0; i<itemList.Length; i++)
 		{			
 			GameObject  prefab=NGUITools.AddChild(bankGrid.gameObject,itemPrefab);
-			BankItemManager bankPrefab=prefab.GetComponent<BankItemManager>();
-			bankPrefab.storeManager=this;
-			bankPrefab.item=itemList[i];
-			bankPrefab.uiGrid=bankGrid;	
-			bankPrefab.isInfo=false;		
-			bankPrefab.SetItems();		
+			BankItemManager bankManager=prefab.GetComponent<BankItemManager>();
+			bankManager.storeManager=this;
+			bankManager.item=itemList[i];
+			bankManager.uiGrid=bankGrid;	
+			bankManager.isInfo=false;		
+			bankManager.SetItems();		
 		}
 		bankGrid.repositionNow=true;
 	}
@@ -1405,15 +1405,15 @@ public class StoreManager : ScreenScript
 		{
 			
 			GameObject  prefab=NGUITools.AddChild(packGrid.gameObject,itemPrefab);
-			PackItemManager packPrefab=prefab.GetComponent<PackItemManager>();
-			packPrefab.storeManager=this;
-			packPrefab.info=info;
-			packPrefab.infoGameObj=packInfoGameObj;
-			packPrefab.item=itemList[i];
-			packPrefab.uiGrid=packGrid;			
-			packPrefab.isInfo=false;
-			packPrefab.parent=packGrid.gameObject;
-			packPrefab.SetItems();	
+			PackItemManager packManager=prefab.GetComponent<PackItemManager>();
+			packManager.storeManager=this;
+			packManager.info=info;
+			packManager.infoGameObj=packInfoGameObj;
+			packManager.item=itemList[i];
+			packManager.uiGrid=packGrid;			
+			packManager.isInfo=false;
+			packManager.parent=packGrid.gameObject;
+			packManager.SetItems();	
 		}
 		packGrid.repositionNow=true;
 	}
