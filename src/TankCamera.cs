@@ -20,8 +20,6 @@ public class TankCamera : CameraBase {
 	
 	public Vector3 shootPivotOffset;
 	
-	float angleDifference;
-	
 	public Transform pointerVerticalTrans;
 	public Transform pointerHorizontalTrans;
 	
@@ -106,8 +104,7 @@ public class TankCamera : CameraBase {
 	}
 	
 	public IEnumerator LerpOutCamera(float time) {
-		float newFOV = cameraFOV - 1;
-		this.currentCamera.fieldOfView = newFOV;
+		this.currentCamera.fieldOfView = cameraFOV - 1;
 		yield return new WaitForSeconds(time);
 		this.currentCamera.fieldOfView = cameraFOV;
 	}
