@@ -155,8 +155,7 @@ public class PlayerTank : TankBase
 		RaycastHit hit;
 		if (Physics.Raycast (camTrans.position, camTrans.forward, out hit, Mathf.Infinity, layerMask)) {
 			Vector3 direction = hit.point - missileSpawnPoint.position;
-			Quaternion lookRot = Quaternion.LookRotation (direction);
-			missileTrans.transform.rotation = lookRot;
+			missileTrans.transform.rotation = Quaternion.LookRotation (direction);
 		} else {
 			missileTrans.rotation = missileSpawnPoint.rotation;
 		}

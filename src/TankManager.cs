@@ -181,8 +181,7 @@ public class TankManager : Manager
 	{
 		loadingGameObj.AddComponent<AudioListener> ();
 		AudioSource audioSource = loadingGameObj.AddComponent<AudioSource> ();
-		AudioClip audioClip = Resources.Load ("Sounds/BGMusic/BgMusic") as AudioClip;
-		audioSource.clip = audioClip;
+		audioSource.clip = Resources.Load ("Sounds/BGMusic/BgMusic") as AudioClip;
 		audioSource.volume = 0.1f * data.Music;
 		audioSource.loop = true;
 		audioSource.ignoreListenerVolume = true;
@@ -236,8 +235,7 @@ public class TankManager : Manager
 	/// </summary>
 	void InitializeLevel ()
 	{
-		TankLevelJsonParser tankLevelJsonParser = TankLevelJsonParser.getInstance ();
-		tankLevelScript = tankLevelJsonParser.getTankLevel ();
+		tankLevelScript = TankLevelJsonParser.getInstance ().getTankLevel ();
 		tankCheckPointArray = tankLevelScript.getTankCheckPoints ();
 		checkPointNo = 0;
 		
@@ -890,7 +888,7 @@ public class TankManager : Manager
 	/// </summary>
 	private void UpdatePointerZoom ()
 	{
-		if ((bool)pointerTexture) {
+		if (pointerTexture) {
 			// Eases the pointer toward its target size at a rate scaled by frame time, so zooming
 			// looks the same at any frame rate.
 			pointerSize = Mathf.Lerp (pointerSize, pointerZoomAmount, Time.deltaTime * pointerZoomSpeed);

@@ -11,8 +11,7 @@ public class TankObjectiveCalculator : ObejctiveCalculater {
 	}
 
 	protected override SubLevelData CalculateObjectiveData(LevelBaseScript level, int mainLevelNo ) {
-		SubLevelData subLevelData = base.CalculateObjectiveData(level, mainLevelNo);
-		return subLevelData;
+		return base.CalculateObjectiveData(level, mainLevelNo);
 	}
 
 	/// <summary>
