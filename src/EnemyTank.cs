@@ -52,7 +52,7 @@ public class EnemyTank : TankBase
 		movePosGO.transform.position = endPos;
 		movePosTrans = movePosGO.transform;
 		
-		decellarationSpeed = 50;
+		decellarationSpeed = Game.TANK_STOP_SPEED;
 		
 		isTankMoving = isCheckPoint = true;
 		isShooting = false;
@@ -67,7 +67,7 @@ public class EnemyTank : TankBase
 		
 		// Used as the number of health-bar steps; with Health 100 it is about 2.94, so each hit
 		// cuts about 0.34 from the bar.
-		healthReduceAmount = tank.Health / 34;
+		healthReduceAmount = tank.Health / Game.ENEMY_TANK_HEALTH_REDUCE;
 		
 		tankNameMesh.text = tankName;
 		
@@ -141,7 +141,7 @@ public class EnemyTank : TankBase
 			if (Mathf.Abs (Mathf.DeltaAngle (lookRot.eulerAngles.y, tankTurret.eulerAngles.y)) > 1) {
 				isRotating = true;
 				lookRot.x = lookRot.z = 0;
-				tankTurret.rotation = Quaternion.RotateTowards (tankTurret.rotation, lookRot, 8 * Time.deltaTime);
+				tankTurret.rotation = Quaternion.RotateTowards (tankTurret.rotation, lookRot, Game.TURRET_ROTATION_SPEED * Time.deltaTime);
 			} else if (isRotating) {
 				isRotating = false;
 			}
@@ -163,7 +163,7 @@ public class EnemyTank : TankBase
 	protected override void ReduceHealth ()
 	{
 		// Each hit takes 34 health, so a 100-health tank dies on the third hit.
-		tank.Health -= 34;
+		tank.Health -= Game.ENEMY_TANK_HEALTH_REDUCE;
 		if (tank.Health > 0) {
 			healthBar.transform.localScale = new Vector3 (healthBar.transform.localScale.x - (1 / healthReduceAmount), healthBar.transform.localScale.y, healthBar.transform.localScale.z);
 		} else if (tank.Health <= 0) {

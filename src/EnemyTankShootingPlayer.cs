@@ -48,7 +48,7 @@ public class EnemyTankShootingPlayer : TankBase
 		movePosGO.transform.position = endPos;
 		movePosTrans = movePosGO.transform;
 		
-		decellarationSpeed = 50;
+		decellarationSpeed = Game.TANK_STOP_SPEED;
 		
 		isTankMoving = isCheckPoint = true;
 		isShooting = false;

@@ -41,13 +41,13 @@ public class PlayerTank : TankBase
 		tank = trans.GetComponent<Tank> ();
 		
 		// make player tank heavier
-		rigBody.mass = 5;
+		rigBody.mass = Game.PLAYER_TANK_MASS;
 		
 		GameObject movePosGO = new GameObject ();
 		movePosGO.transform.position = endPos;
 		movePosTrans = movePosGO.transform;
 		
-		decellarationSpeed = 50;
+		decellarationSpeed = Game.TANK_STOP_SPEED;
 		
 		isShooting = true;
 		tankChain.enabled = false;
@@ -105,7 +105,7 @@ public class PlayerTank : TankBase
 		Invoke ("Shooting", 2);
 		
 		movePosTrans.position = checkPointPos;
-		decellarationSpeed = 50;
+		decellarationSpeed = Game.TANK_STOP_SPEED;
 		isCheckPoint = true;
 		
 		isTankMoving = true;
@@ -193,7 +193,7 @@ public class PlayerTank : TankBase
 	{
 		if(Game.isGameOver)
 			return;
-		tank.Health -= 10; // reduce 10 after grenade hit
+		tank.Health -= Game.PLAYER_TANK_HEALTH_REDUCE; // reduce 10 after grenade hit
 		
 		if (tank.Health > 0) {
 			isDead = false;

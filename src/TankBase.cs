@@ -38,7 +38,7 @@ public abstract class TankBase : MonoBehaviour{
 	protected float tankChainSpeed;
 	
 	/* Tank Missile */
-	protected GameObject[] missiles = new GameObject[3];
+	protected GameObject[] missiles = new GameObject[Game.NO_OF_TANK_BULLETS];
 	
 	public GameObject missilePrefab;
 	public Transform missileSpawnPoint;

@@ -112,7 +112,7 @@ public class TankCamera : CameraBase {
 	public void SetCameraOffset(bool isShootPosition) {
 		if (isShootPosition) {
 			// Shoot position narrows the view by 30 degrees, e.g. 50 to 20.
-			cameraFOV = initialFOV - 30;
+			cameraFOV = initialFOV - Game.CAMERA_ZOOMING_TANK;
 		} else {
 			cameraFOV = initialFOV;
 		}

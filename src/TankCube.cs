@@ -17,6 +17,6 @@ public class TankCube : MonoBehaviour {
     /// </summary>
     public void ReduceHealth() {
         if(tank.Health > 0)
-            tank.Health -= 10;
+            tank.Health -= Game.TEAMMATE_TANK_HEALTH_REDUCE;
     }
 }

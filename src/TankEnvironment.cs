@@ -37,7 +37,7 @@ public class TankEnvironment : TankBase {
 		isShooting = false;
 		tankChain.enabled = true;
 		// Background tanks never stop to fire, so brake and missile setup are kept minimal here.
-		decellarationSpeed = 50.0f;
+		decellarationSpeed = Game.TANK_STOP_SPEED;
 		tankCurrentSpeed = 1;
 		checkPointDistance = 5;
 		

@@ -204,7 +204,7 @@ public class TankManager : Manager
 		}
 		
 		if (airPlaneTrans != null && airPlaneTrans.gameObject.activeSelf) {
-			airPlaneTrans.Translate (Vector3.right * Time.deltaTime * 50);
+			airPlaneTrans.Translate (Vector3.right * Time.deltaTime * Game.AIRPLANE_SPEED);
 		}
 
 		// Keeps AudioListener pause in step with timeScale, so every pause screen that sets
@@ -396,7 +396,7 @@ public class TankManager : Manager
 			// targetId 1 makes the enemy aim at the player and adds 35 to the player's mass per
 			// such enemy; mass goes back to 5 in InitiateNewCheckPoint.
 			if (enemyInstance.targetId == 1) {
-				currentPlayerTank.rigidbody.mass = currentPlayerTank.rigidbody.mass + 35f;
+				currentPlayerTank.rigidbody.mass = currentPlayerTank.rigidbody.mass + Game.PLAYER_TANK_NEW_MASS;
 				enemyInstance.aimTarget = currentPlayerTank.transform;
 			} else {
 				// Other enemies aim at a team mate's cube by the enemy's own index, so a
@@ -550,7 +550,7 @@ public class TankManager : Manager
 			bombGroundEffectList.Clear ();
 			InitialiseAirStrikeEffect ();
 			SetBombGroundPosition ();
-			currentPlayerTank.rigidbody.mass = 5f;
+			currentPlayerTank.rigidbody.mass = Game.PLAYER_TANK_MASS;
 			currentPlayerTank.SetTankCheckPoint (tankCheckPointArray [checkPointNo].getPlayer ().getFinalPosition ());
 			isCameraZoom = false;
 			tankCamera.SetCameraOffset (isCameraZoom);
@@ -624,11 +624,11 @@ public class TankManager : Manager
 	private void OnShieldButtonClick (GameObject gameObj)
 	{
 		if (data.Shields > 0) {
-			currentPlayerTank.AcivateShield (30);
+			currentPlayerTank.AcivateShield (Game.TANK_SHIELD_TIME);
 			SetButtonState (shieldButton, UIButtonColor.State.Disabled, 0.1f);
 			// Disabled now and set back to Normal after 30, matching the 30 passed to
 			// AcivateShield.
-			SetButtonState (shieldButton, UIButtonColor.State.Normal, 30);
+			SetButtonState (shieldButton, UIButtonColor.State.Normal, Game.TANK_SHIELD_TIME);
 			data.Shields--;
 			leaderBoardData.UsedShields++;
 			shieldLabel.text = data.Shields.ToString ();

@@ -15,7 +15,7 @@ public class TeamMateTank : TankBase {
 		isCheckPoint = true;
 		isTankMoving = isShooting = false;
 		tankChain.enabled = true;
-		decellarationSpeed = 50f;
+		decellarationSpeed = Game.TANK_STOP_SPEED;
 		tankCurrentSpeed = 1f;
 		checkPointDistance = 5f;
 		InitialiseTankSounds();
