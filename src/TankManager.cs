@@ -1059,15 +1059,15 @@ public class TankManager : Manager
 	/// /Pings the pong between max and min to change aure effect..
 	/// </summary>
 	/// <returns>The pong.</returns>
-	/// <param name="speed">Speed.</param>
+	/// <param name="time">Time.</param>
 	/// <param name="min">Minimum.</param>
 	/// <param name="max">Max.</param>
 
-	private float PingPong (float speed, float min, float max)
+	private float PingPong (float time, float min, float max)
 	{
 		// Shifts Mathf.PingPong's 0..(max-min) range up by min, so the result oscillates between
 		// min and max; with min 0.2 and max 1 the timer alpha never drops below 0.2.
-		return Mathf.PingPong (speed, max - min) + min;
+		return Mathf.PingPong (time, max - min) + min;
 	}
 
 	/// <summary>
