@@ -20,8 +20,6 @@ public class TankCamera : CameraBase {
 	
 	public Vector3 shootPivotOffset;
 	
-	float angleDifference;
-	
 	public Transform pointerVerticalTrans;
 	public Transform pointerHorizontalTrans;
 	
@@ -106,8 +104,7 @@ public class TankCamera : CameraBase {
 	}
 	
 	public IEnumerator LerpOutCamera(float time) {
-		float newFOV = cameraFOV - 1;
-		this.currentCamera.fieldOfView = newFOV;
+		this.currentCamera.fieldOfView = cameraFOV - 1;
 		yield return new WaitForSeconds(time);
 		this.currentCamera.fieldOfView = cameraFOV;
 	}
@@ -115,7 +112,7 @@ public class TankCamera : CameraBase {
 	public void SetCameraOffset(bool isShootPosition) {
 		if (isShootPosition) {
 			// Shoot position narrows the view by 30 degrees, e.g. 50 to 20.
-			cameraFOV = initialFOV - 30;
+			cameraFOV = initialFOV - Game.CAMERA_ZOOMING_TANK;
 		} else {
 			cameraFOV = initialFOV;
 		}

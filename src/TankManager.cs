@@ -181,8 +181,7 @@ public class TankManager : Manager
 	{
 		loadingGameObj.AddComponent<AudioListener> ();
 		AudioSource audioSource = loadingGameObj.AddComponent<AudioSource> ();
-		AudioClip audioClip = Resources.Load ("Sounds/BGMusic/BgMusic") as AudioClip;
-		audioSource.clip = audioClip;
+		audioSource.clip = Resources.Load ("Sounds/BGMusic/BgMusic") as AudioClip;
 		audioSource.volume = 0.1f * data.Music;
 		audioSource.loop = true;
 		audioSource.ignoreListenerVolume = true;
@@ -205,7 +204,7 @@ public class TankManager : Manager
 		}
 		
 		if (airPlaneTrans != null && airPlaneTrans.gameObject.activeSelf) {
-			airPlaneTrans.Translate (Vector3.right * Time.deltaTime * 50);
+			airPlaneTrans.Translate (Vector3.right * Time.deltaTime * Game.AIRPLANE_SPEED);
 		}
 
 		// Keeps AudioListener pause in step with timeScale, so every pause screen that sets
@@ -236,8 +235,7 @@ public class TankManager : Manager
 	/// </summary>
 	void InitializeLevel ()
 	{
-		TankLevelJsonParser tankLevelJsonParser = TankLevelJsonParser.getInstance ();
-		tankLevelScript = tankLevelJsonParser.getTankLevel ();
+		tankLevelScript = TankLevelJsonParser.getInstance ().getTankLevel ();
 		tankCheckPointArray = tankLevelScript.getTankCheckPoints ();
 		checkPointNo = 0;
 		
@@ -398,7 +396,7 @@ public class TankManager : Manager
 			// targetId 1 makes the enemy aim at the player and adds 35 to the player's mass per
 			// such enemy; mass goes back to 5 in InitiateNewCheckPoint.
 			if (enemyInstance.targetId == 1) {
-				currentPlayerTank.rigidbody.mass = currentPlayerTank.rigidbody.mass + 35f;
+				currentPlayerTank.rigidbody.mass = currentPlayerTank.rigidbody.mass + Game.PLAYER_TANK_NEW_MASS;
 				enemyInstance.aimTarget = currentPlayerTank.transform;
 			} else {
 				// Other enemies aim at a team mate's cube by the enemy's own index, so a
@@ -552,7 +550,7 @@ public class TankManager : Manager
 			bombGroundEffectList.Clear ();
 			InitialiseAirStrikeEffect ();
 			SetBombGroundPosition ();
-			currentPlayerTank.rigidbody.mass = 5f;
+			currentPlayerTank.rigidbody.mass = Game.PLAYER_TANK_MASS;
 			currentPlayerTank.SetTankCheckPoint (tankCheckPointArray [checkPointNo].getPlayer ().getFinalPosition ());
 			isCameraZoom = false;
 			tankCamera.SetCameraOffset (isCameraZoom);
@@ -626,11 +624,11 @@ public class TankManager : Manager
 	private void OnShieldButtonClick (GameObject gameObj)
 	{
 		if (data.Shields > 0) {
-			currentPlayerTank.AcivateShield (30);
+			currentPlayerTank.AcivateShield (Game.TANK_SHIELD_TIME);
 			SetButtonState (shieldButton, UIButtonColor.State.Disabled, 0.1f);
 			// Disabled now and set back to Normal after 30, matching the 30 passed to
 			// AcivateShield.
-			SetButtonState (shieldButton, UIButtonColor.State.Normal, 30);
+			SetButtonState (shieldButton, UIButtonColor.State.Normal, Game.TANK_SHIELD_TIME);
 			data.Shields--;
 			leaderBoardData.UsedShields++;
 			shieldLabel.text = data.Shields.ToString ();
@@ -890,7 +888,7 @@ public class TankManager : Manager
 	/// </summary>
 	private void UpdatePointerZoom ()
 	{
-		if ((bool)pointerTexture) {
+		if (pointerTexture) {
 			// Eases the pointer toward its target size at a rate scaled by frame time, so zooming
 			// looks the same at any frame rate.
 			pointerSize = Mathf.Lerp (pointerSize, pointerZoomAmount, Time.deltaTime * pointerZoomSpeed);
@@ -1061,15 +1059,15 @@ public class TankManager : Manager
 	/// /Pings the pong between max and min to change aure effect..
 	/// </summary>
 	/// <returns>The pong.</returns>
-	/// <param name="speed">Speed.</param>
+	/// <param name="time">Time.</param>
 	/// <param name="min">Minimum.</param>
 	/// <param name="max">Max.</param>
 
-	private float PingPong (float speed, float min, float max)
+	private float PingPong (float time, float min, float max)
 	{
 		// Shifts Mathf.PingPong's 0..(max-min) range up by min, so the result oscillates between
 		// min and max; with min 0.2 and max 1 the timer alpha never drops below 0.2.
-		return Mathf.PingPong (speed, max - min) + min;
+		return Mathf.PingPong (time, max - min) + min;
 	}
 
 	/// <summary>
