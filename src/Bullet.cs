@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 public class Bullet : MonoBehaviour
@@ -12,7 +11,6 @@ public class Bullet : MonoBehaviour
 	public static event EnemyHeadShot OnHeadShot;
 
 	private bool _isPlayerBullet;
-	private static Dictionary<string, int> vp;
 	private BulletStructNew strut = new BulletStructNew();
 	// Use this for initialization
 	void OnEnable()
