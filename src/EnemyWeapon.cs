@@ -12,8 +12,6 @@ public class EnemyWeapon : WeaponManager {
         }
     }
 
-    float randomXRot;
-
     public override void InitialiseWeapon() {
         Initialise ();
         for(int i = 0; i < bulletList.Count; i++) {
