@@ -44,7 +44,7 @@ public class BloodEffect : MonoBehaviour {
         Color tempColor = default(Color);
         if(isPlayerInDanger) {
             if(dangerAlpha>0) {
-                tempColor.a = Blood1 ();
+                tempColor.a = DangerAlpha ();
             } else {
                 isPlayerInDanger = false;
             }
@@ -62,7 +62,7 @@ public class BloodEffect : MonoBehaviour {
         return Mathf.Clamp(hitalpha,0,1);
     }
 
-    float Blood1 () {
+    float DangerAlpha () {
         dangerAlpha -= 0.05f;
         return Mathf.Clamp(dangerAlpha,0,1);
     }
