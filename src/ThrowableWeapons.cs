@@ -16,14 +16,14 @@ public class ThrowableWeapons : MonoBehaviour
         
 		Vector3 t = targetPosition - trans.position;
 		// Keeps the height difference before the vector is flattened.
-		float gravity = t.y;
+		float height = t.y;
 		t.y = 0f;
 		float d = t.magnitude;
 		float angle = launchAngle * Mathf.Deg2Rad;
 		t.y = d * Mathf.Tan(angle);
 		// Adjusts range for the height difference. Level at 10 units: speed = sqrt(10*9.81/sin 60)
 		// ≈ 10.6.
-		d += gravity / Mathf.Tan(angle);
+		d += height / Mathf.Tan(angle);
 		// A large drop can make d negative, and then the square root is NaN.
 		float velocity = Mathf.Sqrt(d * Physics.gravity.magnitude / Mathf.Sin(2f  * angle));
 		
