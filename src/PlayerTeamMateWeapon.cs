@@ -63,9 +63,9 @@ public class PlayerTeamMateWeapon : WeaponManager {
 				bulletList[i].transform.position = bulletSpawnPoint.position;
 				
 				//Update Bullet Rotation with a random inaccuracy
-				float xPos = Random.Range(bulletRotation.x, bulletRotation.x + 0.02f);
-				float yPos = Random.Range(bulletRotation.y-0.03f, bulletRotation.y+0.03f);
-				bulletList[i].transform.rotation = new Quaternion(xPos , yPos , 0, bulletRotation.w);
+				float rotX = Random.Range(bulletRotation.x, bulletRotation.x + 0.02f);
+				float rotY = Random.Range(bulletRotation.y-0.03f, bulletRotation.y+0.03f);
+				bulletList[i].transform.rotation = new Quaternion(rotX , rotY , 0, bulletRotation.w);
 				
 				bulletList[i].SetActive(true);		
 				muzzleFlash.SetActive(true);
