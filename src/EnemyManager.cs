@@ -823,9 +823,7 @@ public class EnemyManager : CharacterManager
 	/// </summary>
 	private int CalculateHealthDamage(int power, int shotNo)
 	{
-		int health = 0;
-		health = power * 10 / (enemyType * gunNo * shotNo);
-		return health;
+		return power * 10 / (enemyType * gunNo * shotNo);
 	}
 
 	private void ResetGrenade()
