@@ -17,9 +17,9 @@ public class Bullet : MonoBehaviour
 	{
 		// Velocity is set on every enable, so a reused bullet fires again at 90 units per second
 		// along its forward.
-		bulletRigidbody.velocity = bulletTrans.TransformDirection(Vector3.forward * 90f);
+		bulletRigidbody.velocity = bulletTrans.TransformDirection(Vector3.forward * Game.BULLET_SPEED);
 		// Unless something is hit, the bullet turns itself off after 3 seconds.
-		Invoke("DisableBullet", 3f);
+		Invoke("DisableBullet", Game.DISABLE_BULLET_TIME);
 	}
 
 	void DisableBullet()

@@ -55,7 +55,7 @@ public class Grenade : ThrowableWeapons
 		if(isThrownByPlayer)
 		{
 			// Player grenades get the wider blast, 4 units against 2.5 for enemies.
-			grenadeExplosionRadius = 4f;
+			grenadeExplosionRadius = Game.GRENADE_EXPLOSION_RADIUS;
 		}
 		else
 		{
@@ -105,7 +105,7 @@ public class Grenade : ThrowableWeapons
 					hit.transform.SendMessage("DieWithBomb", TypeOfAntiTank.HAND_GRENADE);
 				}
 				
-				hit.rigidbody.AddExplosionForce(20f, trans.position, grenadeExplosionRadius, 5f);
+				hit.rigidbody.AddExplosionForce(Game.EXPLOSION_POWER, trans.position, grenadeExplosionRadius, Game.EXPLOSION_LIFT);
 			}
 		}
 		

@@ -47,7 +47,7 @@ public class Missile : MonoBehaviour
 		if(isBazookaMissile)
 		{
 			// Bazooka blast radius is 5, other missiles 2; the push force always uses radius 4.
-			explosionRadius = 5f;
+			explosionRadius = Game.MISSILE_EXPLOSION_RADIUS;
 		}
 		else
 		{
@@ -60,7 +60,7 @@ public class Missile : MonoBehaviour
 		// Every enable relaunches at 90 units per second along the missile's forward axis.
 		missileRigidBody.velocity = missileTrans.TransformDirection(Vector3.forward * 90f);
 		// Deactivates the missile after 10 seconds if it has hit nothing.
-		Invoke("DisableMissile", 10f);
+		Invoke("DisableMissile", Game.MISSILE_DISABLE_TIME);
     }
 
     void DisableMissile()
@@ -109,7 +109,7 @@ public class Missile : MonoBehaviour
 				}
 				else if(hit.rigidbody.tag != "Player")
 				{
-					hit.rigidbody.AddExplosionForce(20f, missileTrans.position, 4f, 5f);
+					hit.rigidbody.AddExplosionForce(Game.EXPLOSION_POWER, missileTrans.position, 4f, Game.EXPLOSION_LIFT);
 				}
 				
 				// Checked apart from the chain above, so teammates still receive the explosion
@@ -131,7 +131,7 @@ public class Missile : MonoBehaviour
 			{
 				if(hit.transform.rigidbody)
 				{
-					hit.transform.rigidbody.AddExplosionForce(20f, missileTrans.position, 4f, 5f);
+					hit.transform.rigidbody.AddExplosionForce(Game.EXPLOSION_POWER, missileTrans.position, 4f, Game.EXPLOSION_LIFT);
 				}
 				hit.transform.SendMessage("DestroyTank", false);
 			}

@@ -24,8 +24,8 @@ public class PlayerBullet : MonoBehaviour
 	
 	void OnEnable()
 	{
-        bulletRigidbody.velocity = bulletTrans.TransformDirection(Vector3.forward * 90);//velocity = amount of time * power
-		Invoke("DisableBullet", 3f);
+        bulletRigidbody.velocity = bulletTrans.TransformDirection(Vector3.forward * Game.BULLET_SPEED);//velocity = amount of time * power
+		Invoke("DisableBullet", Game.DISABLE_BULLET_TIME);
 		isBulletCollided = false;
 		// The hit is found by one raycast at launch, not by physics contact; later movement cannot
 		// change the target.
@@ -47,7 +47,7 @@ public class PlayerBullet : MonoBehaviour
 			{
 				// Delay equals the travel time at 90 units per second: a target 45 units away is
 				// hit after 0.5 s.
-				var time = Vector3.Distance(bulletTrans.position, hitInfo.point) / 90;
+				var time = Vector3.Distance(bulletTrans.position, hitInfo.point) / Game.BULLET_SPEED;
 				StartCoroutine(WaitAndCheckCollision(hitInfo.collider, hitInfo.point, time));
 			}
 		}
