@@ -81,7 +81,7 @@ public abstract class CameraBase : MonoBehaviour
 
 	void SetTouchSensitivity (float sensitivity)
 	{
-		touchSpeed = sensitivity * 50 ;
+		touchSpeed = sensitivity * Game.SENSITIVITY_FACTOR ;
 	}
 	
 	void AddBackgroundSound ()

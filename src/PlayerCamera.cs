@@ -120,7 +120,7 @@ public class PlayerCamera : CameraBase {
     /// give 45 and 25.
     /// </summary>
     public void SetZoomAmount(float zoomAmount) {
-        zoomMin = initialFOV - 15;
+        zoomMin = initialFOV - Game.CAMERA_ZOOMING_CHARACTER;
         zoomMax = zoomMin - zoomAmount;
     }
 
@@ -249,7 +249,7 @@ public class PlayerCamera : CameraBase {
 		// Keeps the full zoom if already zoomed; otherwise uses the same 15-degree narrowing as
 		// zoomMin.
 		if (cameraFOV != zoomMax) {
-			cameraFOV = initialFOV - 15f;
+			cameraFOV = initialFOV - Game.CAMERA_ZOOMING_CHARACTER;
 		}
 	}
 
