@@ -54,7 +54,7 @@ public class Cement : EffectBase
 	public override void EnableEffect(BulletStructNew bulletStruct)
 	{
 		destroyCount++;
-		if (destroyCount >= 4)
+		if (destroyCount >= Game.OBJECT_DESTROY_COUNT)
 		{
 			if(effectGameObj)
 			{

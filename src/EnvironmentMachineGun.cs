@@ -19,7 +19,7 @@ public class EnvironmentMachineGun : MonoBehaviour
 	public void InitialiseBullets()
 	{
 		// Ten pooled bullets, so at most ten can be active at once.
-		for(int i = 0; i < 10; i++)
+		for(int i = 0; i < Game.NO_OF_MACHINE_BULLETS; i++)
 		{
 			GameObject playerBullet = Instantiate(bulletPrefab) as GameObject;
 	        playerBullet.SetActive(false);
