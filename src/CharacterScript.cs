@@ -15,7 +15,7 @@ public class CharacterScript {
 	protected SwitchPositionScript[] switchPosition;
 	
 	//Health
-	protected int health = 100;
+	protected int health = Game.INITIAL_HEALTH;
 	
 	protected bool isAlive = true;
 	

@@ -388,7 +388,7 @@ public class EnemyManager : CharacterManager
 			if(shootTarget != null && isNewTarget)
 			{
 				Quaternion newRot = Quaternion.LookRotation(shootTarget.position - thisTrans.position);
-				thisTrans.rotation = Quaternion.Slerp(thisTrans.rotation, newRot, Time.deltaTime * 5.0f);
+				thisTrans.rotation = Quaternion.Slerp(thisTrans.rotation, newRot, Time.deltaTime * Game.ENEMY_LOOK_ROTATION_SPEED);
 			}
 			else if(shootTarget == null)
 			{
@@ -756,7 +756,7 @@ public class EnemyManager : CharacterManager
 		}
 		else
 		{
-			damage = CalculateHealthDamage(stuct.power, 2);
+			damage = CalculateHealthDamage(stuct.power, BODY_SHOOT);
 		}
 		
 		enemyScript.ReduceHealth(damage);

@@ -940,7 +940,7 @@ public class PlayerControlerScript : MonoBehaviour {
             // method name "SwitchPosition".
             Invoke(SWITCH_POSITION, 0.4f);
         }
-        else if (animator.GetCurrentAnimatorStateInfo(0).nameHash == idleState && animator.GetFloat(IDEL) == 0)
+        else if (animator.GetCurrentAnimatorStateInfo(0).nameHash == idleState && animator.GetFloat(IDEL) == STAND_IDEL_VALUE)
         {
             Invoke(SWITCH_POSITION, 0.4f);
         }
