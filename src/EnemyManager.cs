@@ -551,11 +551,11 @@ public class EnemyManager : CharacterManager
 			// minFireCount. With minFireCount 15 and FireCount 18, the throw triggers when
 			// grenadeCount reaches 3. The counter wraps to 0 after 10, so the check can match
 			// again on a later cycle.
-			int fireCount = anim.GetInteger("FireCount") - minFireCount;
+			int extraFireCount = anim.GetInteger("FireCount") - minFireCount;
 			if(grenadeCount > 10)
 				grenadeCount = 0;
 
-			if(fireCount > 0 && grenadeCount == fireCount && anim.GetBool("isStand") && !anim.GetBool("isHit"))
+			if(extraFireCount > 0 && grenadeCount == extraFireCount && anim.GetBool("isStand") && !anim.GetBool("isHit"))
 			{
 				if(grenadeAlertGameObj)
 					grenadeAlertGameObj.SetActive(true);
