@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 public class Bullet : MonoBehaviour
@@ -12,16 +11,15 @@ public class Bullet : MonoBehaviour
 	public static event EnemyHeadShot OnHeadShot;
 
 	private bool _isPlayerBullet;
-	private static Dictionary<string, int> vp;
 	private BulletStructNew strut = new BulletStructNew();
 	// Use this for initialization
 	void OnEnable()
 	{
 		// Velocity is set on every enable, so a reused bullet fires again at 90 units per second
 		// along its forward.
-		bulletRigidbody.velocity = bulletTrans.TransformDirection(Vector3.forward * 90f);
+		bulletRigidbody.velocity = bulletTrans.TransformDirection(Vector3.forward * Game.BULLET_SPEED);
 		// Unless something is hit, the bullet turns itself off after 3 seconds.
-		Invoke("DisableBullet", 3f);
+		Invoke("DisableBullet", Game.DISABLE_BULLET_TIME);
 	}
 
 	void DisableBullet()

@@ -388,7 +388,7 @@ public class EnemyManager : CharacterManager
 			if(shootTarget != null && isNewTarget)
 			{
 				Quaternion newRot = Quaternion.LookRotation(shootTarget.position - thisTrans.position);
-				thisTrans.rotation = Quaternion.Slerp(thisTrans.rotation, newRot, Time.deltaTime * 5.0f);
+				thisTrans.rotation = Quaternion.Slerp(thisTrans.rotation, newRot, Time.deltaTime * Game.ENEMY_LOOK_ROTATION_SPEED);
 			}
 			else if(shootTarget == null)
 			{
@@ -551,11 +551,11 @@ public class EnemyManager : CharacterManager
 			// minFireCount. With minFireCount 15 and FireCount 18, the throw triggers when
 			// grenadeCount reaches 3. The counter wraps to 0 after 10, so the check can match
 			// again on a later cycle.
-			int fireCount = anim.GetInteger("FireCount") - minFireCount;
+			int extraFireCount = anim.GetInteger("FireCount") - minFireCount;
 			if(grenadeCount > 10)
 				grenadeCount = 0;
 
-			if(fireCount > 0 && grenadeCount == fireCount && anim.GetBool("isStand") && !anim.GetBool("isHit"))
+			if(extraFireCount > 0 && grenadeCount == extraFireCount && anim.GetBool("isStand") && !anim.GetBool("isHit"))
 			{
 				if(grenadeAlertGameObj)
 					grenadeAlertGameObj.SetActive(true);
@@ -756,7 +756,7 @@ public class EnemyManager : CharacterManager
 		}
 		else
 		{
-			damage = CalculateHealthDamage(stuct.power, 2);
+			damage = CalculateHealthDamage(stuct.power, BODY_SHOOT);
 		}
 		
 		enemyScript.ReduceHealth(damage);
@@ -823,9 +823,7 @@ public class EnemyManager : CharacterManager
 	/// </summary>
 	private int CalculateHealthDamage(int power, int shotNo)
 	{
-		int health = 0;
-		health = power * 10 / (enemyType * gunNo * shotNo);
-		return health;
+		return power * 10 / (enemyType * gunNo * shotNo);
 	}
 
 	private void ResetGrenade()
