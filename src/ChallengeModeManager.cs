@@ -608,7 +608,7 @@ public class ChallengeModeManager : MonoBehaviour
         {
             // The plane moves 50 units per second along its local x axis. Scaled time makes it
             // freeze while the game is paused.
-            airPlaneTrans.Translate(Vector3.right * Time.deltaTime * 50);
+            airPlaneTrans.Translate(Vector3.right * Time.deltaTime * Game.AIRPLANE_SPEED);
         }
 
         // While game is on Introduction, This Method Is called When User Clicks on left Button of mouse.

@@ -22,7 +22,7 @@ public class ChallengeVictoryScreen : ScreenScript {
 	void OnVictoryContinueClick (GameObject gameObj)
 	{
         Game.isGameOver = false;
-        Game.SCREEN_TO_CHANGE = 3;
+        Game.SCREEN_TO_CHANGE = Game.CHALLENGE_SCREEN;
 		LoadingScript.sceenName = "ScreensScene";
 		Application.LoadLevel ("LoadingScene");
 
