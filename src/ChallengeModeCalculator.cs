@@ -49,14 +49,12 @@ public class ChallengeModeCalculator
 		
 		if(subLevelNo < data.GetNoOfSubLevels()-1)
 		{
-			ChallengeSubLevelData[] subLevelDatas = data.GetChallengeSubLevelData();
-			ChallengeSubLevelData subLevelData = subLevelDatas[subLevelNo+1];
+			ChallengeSubLevelData subLevelData = data.GetChallengeSubLevelData()[subLevelNo+1];
 			subLevelData.LeveUnlockStatus = true;
 			data.SetChallengeLevelData(subLevelData, subLevelNo+1);
 		}
 		
-		CurrentData currentData = CurrentData.GetInstance();
-		serialization.Save("current_data_tag", currentData);
+		serialization.Save("current_data_tag", CurrentData.GetInstance());
 	}
 }
 #endregion

@@ -461,8 +461,7 @@ public class ChallengeModeManager : MonoBehaviour
         PlayerPose();
         // The starting zoom comes from the saved current gun. A gun with zoom over 15 is treated
         // as a sniper elsewhere.
-        float _zoomamount = data.PlayerCurrentGun.getZoom();
-        playerCamera.SetZoomAmount(_zoomamount);
+        playerCamera.SetZoomAmount(data.PlayerCurrentGun.getZoom());
     }
 
     /// <summary>
@@ -1192,11 +1191,9 @@ public class ChallengeModeManager : MonoBehaviour
     /// </summary>
     void SaveData()
     {
-        CurrentData tempData = CurrentData.GetInstance();
-
         // Everything in CurrentData is written under the fixed key "current_data_tag". Any code
         // that loads it must use the same key.
-        serialization.Save("current_data_tag", tempData);
+        serialization.Save("current_data_tag", CurrentData.GetInstance());
     }
 
     /// <summary>
@@ -1204,11 +1201,9 @@ public class ChallengeModeManager : MonoBehaviour
     /// </summary>
     public void SaveDataOnServer()
     {
-        CurrentData tempData = CurrentData.GetInstance();
         // This writes the same local save as SaveData first, then updates the JSON file.
-        serialization.Save("current_data_tag", tempData);
-        SaveChangesInJsonFile saveChangesInJsonFile = SaveChangesInJsonFile.GetInstance();
-        saveChangesInJsonFile.MakeChangesInJsonFile();
+        serialization.Save("current_data_tag", CurrentData.GetInstance());
+        SaveChangesInJsonFile.GetInstance().MakeChangesInJsonFile();
     }
 
     void OnApplicationPause(bool pauseStatus)

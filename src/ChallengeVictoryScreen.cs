@@ -51,7 +51,6 @@ public class ChallengeVictoryScreen : ScreenScript {
 		// The reward goes to dollars, not coins. Grenades grow by 3 per call.
 		data.Dollar += challengeLevel.getRewardValue ();
 		data.Grenades += 3;
-		CurrentData currentData = CurrentData.GetInstance ();
-		PPSerialization.GetInstance ().Save (CurrentData.TAG, currentData);
+		PPSerialization.GetInstance ().Save (CurrentData.TAG, CurrentData.GetInstance ());
 	}
 }
