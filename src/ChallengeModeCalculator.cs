@@ -42,16 +42,16 @@ public class ChallengeModeCalculator
 	/// </summary>
 	public void OnGameCompletionCalculateData(ChallengeLevelScript challengeLevel, int mainLevelNo, int subLevelNo)
 	{
-		ChallengeMainLevelData data = this.data.GetChallengeMainLevelData(mainLevelNo);
-		ChallengeSubLevelData existingScore = CalculateSubLevelData(challengeLevel);
-		data.SetChallengeLevelData(existingScore, subLevelNo);
-		data.SetChallengeMainLevelData();
+		ChallengeMainLevelData mainLevelData = data.GetChallengeMainLevelData(mainLevelNo);
+		ChallengeSubLevelData completedSubLevel = CalculateSubLevelData(challengeLevel);
+		mainLevelData.SetChallengeLevelData(completedSubLevel, subLevelNo);
+		mainLevelData.SetChallengeMainLevelData();
 		
-		if(subLevelNo < data.GetNoOfSubLevels()-1)
+		if(subLevelNo < mainLevelData.GetNoOfSubLevels()-1)
 		{
-			ChallengeSubLevelData subLevelData = data.GetChallengeSubLevelData()[subLevelNo+1];
+			ChallengeSubLevelData subLevelData = mainLevelData.GetChallengeSubLevelData()[subLevelNo+1];
 			subLevelData.LeveUnlockStatus = true;
-			data.SetChallengeLevelData(subLevelData, subLevelNo+1);
+			mainLevelData.SetChallengeLevelData(subLevelData, subLevelNo+1);
 		}
 		
 		serialization.Save("current_data_tag", CurrentData.GetInstance());
