@@ -461,8 +461,7 @@ public class ChallengeModeManager : MonoBehaviour
         PlayerPose();
         // The starting zoom comes from the saved current gun. A gun with zoom over 15 is treated
         // as a sniper elsewhere.
-        float _zoomamount = data.PlayerCurrentGun.getZoom();
-        playerCamera.SetZoomAmount(_zoomamount);
+        playerCamera.SetZoomAmount(data.PlayerCurrentGun.getZoom());
     }
 
     /// <summary>
@@ -608,7 +607,7 @@ public class ChallengeModeManager : MonoBehaviour
         {
             // The plane moves 50 units per second along its local x axis. Scaled time makes it
             // freeze while the game is paused.
-            airPlaneTrans.Translate(Vector3.right * Time.deltaTime * 50);
+            airPlaneTrans.Translate(Vector3.right * Time.deltaTime * Game.AIRPLANE_SPEED);
         }
 
         // While game is on Introduction, This Method Is called When User Clicks on left Button of mouse.
@@ -1192,11 +1191,9 @@ public class ChallengeModeManager : MonoBehaviour
     /// </summary>
     void SaveData()
     {
-        CurrentData tempData = CurrentData.GetInstance();
-
         // Everything in CurrentData is written under the fixed key "current_data_tag". Any code
         // that loads it must use the same key.
-        serialization.Save("current_data_tag", tempData);
+        serialization.Save("current_data_tag", CurrentData.GetInstance());
     }
 
     /// <summary>
@@ -1204,11 +1201,9 @@ public class ChallengeModeManager : MonoBehaviour
     /// </summary>
     public void SaveDataOnServer()
     {
-        CurrentData tempData = CurrentData.GetInstance();
         // This writes the same local save as SaveData first, then updates the JSON file.
-        serialization.Save("current_data_tag", tempData);
-        SaveChangesInJsonFile saveChangesInJsonFile = SaveChangesInJsonFile.GetInstance();
-        saveChangesInJsonFile.MakeChangesInJsonFile();
+        serialization.Save("current_data_tag", CurrentData.GetInstance());
+        SaveChangesInJsonFile.GetInstance().MakeChangesInJsonFile();
     }
 
     void OnApplicationPause(bool pauseStatus)
