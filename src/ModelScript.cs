@@ -408,7 +408,7 @@ public class ModelScript : MonoBehaviour
 
     void InitializeCamera()
     {
-        playerCamera = (PlayerCamera)Camera.main.GetComponent<PlayerCamera>();
+        playerCamera = Camera.main.GetComponent<PlayerCamera>();
         playerCamera.target = player;
         playerCamera.Initialise();
         PlayerPose();
