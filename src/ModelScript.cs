@@ -107,7 +107,6 @@ public class ModelScript : MonoBehaviour
     BazookaManager bazooka;
     Grenade grenade;
     Stone stone;
-    Cannon cannon;
     Data data;
     PPSerialization serialization;
     LeaderboardData leaderBoardData;
@@ -126,8 +125,6 @@ public class ModelScript : MonoBehaviour
     int mainLevelNo;
     int levelNo;
 
-    Vector3 airStrickPoint;
-    float airPlaneSpeed;
     bool isZoomed;
     List<GunStore> playerGuns;
     bool isGameStarted;
