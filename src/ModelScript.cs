@@ -634,7 +634,7 @@ public class ModelScript : MonoBehaviour
 
         if (airPlane != null && airPlane.gameObject.activeSelf)
         {
-            airPlane.Translate(Vector3.right * Time.deltaTime * 50f);
+            airPlane.Translate(Vector3.right * Time.deltaTime * Game.AIRPLANE_SPEED);
         }
         #region SWIPE
         Swipe();
