@@ -257,8 +257,7 @@ public class ModelScript : MonoBehaviour
     {
         loadingGameObj.AddComponent<AudioListener>();
         AudioSource audio = loadingGameObj.AddComponent<AudioSource>();
-        AudioClip clip = Resources.Load("Sounds/BGMusic/BgMusic") as AudioClip;
-        audio.clip = clip;
+        audio.clip = Resources.Load("Sounds/BGMusic/BgMusic") as AudioClip;
         audio.volume = 0.1f * data.Music;
         audio.loop = true;
         audio.ignoreListenerVolume = true;
@@ -409,8 +408,7 @@ public class ModelScript : MonoBehaviour
         playerCamera.target = player;
         playerCamera.Initialise();
         PlayerPose();
-        float zoom = data.PlayerCurrentGun.getZoom();
-        playerCamera.SetZoomAmount(zoom);
+        playerCamera.SetZoomAmount(data.PlayerCurrentGun.getZoom());
     }
 
     /// <summary>
@@ -1214,8 +1212,7 @@ public class ModelScript : MonoBehaviour
 
     void SaveData()
     {
-        CurrentData currentData = CurrentData.GetInstance();
-        serialization.Save("current_data_tag", currentData);
+        serialization.Save("current_data_tag", CurrentData.GetInstance());
     }
 
     void UploadData(string data)
