@@ -48,9 +48,9 @@ public class LevelFailScreen : ScreenScript {
 		// Dying goes back to the screens scene: screen 3 after a challenge map, screen 1 after a
 		// campaign level.
 		if (Game.isChallengeMap) {
-			Game.SCREEN_TO_CHANGE = 3;
+			Game.SCREEN_TO_CHANGE = Game.CHALLENGE_SCREEN;
 		} else {
-			Game.SCREEN_TO_CHANGE = 1;
+			Game.SCREEN_TO_CHANGE = Game.LEVEL_SCREEN;
 		}
 		LoadingScript.sceenName = "ScreensScene";
 		Application.LoadLevel ("LoadingScene");
