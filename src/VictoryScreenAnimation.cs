@@ -47,23 +47,23 @@ public class VictoryScreenAnimation : MonoBehaviour {
 						gcdReward.SetActive(true);
 						break;
 
-					case 2:
+					case (int)RewardState.GrenadeCoin:
 						gcReward.SetActive(true);
 						break;
 
-					case 3:
+					case (int)RewardState.GrenadeDollar:
 						gdReward.SetActive(true);
 						break;
 
-					case 4:
+					case (int)RewardState.CoinDollar:
 						cdReward.SetActive(true);
 						break;
 
-					case 5:
+					case (int)RewardState.Coin:
 						cReward.SetActive(true);
 						break;
 
-					case 6:
+					case (int)RewardState.Dollar:
 						dReward.SetActive(true);
 						break;
 				}
