@@ -195,8 +195,7 @@ public class VictoryScreen : ScreenScript
 		bool[] stars = currentSubLevelData.StarsAcived;
 		if (stars [0]) {
 			victoryStar.spriteName = "Medal_A";
-			Objective obj = objectives [0];
-			SetDataForVictory (obj);
+			SetDataForVictory (objectives [0]);
 		}
 		// With a target, the second medal uses objectives[1] because the target takes the first
 		// slot; without one it uses objectives[2].
@@ -224,8 +223,7 @@ public class VictoryScreen : ScreenScript
 			}
 			if (stars [2]) {
 				vitoryScreenAnimation.objective2Medal = true;
-                Objective obj1 = objectives[1];
-				SetDataForObj2 (obj1);
+				SetDataForObj2 (objectives [1]);
 			}
 			SetDataForTotal ();
 			
@@ -252,8 +250,7 @@ public class VictoryScreen : ScreenScript
 			}
 			if (stars [2]) {
 				vitoryScreenAnimation.objective2Medal = true;
-				Objective obj1 = objectives [2];
-				SetDataForObj2 (obj1);
+				SetDataForObj2 (objectives [2]);
 			}
 			SetDataForTotal ();
 		}
