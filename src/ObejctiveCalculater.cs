@@ -31,7 +31,7 @@ public abstract class ObejctiveCalculater
     /// <summary>
     /// Leaderboard data.计分板数据.
     /// </summary>
-    protected LeaderboardData sv;
+    protected LeaderboardData leaderboard;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="ObejctiveCalculater"/> class.
@@ -49,7 +49,7 @@ public abstract class ObejctiveCalculater
     {
         data = CurrentData.GetInstance ().CurrentDataObj;
         serialization = PPSerialization.GetInstance ();
-        sv = CurrentData.GetInstance ().GetCurrentLeaderboardData ();
+        leaderboard = CurrentData.GetInstance ().GetCurrentLeaderboardData ();
         gameStartTime = DateTime.Now.TimeOfDay.TotalMinutes;
         gameStartDate = DateTime.Now.Date;
     }
@@ -165,11 +165,11 @@ public abstract class ObejctiveCalculater
             mainLevel.SetData (nextSubLevelData, subLevelNo + 1);
         }
 	
-        sv.CompletedMainLevels = GetMainLevelsCompleted ();
-        sv.CompletedSubLevels = GetNoOfSubLevelsCompleted ();
-        sv.EarnMedals = GetNoOfMedalsEarned ();
-        sv.EarnCoins = data.Coins;
-        sv.EarnDollors = data.Dollar;
+        leaderboard.CompletedMainLevels = GetMainLevelsCompleted ();
+        leaderboard.CompletedSubLevels = GetNoOfSubLevelsCompleted ();
+        leaderboard.EarnMedals = GetNoOfMedalsEarned ();
+        leaderboard.EarnCoins = data.Coins;
+        leaderboard.EarnDollors = data.Dollar;
 	
         CurrentData d = CurrentData.GetInstance ();
 	
