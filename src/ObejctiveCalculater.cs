@@ -171,9 +171,7 @@ public abstract class ObejctiveCalculater
         leaderboard.EarnCoins = data.Coins;
         leaderboard.EarnDollors = data.Dollar;
 	
-        CurrentData d = CurrentData.GetInstance ();
-	
-        serialization.Save ("current_data_tag", d);
+        serialization.Save ("current_data_tag", CurrentData.GetInstance ());
 	
         PostAchivements.PostBaseDefenceAchivements ();
         PostAchivements.PostMedalsAchivements (subLevel.NoOfMedalsEarned);
