@@ -285,9 +285,9 @@ public class TargetHandler : MonoBehaviour
         }
     }
 
-    float PingPong (float speed, float min, float max)
+    float PingPong (float time, float min, float max)
     {
-        float f = Mathf.PingPong (speed, max - min) + min;
+        float f = Mathf.PingPong (time, max - min) + min;
         return f;
     }
 
