@@ -287,8 +287,7 @@ public class TargetHandler : MonoBehaviour
 
     float PingPong (float time, float min, float max)
     {
-        float f = Mathf.PingPong (time, max - min) + min;
-        return f;
+        return Mathf.PingPong (time, max - min) + min;
     }
 
     void BlastBomb ()
