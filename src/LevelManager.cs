@@ -227,8 +227,7 @@ public class LevelManager : Manager {
 	/// </summary>
 	Transform GetTarget(List<Transform> targetList){
 		if (targetList.Count > 0) {
-			int count = Random.Range(0, targetList.Count);
-			return targetList [count];
+			return targetList [Random.Range(0, targetList.Count)];
 		}
 		return null;
 	}
