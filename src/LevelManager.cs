@@ -241,11 +241,11 @@ public class LevelManager : Manager {
 
 	#region SHOOT
 	Transform GetEnemyShootTarget(){
-		return GetTarget (enemyTargetList);;
+		return GetTarget (enemyTargetList);
 	}
 
 	Transform GetPlayerShootTarget(){
-		return GetTarget (playerTargetList);;
+		return GetTarget (playerTargetList);
 	}
 	#region REMOVE TARGET
 	/// <summary>
