@@ -54,7 +54,7 @@ public class ModelObjectiveCalculater : ObejctiveCalculater
 		int noOfMedalsEarned = subLevelData.NoOfMedalsEarned;
 		
 		LevelObjectivs objectivs = level.getObjectives();
-		Objective[] objectiveTypes = objectivs.GetObjectives();
+		Objective[] objectives = objectivs.GetObjectives();
 		
 		int j = 0;
 		// There are three star slots; slot 1 is skipped when the level has a target, so objectives
@@ -64,33 +64,33 @@ public class ModelObjectiveCalculater : ObejctiveCalculater
 			if(i==1 && level.getTarget() != null)
 				continue;
 			
-			TypeOfObjective type = objectiveTypes[j].GetObjectiveType();
+			TypeOfObjective type = objectives[j].GetObjectiveType();
 			
 			switch(type)
 			{
 			case TypeOfObjective.HEAD_SHOTS:
-				if(isTargetHeadShotAchived(objectiveTypes[j].GetTargetValue()))
+				if(isTargetHeadShotAchived(objectives[j].GetTargetValue()))
 				{
 					stars[i] = true;
 					noOfMedalsEarned++;
-					CalculateObjectiveReward(objectiveTypes[j]);
+					CalculateObjectiveReward(objectives[j]);
 					
 				}
 				break;
 			case TypeOfObjective.GRENADE:
-				if(IsGrenadeObjectiveCompleted(objectiveTypes[j].GetTargetValue()))
+				if(IsGrenadeObjectiveCompleted(objectives[j].GetTargetValue()))
 				{
 					stars[i] = true;
 					noOfMedalsEarned++;
-					CalculateObjectiveReward(objectiveTypes[j]);
+					CalculateObjectiveReward(objectives[j]);
 				}
 				break;
 			case TypeOfObjective.BAZOOKA:
-				if(IsBazookaObjectiveCompleted(objectiveTypes[j].GetTargetValue()))
+				if(IsBazookaObjectiveCompleted(objectives[j].GetTargetValue()))
 				{
 					stars[i] = true;
 					noOfMedalsEarned++;
-					CalculateObjectiveReward(objectiveTypes[j]);
+					CalculateObjectiveReward(objectives[j]);
 				}
 				break;
 			case TypeOfObjective.USE_RIFEL_ONLY:
@@ -98,15 +98,15 @@ public class ModelObjectiveCalculater : ObejctiveCalculater
 				{
 					stars[i] = true;
 					noOfMedalsEarned++;
-					CalculateObjectiveReward(objectiveTypes[j]);
+					CalculateObjectiveReward(objectives[j]);
 				}
 				break;
 			case TypeOfObjective.TIME: 
-				if(IsGameCompletedInAchivementTime(objectiveTypes[j].GetTargetValue()))
+				if(IsGameCompletedInAchivementTime(objectives[j].GetTargetValue()))
 				{
 					stars[i] = true;
 					noOfMedalsEarned++;
-					CalculateObjectiveReward(objectiveTypes[j]);
+					CalculateObjectiveReward(objectives[j]);
 				}
 				break;
 			}
