@@ -227,8 +227,7 @@ public class LevelManager : Manager {
 	/// </summary>
 	Transform GetTarget(List<Transform> targetList){
 		if (targetList.Count > 0) {
-			int count = Random.Range(0, targetList.Count);
-			return targetList [count];
+			return targetList [Random.Range(0, targetList.Count)];
 		}
 		return null;
 	}
@@ -242,11 +241,11 @@ public class LevelManager : Manager {
 
 	#region SHOOT
 	Transform GetEnemyShootTarget(){
-		return GetTarget (enemyTargetList);;
+		return GetTarget (enemyTargetList);
 	}
 
 	Transform GetPlayerShootTarget(){
-		return GetTarget (playerTargetList);;
+		return GetTarget (playerTargetList);
 	}
 	#region REMOVE TARGET
 	/// <summary>

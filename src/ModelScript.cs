@@ -107,7 +107,6 @@ public class ModelScript : MonoBehaviour
     BazookaManager bazooka;
     Grenade grenade;
     Stone stone;
-    Cannon cannon;
     Data data;
     PPSerialization serialization;
     LeaderboardData leaderBoardData;
@@ -126,8 +125,6 @@ public class ModelScript : MonoBehaviour
     int mainLevelNo;
     int levelNo;
 
-    Vector3 airStrickPoint;
-    float airPlaneSpeed;
     bool isZoomed;
     List<GunStore> playerGuns;
     bool isGameStarted;
@@ -260,8 +257,7 @@ public class ModelScript : MonoBehaviour
     {
         loadingGameObj.AddComponent<AudioListener>();
         AudioSource audio = loadingGameObj.AddComponent<AudioSource>();
-        AudioClip clip = Resources.Load("Sounds/BGMusic/BgMusic") as AudioClip;
-        audio.clip = clip;
+        audio.clip = Resources.Load("Sounds/BGMusic/BgMusic") as AudioClip;
         audio.volume = 0.1f * data.Music;
         audio.loop = true;
         audio.ignoreListenerVolume = true;
@@ -408,12 +404,11 @@ public class ModelScript : MonoBehaviour
 
     void InitializeCamera()
     {
-        playerCamera = (PlayerCamera)Camera.main.GetComponent<PlayerCamera>();
+        playerCamera = Camera.main.GetComponent<PlayerCamera>();
         playerCamera.target = player;
         playerCamera.Initialise();
         PlayerPose();
-        float zoom = data.PlayerCurrentGun.getZoom();
-        playerCamera.SetZoomAmount(zoom);
+        playerCamera.SetZoomAmount(data.PlayerCurrentGun.getZoom());
     }
 
     /// <summary>
@@ -637,7 +632,7 @@ public class ModelScript : MonoBehaviour
 
         if (airPlane != null && airPlane.gameObject.activeSelf)
         {
-            airPlane.Translate(Vector3.right * Time.deltaTime * 50f);
+            airPlane.Translate(Vector3.right * Time.deltaTime * Game.AIRPLANE_SPEED);
         }
         #region SWIPE
         Swipe();
@@ -1217,8 +1212,7 @@ public class ModelScript : MonoBehaviour
 
     void SaveData()
     {
-        CurrentData currentData = CurrentData.GetInstance();
-        serialization.Save("current_data_tag", currentData);
+        serialization.Save("current_data_tag", CurrentData.GetInstance());
     }
 
     void UploadData(string data)
